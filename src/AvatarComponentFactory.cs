@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AvatarComponentFactory
+{
+	//--------------------------------------------------------------------------------
+	public static AvatarComponent CreateAvatar(GameObject skin)
+	{
+		return new SteamAvatarComponent(skin);
+	}
+	//--------------------------------------------------------------------------------
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Several contracts here extend this, while some declare Cleanup on their own.
+/// </summary>
+public interface ICleanup
+{
+	void Cleanup();
+}

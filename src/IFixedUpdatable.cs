@@ -1,0 +1,7 @@
+/// <summary>
+/// Separate from IUpdatable; an object may implement either one or both.
+/// </summary>
+public interface IFixedUpdatable
+{
+	void FixedUpdate();
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Extends IInjectable, so IInjector.Inject can accept it with a game controller.
+/// </summary>
+public interface IGameControllerInjectable : IInjectable
+{
+	void SetGameController(AbstractGameController gameController);
+}

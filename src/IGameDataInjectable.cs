@@ -1,0 +1,7 @@
+/// <summary>
+/// Extends IInjectable, so IInjector.Inject can accept it with GameData.
+/// </summary>
+public interface IGameDataInjectable : IInjectable
+{
+	void SetGameData(GameData gameData);
+}

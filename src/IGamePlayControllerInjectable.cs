@@ -1,0 +1,7 @@
+/// <summary>
+/// Extends IInjectable, so IInjector.Inject can accept it with a controller.
+/// </summary>
+public interface IGamePlayControllerInjectable : IInjectable
+{
+	void SetGamePlayController(AbstractGamePlayController gamePlayController);
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Extends IInjectable, so IInjector.Inject can accept it with a Tower.
+/// </summary>
+public interface ITowerInjectable : IInjectable
+{
+	void SetTower(Tower tower);
+}

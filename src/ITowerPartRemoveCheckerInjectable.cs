@@ -1,0 +1,7 @@
+/// <summary>
+/// Extends IInjectable, so IInjector.Inject can accept it with a remove checker.
+/// </summary>
+public interface ITowerPartRemoveCheckerInjectable : IInjectable
+{
+	void SetTowerPartRemoveChecker(TowerPartRemoveChecker towerPartRemoveChecker);
+}

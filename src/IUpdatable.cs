@@ -1,0 +1,7 @@
+/// <summary>
+/// Also extended by IControllerManager; IUserManager declares Update without it.
+/// </summary>
+public interface IUpdatable
+{
+	void Update();
+}
