@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Experimental.Director;
 using TMPro;
 using DG.Tweening;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Experimental.Director;
 
 /// <summary>
 /// Adds nothing to AbstractGameModeController; the end step uses the base behaviour as is.

@@ -1,4 +1,3 @@
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Extends IInjectable; the drop speed arrives as a DataModelFloat, not a float.

@@ -1,4 +1,3 @@
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Extends IInjectable; health arrives as a DataModelInt, not a plain int.

@@ -1,4 +1,3 @@
-using DarkTonic.MasterAudio;
 
 /// <summary>
 /// Extends IInjectable, so IInjector.Inject can accept it with an animation controller.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BeatThat;
 using TMPro;
 using UnityEngine;
 

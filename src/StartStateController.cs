@@ -1,8 +1,5 @@
 #region
 
-using TorreRex;
-using TorreRex.Audio;
-using TorreRex.Effect;
 using UnityEngine;
 
 #endregion

@@ -1,7 +1,6 @@
 #region
 
 using DG.Tweening;
-using TorreRex.Effect;
 using UnityEngine;
 using UnityEngine.UI;
 
