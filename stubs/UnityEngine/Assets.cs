@@ -1,0 +1,192 @@
+// Stand-in for the engine's assets and their loading (Resources, TextAsset, Material, Shader, Texture, Sprite, Mesh, AudioClip).
+// Not the real engine: files under the output's Resources/ folder load as text; anything else is a blank placeholder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+	/// <summary>Loads assets by path: a file under Resources/ as TextAsset, any other path as a blank placeholder of the asked type.</summary>
+	public static class Resources
+	{
+		static readonly Dictionary<(string, Type), Object> _loaded = new Dictionary<(string, Type), Object>();
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (path == null) return null;
+			var key = (path, systemTypeInstance);
+			if (_loaded.TryGetValue(key, out var cached) && cached) return cached;
+			Object asset;
+			var file = _File(path);
+			if (file != null && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
+				asset = new TextAsset(File.ReadAllText(file));
+			else
+				asset = _Placeholder(systemTypeInstance);
+			if (asset == null) return null;
+			asset.name = Path.GetFileName(path);
+			_loaded[key] = asset;
+			return asset;
+		}
+
+		static string _File(string path)
+		{
+			var full = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+			var dir = Path.GetDirectoryName(full);
+			if (!Directory.Exists(dir)) return null;
+			if (File.Exists(full)) return full;
+			return Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault();
+		}
+
+		static Object _Placeholder(Type type)
+		{
+			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject("", true, true);
+			if (typeof(Component).IsAssignableFrom(type))
+			{
+				var go = new GameObject("", true, true);
+				return type.IsAbstract ? null : go.GetComponent(type);
+			}
+			if (type == typeof(Material)) return new Material((Shader)null);
+			if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(1, 1);
+			if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
+			if (type.IsAbstract) return null;
+			return (Object)Activator.CreateInstance(type, true);
+		}
+
+		public static void UnloadUnusedAssets() { }
+		internal static void _Reset() { _loaded.Clear(); }
+	}
+
+	/// <summary>A text file asset.</summary>
+	public class TextAsset : Object
+	{
+		readonly string _text;
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { _text = text; }
+		public string text { get { return _text; } }
+		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(_text); } }
+	}
+
+	/// <summary>A shader (named placeholder).</summary>
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	/// <summary>Material: shader values kept by name.</summary>
+	public class Material : Object
+	{
+		readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+		readonly HashSet<string> _keywords = new HashSet<string>();
+		public Shader shader { get; set; }
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source)
+		{
+			shader = source.shader;
+			_values = new Dictionary<string, object>(source._values);
+			_keywords = new HashSet<string>(source._keywords);
+			name = source.name;
+		}
+		T _Get<T>(string key, T fallback) { return _values.TryGetValue(key, out var v) && v is T t ? t : fallback; }
+
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
+		public void SetFloat(string name, float value) { _values[name] = value; }
+		public float GetFloat(string name) { return _Get(name, 0f); }
+		public void SetInt(string name, int value) { _values[name] = (float)value; }
+		public int GetInt(string name) { return (int)_Get(name, 0f); }
+		public void SetColor(string name, Color value) { _values[name] = value; }
+		public Color GetColor(string name) { return _Get(name, Color.white); }
+		public void SetVector(string name, Vector4 value) { _values[name] = value; }
+		public Vector4 GetVector(string name) { return _Get(name, new Vector4()); }
+		public void SetTexture(string name, Texture value) { _values[name] = value; }
+		public Texture GetTexture(string name) { return _Get<Texture>(name, null); }
+		public void SetTextureOffset(string name, Vector2 value) { _values[name + "_ST.offset"] = value; }
+		public Vector2 GetTextureOffset(string name) { return _Get(name + "_ST.offset", Vector2.zero); }
+		public void SetTextureScale(string name, Vector2 value) { _values[name + "_ST.scale"] = value; }
+		public Vector2 GetTextureScale(string name) { return _Get(name + "_ST.scale", Vector2.one); }
+		public bool HasProperty(string name) { return _values.ContainsKey(name); }
+		public void EnableKeyword(string keyword) { _keywords.Add(keyword); }
+		public void DisableKeyword(string keyword) { _keywords.Remove(keyword); }
+		public bool IsKeywordEnabled(string keyword) { return _keywords.Contains(keyword); }
+	}
+
+	/// <summary>Four floats (shader vectors).</summary>
+	public struct Vector4
+	{
+		public float x, y, z, w;
+		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+	}
+
+	/// <summary>A texture (size kept, nothing drawn).</summary>
+	public class Texture : Object
+	{
+		public virtual int width { get; set; } = 1;
+		public virtual int height { get; set; } = 1;
+		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+		public TextureWrapMode wrapMode { get; set; }
+	}
+	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
+	/// <summary>A 2D texture: its raw data is kept.</summary>
+	public class Texture2D : Texture
+	{
+		byte[] _data;
+		public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
+		public void LoadRawTextureData(byte[] data) { _data = data; }
+		public byte[] GetRawTextureData() { return _data; }
+		public void Apply() { }
+	}
+
+	/// <summary>A sprite: a rectangle of a texture.</summary>
+	public class Sprite : Object
+	{
+		public Texture2D texture { get; private set; }
+		public Rect rect { get; private set; }
+		public Vector2 pivot { get; private set; }
+		public float pixelsPerUnit { get; private set; } = 100f;
+		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+		{
+			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+		}
+	}
+
+	/// <summary>Mesh data kept as arrays.</summary>
+	public class Mesh : Object
+	{
+		public Vector3[] vertices { get; set; } = new Vector3[0];
+		public int[] triangles { get; set; } = new int[0];
+		public Vector2[] uv { get; set; } = new Vector2[0];
+		public Color[] colors { get; set; } = new Color[0];
+		public Vector3[] normals { get; set; } = new Vector3[0];
+		public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; normals = new Vector3[0]; }
+		public void RecalculateNormals() { normals = vertices.Select(v => Vector3.back).ToArray(); }
+		public void RecalculateBounds() { }
+		public Bounds bounds
+		{
+			get
+			{
+				if (vertices.Length == 0) return new Bounds();
+				var b = new Bounds(vertices[0], Vector3.zero);
+				foreach (var v in vertices) b.Encapsulate(v);
+				return b;
+			}
+		}
+	}
+
+	/// <summary>A sound asset (length kept, nothing played).</summary>
+	public class AudioClip : Object
+	{
+		public float length { get; set; } = 1f;
+	}
+}

@@ -1,0 +1,360 @@
+// Stand-in for the engine's 2D physics (Rigidbody2D, colliders, joints, collisions, raycasts).
+// Not the real engine: plain physics written from the game's calls: bodies fall and move, boxes overlap
+// by bounds, a dynamic body that hits another comes to rest on it; no rigid-body solver.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Stubs;
+
+namespace UnityEngine
+{
+	public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
+	public enum ForceMode2D { Force = 0, Impulse = 1 }
+
+	/// <summary>Friction and bounce (kept as values).</summary>
+	public class PhysicsMaterial2D : Object
+	{
+		public float friction { get; set; } = 0.4f;
+		public float bounciness { get; set; }
+		public PhysicsMaterial2D() { }
+		public PhysicsMaterial2D(string name) { this.name = name; }
+	}
+
+	/// <summary>A body moved by the physics step; it carries the colliders on its object and below.</summary>
+	public class Rigidbody2D : Component
+	{
+		public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
+		public Vector2 velocity { get; set; }
+		/// <summary>Degrees per second about z.</summary>
+		public float angularVelocity { get; set; }
+		public float mass { get; set; } = 1f;
+		public float gravityScale { get; set; } = 1f;
+		public float drag { get; set; }
+		public float angularDrag { get; set; } = 0.05f;
+		public bool simulated { get; set; } = true;
+		public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
+		public Vector2 position { get { return transform.position; } set { var p = transform.position; transform.position = new Vector3(value.x, value.y, p.z); } }
+		internal Vector2 _force;
+		internal float _torque;
+
+		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
+		public void AddForce(Vector2 force, ForceMode2D mode)
+		{
+			if (bodyType != RigidbodyType2D.Dynamic) return;
+			if (mode == ForceMode2D.Impulse) velocity += force / Mathf.Max(mass, 1e-4f);
+			else _force += force;
+		}
+		public void AddForceAtPosition(Vector2 force, Vector2 position) { AddForceAtPosition(force, position, ForceMode2D.Force); }
+		/// <summary>The force, plus the torque it gives about the body's position.</summary>
+		public void AddForceAtPosition(Vector2 force, Vector2 position, ForceMode2D mode)
+		{
+			if (bodyType != RigidbodyType2D.Dynamic) return;
+			AddForce(force, mode);
+			var r = position - (Vector2)transform.position;
+			float torque = r.x * force.y - r.y * force.x;
+			if (mode == ForceMode2D.Impulse) angularVelocity += torque * Mathf.Rad2Deg / Mathf.Max(mass, 1e-4f);
+			else _torque += torque;
+		}
+		public void AddTorque(float torque) { if (bodyType == RigidbodyType2D.Dynamic) _torque += torque; }
+	}
+
+	/// <summary>Base of the 2D colliders: a box of size 1 around the object unless the subtype says otherwise.</summary>
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger { get; set; }
+		public Vector2 offset { get; set; }
+		public PhysicsMaterial2D sharedMaterial { get; set; }
+		internal virtual Vector2 _size { get { return Vector2.one; } }
+		public Rigidbody2D attachedRigidbody { get { return _gameObject.GetComponentInParent<Rigidbody2D>(); } }
+
+		/// <summary>World axis-aligned bounds of the (rotated, scaled) box.</summary>
+		public Bounds bounds
+		{
+			get
+			{
+				var t = transform;
+				var h = _size * 0.5f;
+				var b = new Bounds(t.TransformPoint(offset), Vector3.zero);
+				for (int i = 0; i < 4; i++)
+				{
+					var corner = offset + new Vector2((i & 1) == 0 ? -h.x : h.x, (i & 2) == 0 ? -h.y : h.y);
+					b.Encapsulate(t.TransformPoint(corner));
+				}
+				var c = b.center; c.z = t.position.z; b.center = c;
+				return b;
+			}
+		}
+		public bool OverlapPoint(Vector2 point) { var b = bounds; return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y; }
+	}
+
+	/// <summary>A box collider of the given size.</summary>
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 size { get; set; } = Vector2.one;
+		internal override Vector2 _size { get { return size; } }
+	}
+
+	/// <summary>A polygon collider; its box is given by its points (a unit box without them).</summary>
+	public class PolygonCollider2D : Collider2D
+	{
+		public Vector2[] points { get; set; }
+		internal override Vector2 _size
+		{
+			get
+			{
+				if (points == null || points.Length == 0) return Vector2.one;
+				return new Vector2(points.Max(p => p.x) - points.Min(p => p.x), points.Max(p => p.y) - points.Min(p => p.y));
+			}
+		}
+	}
+
+	/// <summary>A circle collider (its box).</summary>
+	public class CircleCollider2D : Collider2D
+	{
+		public float radius { get; set; } = 0.5f;
+		internal override Vector2 _size { get { return new Vector2(radius * 2f, radius * 2f); } }
+	}
+
+	/// <summary>Pins its body at a point: the body keeps its anchor on connectedAnchor (world) and only turns.</summary>
+	public class HingeJoint2D : Behaviour
+	{
+		public Vector2 anchor { get; set; }
+		public Vector2 connectedAnchor { get; set; }
+		public Rigidbody2D connectedBody { get; set; }
+	}
+
+	/// <summary>A contact handed to OnCollisionEnter2D/Exit2D.</summary>
+	public class Collision2D
+	{
+		public Collider2D collider { get; internal set; }
+		public Collider2D otherCollider { get; internal set; }
+		public Rigidbody2D rigidbody { get; internal set; }
+		public Rigidbody2D otherRigidbody { get; internal set; }
+		public Vector2 relativeVelocity { get; internal set; }
+		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+		public Transform transform { get { return gameObject.transform; } }
+	}
+
+	/// <summary>A raycast hit (collider null when nothing was hit).</summary>
+	public struct RaycastHit2D
+	{
+		public Collider2D collider { get; internal set; }
+		public Vector2 point { get; internal set; }
+		public Vector2 normal { get; internal set; }
+		public float distance { get; internal set; }
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
+	}
+
+	/// <summary>The physics step, gravity and raycasts.</summary>
+	public static class Physics2D
+	{
+		public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
+		public const int AllLayers = ~0;
+		public const int DefaultRaycastLayers = ~(1 << 2);
+		const float _CONTACT = 0.01f;
+		static HashSet<(Collider2D, Collider2D)> _contacts = new HashSet<(Collider2D, Collider2D)>();
+		static HashSet<(Collider2D, Collider2D)> _triggers = new HashSet<(Collider2D, Collider2D)>();
+		static readonly Dictionary<Rigidbody2D, Vector2> _impact = new Dictionary<Rigidbody2D, Vector2>();
+
+		internal static void _Reset()
+		{
+			gravity = new Vector2(0f, -9.81f);
+			_contacts.Clear(); _triggers.Clear(); _impact.Clear();
+		}
+
+		/// <summary>Layers collide with themselves and with Default.</summary>
+		public static bool GetIgnoreLayerCollision(int a, int b) { return !(a == b || a == 0 || b == 0); }
+
+		static bool _Live(Collider2D c) { return c._enabled && !c._destroyed && c._gameObject.activeInHierarchy; }
+
+		/// <summary>One fixed step: move dynamic bodies, rest them on what they hit, then raise contact and trigger messages.</summary>
+		internal static void _Step(float dt)
+		{
+			var colliders = World.AllComponents().OfType<Collider2D>().Where(_Live).ToList();
+			var bodyOf = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
+			var bodies = World.AllComponents().OfType<Rigidbody2D>()
+				.Where(b => b.simulated && b.bodyType == RigidbodyType2D.Dynamic && b._gameObject.activeInHierarchy)
+				.OrderBy(b => b.transform.position.y).ToList();
+			_impact.Clear();
+			foreach (var b in bodies)
+			{
+				var v = b.velocity + (gravity * b.gravityScale + b._force / Mathf.Max(b.mass, 1e-4f)) * dt;
+				v *= 1f / (1f + dt * b.drag);
+				float av = (b.angularVelocity + b._torque * Mathf.Rad2Deg / Mathf.Max(b.mass, 1e-4f) * dt) / (1f + dt * b.angularDrag);
+				b._force = Vector2.zero; b._torque = 0f;
+				_impact[b] = v;
+				var hinge = b.GetComponent<HingeJoint2D>();
+				if (hinge != null && hinge._enabled)
+				{
+					// swings about the pin: gravity's torque on the body's centre, as on a point mass
+					var r = (Vector2)b.transform.position - (Vector2)b.transform.TransformPoint(hinge.anchor);
+					var g = gravity * b.gravityScale;
+					float r2 = Mathf.Max(r.sqrMagnitude, 1e-4f);
+					av += (r.x * g.y - r.y * g.x) / r2 * Mathf.Rad2Deg * dt;
+					b.transform.Rotate(0f, 0f, av * dt, Space.World);
+					var anchorWorld = b.transform.TransformPoint(hinge.anchor);
+					b.transform.position += (Vector3)(hinge.connectedAnchor - (Vector2)anchorWorld);
+					b.velocity = Vector2.zero;
+					b.angularVelocity = av;
+					continue;
+				}
+				var own = colliders.Where(c => !c.isTrigger && bodyOf[c] == b).ToList();
+				var others = colliders.Where(c => !c.isTrigger && bodyOf[c] != b).ToList();
+				b.transform.Rotate(0f, 0f, av * dt, Space.World);
+				// x then y, each pushed back out of what it overlaps
+				b.transform.position += new Vector3(v.x * dt, 0f, 0f);
+				float push = _Overlap(own, others, 0, v.x);
+				if (push != 0f) { b.transform.position += new Vector3(push, 0f, 0f); v.x = 0f; }
+				b.transform.position += new Vector3(0f, v.y * dt, 0f);
+				push = _Overlap(own, others, 1, v.y);
+				if (push != 0f) { b.transform.position += new Vector3(0f, push, 0f); v.y = 0f; av *= 0.5f; v.x *= 0.9f; }
+				b.velocity = v;
+				b.angularVelocity = av;
+			}
+			_RaiseContacts(colliders, bodyOf);
+		}
+
+		/// <summary>How far to move back along the axis so the own colliders overlap none of the others (0 if none).</summary>
+		static float _Overlap(List<Collider2D> own, List<Collider2D> others, int axis, float moving)
+		{
+			float push = 0f;
+			foreach (var a in own)
+			{
+				var ab = a.bounds;
+				foreach (var o in others)
+				{
+					if (!_LayersCollide(a, o)) continue;
+					var ob = o.bounds;
+					if (!_Strict(ab, ob)) continue;
+					float p = moving <= 0f ? ob.max[axis] - ab.min[axis] : ob.min[axis] - ab.max[axis];
+					if (Mathf.Abs(p) > Mathf.Abs(push)) push = p;
+				}
+			}
+			return push;
+		}
+
+		static bool _LayersCollide(Collider2D a, Collider2D b) { return !GetIgnoreLayerCollision(a._gameObject.layer, b._gameObject.layer); }
+
+		static bool _Strict(Bounds a, Bounds b)
+		{
+			const float e = 1e-4f;
+			return a.min.x < b.max.x - e && a.max.x > b.min.x + e && a.min.y < b.max.y - e && a.max.y > b.min.y + e;
+		}
+		static bool _Touching(Bounds a, Bounds b)
+		{
+			return a.min.x <= b.max.x + _CONTACT && a.max.x >= b.min.x - _CONTACT && a.min.y <= b.max.y + _CONTACT && a.max.y >= b.min.y - _CONTACT
+				&& (Mathf.Min(a.max.x, b.max.x) - Mathf.Max(a.min.x, b.min.x) > -_CONTACT / 2f)
+				&& (Mathf.Min(a.max.y, b.max.y) - Mathf.Max(a.min.y, b.min.y) > -_CONTACT / 2f);
+		}
+
+		static void _RaiseContacts(List<Collider2D> colliders, Dictionary<Collider2D, Rigidbody2D> bodyOf)
+		{
+			var contacts = new HashSet<(Collider2D, Collider2D)>();
+			var triggers = new HashSet<(Collider2D, Collider2D)>();
+			var bounds = colliders.ToDictionary(c => c, c => c.bounds);
+			for (int i = 0; i < colliders.Count; i++)
+			{
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					Collider2D a = colliders[i], b = colliders[j];
+					Rigidbody2D ra = bodyOf[a], rb = bodyOf[b];
+					if (ra != null && ra == rb) continue;
+					if (ra == null && rb == null) continue;
+					if (!_LayersCollide(a, b)) continue;
+					if (a.isTrigger || b.isTrigger)
+					{
+						if (_Strict(bounds[a], bounds[b])) triggers.Add(_Key(a, b));
+					}
+					else if (_Dynamic(ra) || _Dynamic(rb))
+					{
+						if (_Touching(bounds[a], bounds[b])) contacts.Add(_Key(a, b));
+					}
+				}
+			}
+			foreach (var p in contacts.Where(p => !_contacts.Contains(p)).ToArray()) _Collision(p, "OnCollisionEnter2D", bodyOf);
+			foreach (var p in _contacts.Where(p => !contacts.Contains(p)).ToArray()) _Collision(p, "OnCollisionExit2D", bodyOf);
+			foreach (var p in triggers.Where(p => !_triggers.Contains(p)).ToArray()) _Trigger(p, "OnTriggerEnter2D");
+			foreach (var p in triggers.Where(p => _triggers.Contains(p)).ToArray()) _Trigger(p, "OnTriggerStay2D");
+			foreach (var p in _triggers.Where(p => !triggers.Contains(p)).ToArray()) _Trigger(p, "OnTriggerExit2D");
+			_contacts = contacts;
+			_triggers = triggers;
+		}
+
+		static bool _Dynamic(Rigidbody2D b) { return b != null && b.simulated && b.bodyType == RigidbodyType2D.Dynamic; }
+		static (Collider2D, Collider2D) _Key(Collider2D a, Collider2D b) { return a._id < b._id ? (a, b) : (b, a); }
+
+		static Vector2 _Velocity(Rigidbody2D b)
+		{
+			if (b == null || b._destroyed) return Vector2.zero;
+			return _impact.TryGetValue(b, out var v) ? v : b.velocity;
+		}
+
+		static void _Collision((Collider2D a, Collider2D b) p, string message, Dictionary<Collider2D, Rigidbody2D> bodyOf)
+		{
+			bodyOf.TryGetValue(p.a, out var ra); bodyOf.TryGetValue(p.b, out var rb);
+			if (ra == null && !p.a._destroyed) ra = p.a.attachedRigidbody;
+			if (rb == null && !p.b._destroyed) rb = p.b.attachedRigidbody;
+			var rel = _Velocity(rb) - _Velocity(ra);
+			_Send(p.a, ra, message, new Collision2D { collider = p.b, otherCollider = p.a, rigidbody = rb, otherRigidbody = ra, relativeVelocity = -rel });
+			_Send(p.b, rb, message, new Collision2D { collider = p.a, otherCollider = p.b, rigidbody = ra, otherRigidbody = rb, relativeVelocity = rel });
+		}
+
+		static void _Trigger((Collider2D a, Collider2D b) p, string message)
+		{
+			_Send(p.a, p.a._destroyed ? null : p.a.attachedRigidbody, message, p.b);
+			_Send(p.b, p.b._destroyed ? null : p.b.attachedRigidbody, message, p.a);
+		}
+
+		/// <summary>Sends the message to the collider's object and, if other, its body's object.</summary>
+		static void _Send(Collider2D c, Rigidbody2D body, string message, object arg)
+		{
+			if (c._destroyed || c._gameObject == null) return;
+			var targets = new List<GameObject> { c._gameObject };
+			if (body != null && !body._destroyed && body._gameObject != c._gameObject) targets.Add(body._gameObject);
+			foreach (var go in targets)
+				foreach (var comp in go._components.ToArray())
+					if (comp is MonoBehaviour mb && !mb._destroyed && mb._awoken) Messages.Send(mb, message, arg);
+		}
+
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
+		/// <summary>The nearest collider whose bounds the ray enters within distance.</summary>
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+		{
+			var hits = RaycastAll(origin, direction, distance, layerMask);
+			return hits.Length > 0 ? hits[0] : new RaycastHit2D();
+		}
+		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction) { return RaycastAll(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
+		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance) { return RaycastAll(origin, direction, distance, DefaultRaycastLayers); }
+		/// <summary>All colliders on the masked layers whose bounds the ray crosses within distance, nearest first.</summary>
+		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask)
+		{
+			var d = direction.normalized;
+			var hits = new List<RaycastHit2D>();
+			foreach (var c in World.AllComponents().OfType<Collider2D>().Where(_Live))
+			{
+				if ((layerMask & (1 << c._gameObject.layer)) == 0) continue;
+				var b = c.bounds;
+				float tMin = 0f, tMax = distance;
+				Vector2 normal = Vector2.zero;
+				bool miss = false;
+				for (int axis = 0; axis < 2 && !miss; axis++)
+				{
+					float o = origin[axis], dir = d[axis], lo = b.min[axis], hi = b.max[axis];
+					if (Mathf.Abs(dir) < 1e-8f) { if (o < lo || o > hi) miss = true; continue; }
+					float t1 = (lo - o) / dir, t2 = (hi - o) / dir;
+					float n = -Mathf.Sign(dir);
+					if (t1 > t2) { var tmp = t1; t1 = t2; t2 = tmp; }
+					if (t1 > tMin) { tMin = t1; normal = axis == 0 ? new Vector2(n, 0f) : new Vector2(0f, n); }
+					if (t2 < tMax) tMax = t2;
+					if (tMin > tMax) miss = true;
+				}
+				if (miss) continue;
+				hits.Add(new RaycastHit2D { collider = c, point = origin + d * tMin, normal = normal, distance = tMin });
+			}
+			return hits.OrderBy(h => h.distance).ToArray();
+		}
+	}
+}
