@@ -76,7 +76,9 @@ namespace Stubs
 			var go = c._gameObject;
 			if (go._isAsset) return;
 			_components.Add(c);
-			if (c is MonoBehaviour mb && go.activeInHierarchy) _Wake(mb);
+			if (!go.activeInHierarchy) return;
+			if (c is MonoBehaviour mb) _Wake(mb);
+			else c._OnEnable();
 		}
 
 		static void _Wake(MonoBehaviour mb)
@@ -96,7 +98,8 @@ namespace Stubs
 				if (go != root && !go._activeSelf) continue;
 				foreach (var c in go._components.ToArray())
 				{
-					if (!(c is MonoBehaviour mb) || mb._destroyed || go._isAsset) continue;
+					if (c._destroyed || go._isAsset) continue;
+					if (!(c is MonoBehaviour mb)) { if (active) c._OnEnable(); continue; }
 					if (active) _Wake(mb);
 					else if (mb._awoken && mb._enabled) Messages.Send(mb, "OnDisable", null);
 				}

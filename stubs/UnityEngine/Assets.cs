@@ -141,9 +141,12 @@ namespace UnityEngine
 		public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height) { this.format = format; }
 		public void LoadRawTextureData(byte[] data) { _data = data; }
 		public byte[] GetRawTextureData() { return _data; }
+		/// <summary>Uploads to the GPU in the engine; nothing to do here.</summary>
 		public void Apply() { }
+		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 	}
 
 	/// <summary>A sprite: a rectangle of a texture.</summary>

@@ -204,7 +204,7 @@ namespace UnityEngine
 				if (!includeInactive && !go.activeInHierarchy && !_isAsset) continue;
 				foreach (var c in go._components) if (c is T && !c._destroyed) return (T)(object)c;
 			}
-			return default(T);
+			return _placeholder ? GetComponent<T>() : default(T);
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -266,6 +266,8 @@ namespace UnityEngine
 		public Transform transform { get { return _gameObject != null ? _gameObject._transform : null; } }
 		public override string name { get { return _gameObject != null ? _gameObject.name : base.name; } set { if (_gameObject != null) _gameObject.name = value; else base.name = value; } }
 		internal void _SetName(string n) { base.name = n; }
+		/// <summary>The engine's own components react here when their object becomes active.</summary>
+		internal virtual void _OnEnable() { }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 		public bool CompareTag(string t) { return _gameObject.tag == t; }
 
