@@ -23,7 +23,13 @@ namespace UnityEngine
 	/// <summary>A body moved by the physics step; it carries the colliders on its object and below.</summary>
 	public class Rigidbody2D : Component
 	{
-		public RigidbodyType2D bodyType { get; set; } = RigidbodyType2D.Dynamic;
+		RigidbodyType2D _bodyType = RigidbodyType2D.Dynamic;
+		/// <summary>A static body stops.</summary>
+		public RigidbodyType2D bodyType
+		{
+			get { return _bodyType; }
+			set { _bodyType = value; if (value == RigidbodyType2D.Static) { velocity = Vector2.zero; angularVelocity = 0f; } }
+		}
 		public Vector2 velocity { get; set; }
 		/// <summary>Degrees per second about z.</summary>
 		public float angularVelocity { get; set; }
@@ -178,6 +184,13 @@ namespace UnityEngine
 				.Where(b => b.simulated && b.bodyType == RigidbodyType2D.Dynamic && b._gameObject.activeInHierarchy)
 				.OrderBy(b => b.transform.position.y).ToList();
 			_impact.Clear();
+			foreach (var k in World.AllComponents().OfType<Rigidbody2D>())
+			{
+				// a kinematic body only goes where its velocity takes it
+				if (!k.simulated || k.bodyType != RigidbodyType2D.Kinematic || !k._gameObject.activeInHierarchy) continue;
+				if (k.velocity != Vector2.zero) k.transform.position += (Vector3)(k.velocity * dt);
+				if (k.angularVelocity != 0f) k.transform.Rotate(0f, 0f, k.angularVelocity * dt, Space.World);
+			}
 			foreach (var b in bodies)
 			{
 				var v = b.velocity + (gravity * b.gravityScale + b._force / Mathf.Max(b.mass, 1e-4f)) * dt;
