@@ -103,7 +103,7 @@ public class AcceptOnlineInviteStateController : AbstractBricksStateController
             foreach (string controllerName in ControllerManager.controllerNames)
             {
                 InputDevice device = MonoBehaviourSingleton<ControllerManager>.instance.GetDeviceForControllerId(controllerName);
-                if (device != null && device == InputManager.ActiveDevice)
+                if (device != null && device == InControl.InputManager.ActiveDevice)
                 {
                     foundDevice = true;
                     data.inputs = new string[] { controllerName };

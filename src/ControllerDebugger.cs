@@ -70,7 +70,7 @@ public class ControllerDebugger : MonoBehaviour
 
             // The count covers all devices InControl sees, which can differ from the number of
             // slots listed.
-            output = "(" + InputManager.Devices.Count + ") total, current setup:\n" + output;
+            output = "(" + InControl.InputManager.Devices.Count + ") total, current setup:\n" + output;
         }
 
         return output;

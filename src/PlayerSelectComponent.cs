@@ -58,8 +58,8 @@ public class PlayerSelectComponent : ICleanup {
         }
 
         MonoBehaviourSingleton<ControllerManager>.instance.devicesUpdated += _HandleControllersUpdated;
-        InputManager.OnDeviceAttached += _HandleInputDeviceChange;
-        InputManager.OnDeviceDetached += _HandleInputDeviceChange;
+        InControl.InputManager.OnDeviceAttached += _HandleInputDeviceChange;
+        InControl.InputManager.OnDeviceDetached += _HandleInputDeviceChange;
         
         // Run once by hand so every slot picks up its user for devices already attached.
         _HandleInputDeviceChange(null);
@@ -79,8 +79,8 @@ public class PlayerSelectComponent : ICleanup {
         }
 
         MonoBehaviourSingleton<ControllerManager>.instance.devicesUpdated -= _HandleControllersUpdated;
-        InputManager.OnDeviceAttached -= _HandleInputDeviceChange;
-        InputManager.OnDeviceDetached -= _HandleInputDeviceChange;
+        InControl.InputManager.OnDeviceAttached -= _HandleInputDeviceChange;
+        InControl.InputManager.OnDeviceDetached -= _HandleInputDeviceChange;
     }
 
     /// <summary>
