@@ -61,6 +61,8 @@ namespace Stubs
 		/// <summary>Destroys every object and clears the stand-in's static state, for a fresh world.</summary>
 		public static void Reset()
 		{
+			DG.Tweening.DOTween._Clear();
+			InControl.InputManager._Clear();
 			World.Clear();
 			_nextFrame.Clear();
 			_fixedAccumulator = 0f;
