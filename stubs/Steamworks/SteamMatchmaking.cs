@@ -1,0 +1,277 @@
+// Stand-in for Steamworks SteamMatchmaking: lobbies, lobby data and lobby search kept in the process.
+// Not the real library.
+using System;
+using System.Collections.Generic;
+
+namespace Steamworks
+{
+	/// <summary>Lobbies of this process; the local user is the only member there can be.</summary>
+	public static class SteamMatchmaking
+	{
+		private class Lobby
+		{
+			public CSteamID id;
+			public ELobbyType type;
+			public int maxMembers;
+			public CSteamID owner;
+			public List<CSteamID> members = new List<CSteamID>();
+			public List<string> keys = new List<string>();
+			public Dictionary<string, string> data = new Dictionary<string, string>();
+		}
+
+		private class Filter
+		{
+			public string key;
+			public string text;
+			public int number;
+			public bool numerical;
+			public ELobbyComparison comparison;
+		}
+
+		private const ulong _FIRST_LOBBY_ID = 109775240000000001UL;
+
+		private static readonly Dictionary<ulong, Lobby> _lobbies = new Dictionary<ulong, Lobby>();
+		private static readonly List<Filter> _filters = new List<Filter>();
+		private static readonly List<CSteamID> _found = new List<CSteamID>();
+		private static ulong _nextLobbyId = _FIRST_LOBBY_ID;
+
+		internal static void Reset()
+		{
+			_lobbies.Clear();
+			_filters.Clear();
+			_found.Clear();
+			_nextLobbyId = _FIRST_LOBBY_ID;
+		}
+
+		/// <summary>Creates a lobby owned and entered by the local user; answers LobbyCreated_t.</summary>
+		public static SteamAPICall_t CreateLobby(ELobbyType lobbyType, int maxMembers)
+		{
+			LobbyCreated_t result = new LobbyCreated_t();
+			if (!SteamState.loggedOn)
+			{
+				result.m_eResult = EResult.k_EResultNoConnection;
+				return CallResult<LobbyCreated_t>.Post(result);
+			}
+			Lobby lobby = new Lobby();
+			lobby.id = new CSteamID(_nextLobbyId++);
+			lobby.type = lobbyType;
+			lobby.maxMembers = maxMembers;
+			lobby.owner = SteamState.localUser;
+			lobby.members.Add(SteamState.localUser);
+			_lobbies[lobby.id.m_SteamID] = lobby;
+			result.m_eResult = EResult.k_EResultOK;
+			result.m_ulSteamIDLobby = lobby.id.m_SteamID;
+			return CallResult<LobbyCreated_t>.Post(result);
+		}
+
+		/// <summary>Enters the lobby if it exists and has room; answers LobbyEnter_t.</summary>
+		public static SteamAPICall_t JoinLobby(CSteamID steamIDLobby)
+		{
+			LobbyEnter_t result = new LobbyEnter_t();
+			result.m_ulSteamIDLobby = steamIDLobby.m_SteamID;
+			Lobby lobby = _Get(steamIDLobby);
+			if (lobby == null || !SteamState.loggedOn)
+			{
+				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseDoesntExist;
+			}
+			else if (lobby.members.Contains(SteamState.localUser))
+			{
+				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
+			}
+			else if (lobby.members.Count >= lobby.maxMembers)
+			{
+				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseFull;
+			}
+			else
+			{
+				lobby.members.Add(SteamState.localUser);
+				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
+				_PostChatUpdate(lobby, SteamState.localUser);
+			}
+			return CallResult<LobbyEnter_t>.Post(result);
+		}
+
+		/// <summary>The local user leaves; an empty lobby is gone, a lobby whose owner left gets the next member as owner.</summary>
+		public static void LeaveLobby(CSteamID steamIDLobby)
+		{
+			Lobby lobby = _Get(steamIDLobby);
+			if (lobby == null || !lobby.members.Remove(SteamState.localUser))
+			{
+				return;
+			}
+			if (lobby.members.Count == 0)
+			{
+				_lobbies.Remove(lobby.id.m_SteamID);
+				return;
+			}
+			if (lobby.owner == SteamState.localUser)
+			{
+				lobby.owner = lobby.members[0];
+			}
+			_PostChatUpdate(lobby, SteamState.localUser);
+		}
+
+		/// <summary>Only the owner may set data; the members hear of it through LobbyDataUpdate_t.</summary>
+		public static bool SetLobbyData(CSteamID steamIDLobby, string pchKey, string pchValue)
+		{
+			Lobby lobby = _Get(steamIDLobby);
+			if (lobby == null || lobby.owner != SteamState.localUser || pchKey == null || pchValue == null)
+			{
+				return false;
+			}
+			if (!lobby.data.ContainsKey(pchKey))
+			{
+				lobby.keys.Add(pchKey);
+			}
+			lobby.data[pchKey] = pchValue;
+			LobbyDataUpdate_t update = new LobbyDataUpdate_t();
+			update.m_ulSteamIDLobby = lobby.id.m_SteamID;
+			Callback<LobbyDataUpdate_t>.Post(update);
+			return true;
+		}
+
+		/// <summary>The value, or an empty string when the lobby or key is unknown.</summary>
+		public static string GetLobbyData(CSteamID steamIDLobby, string pchKey)
+		{
+			Lobby lobby = _Get(steamIDLobby);
+			string value;
+			if (lobby == null || pchKey == null || !lobby.data.TryGetValue(pchKey, out value))
+			{
+				return string.Empty;
+			}
+			return value;
+		}
+
+		public static int GetLobbyDataCount(CSteamID steamIDLobby)
+		{
+			Lobby lobby = _Get(steamIDLobby);
+			return lobby == null ? 0 : lobby.keys.Count;
+		}
+
+		/// <summary>The index-th key and value in the order they were first set, cut to the given sizes.</summary>
+		public static bool GetLobbyDataByIndex(CSteamID steamIDLobby, int iLobbyData, out string pchKey, int cchKeyBufferSize, out string pchValue, int cchValueBufferSize)
+		{
+			pchKey = string.Empty;
+			pchValue = string.Empty;
+			Lobby lobby = _Get(steamIDLobby);
+			if (lobby == null || iLobbyData < 0 || iLobbyData >= lobby.keys.Count)
+			{
+				return false;
+			}
+			string key = lobby.keys[iLobbyData];
+			pchKey = _Cut(key, cchKeyBufferSize);
+			pchValue = _Cut(lobby.data[key], cchValueBufferSize);
+			return true;
+		}
+
+		public static void AddRequestLobbyListStringFilter(string pchKeyToMatch, string pchValueToMatch, ELobbyComparison eComparisonType)
+		{
+			Filter filter = new Filter();
+			filter.key = pchKeyToMatch;
+			filter.text = pchValueToMatch;
+			filter.comparison = eComparisonType;
+			_filters.Add(filter);
+		}
+
+		/// <summary>Keeps lobbies whose number under the key compares to nValueToMatch as asked (lobby value on the left).</summary>
+		public static void AddRequestLobbyListNumericalFilter(string pchKeyToMatch, int nValueToMatch, ELobbyComparison eComparisonType)
+		{
+			Filter filter = new Filter();
+			filter.key = pchKeyToMatch;
+			filter.number = nValueToMatch;
+			filter.numerical = true;
+			filter.comparison = eComparisonType;
+			_filters.Add(filter);
+		}
+
+		/// <summary>Searches the public lobbies with the filters added since the last search; answers LobbyMatchList_t.</summary>
+		public static SteamAPICall_t RequestLobbyList()
+		{
+			_found.Clear();
+			foreach (Lobby lobby in _lobbies.Values)
+			{
+				if (lobby.type == ELobbyType.k_ELobbyTypePublic && _filters.TrueForAll(filter => _Matches(lobby, filter)))
+				{
+					_found.Add(lobby.id);
+				}
+			}
+			_filters.Clear();
+			LobbyMatchList_t result = new LobbyMatchList_t();
+			result.m_nLobbiesMatching = (uint)_found.Count;
+			return CallResult<LobbyMatchList_t>.Post(result);
+		}
+
+		/// <summary>The index-th lobby of the last search, or Nil.</summary>
+		public static CSteamID GetLobbyByIndex(int iLobby)
+		{
+			return iLobby >= 0 && iLobby < _found.Count ? _found[iLobby] : CSteamID.Nil;
+		}
+
+		public static CSteamID GetLobbyOwner(CSteamID steamIDLobby)
+		{
+			Lobby lobby = _Get(steamIDLobby);
+			return lobby == null ? CSteamID.Nil : lobby.owner;
+		}
+
+		/// <summary>Members are known only to a member of the lobby.</summary>
+		public static int GetNumLobbyMembers(CSteamID steamIDLobby)
+		{
+			Lobby lobby = _Get(steamIDLobby);
+			return lobby == null || !lobby.members.Contains(SteamState.localUser) ? 0 : lobby.members.Count;
+		}
+
+		public static CSteamID GetLobbyMemberByIndex(CSteamID steamIDLobby, int iMember)
+		{
+			int count = GetNumLobbyMembers(steamIDLobby);
+			return iMember >= 0 && iMember < count ? _Get(steamIDLobby).members[iMember] : CSteamID.Nil;
+		}
+
+		private static Lobby _Get(CSteamID id)
+		{
+			Lobby lobby;
+			return _lobbies.TryGetValue(id.m_SteamID, out lobby) ? lobby : null;
+		}
+
+		private static string _Cut(string text, int size)
+		{
+			return text.Length > size ? text.Substring(0, Math.Max(0, size)) : text;
+		}
+
+		private static void _PostChatUpdate(Lobby lobby, CSteamID changed)
+		{
+			LobbyChatUpdate_t update = new LobbyChatUpdate_t();
+			update.m_ulSteamIDLobby = lobby.id.m_SteamID;
+			update.m_ulSteamIDUserChanged = changed.m_SteamID;
+			Callback<LobbyChatUpdate_t>.Post(update);
+		}
+
+		private static bool _Matches(Lobby lobby, Filter filter)
+		{
+			string value;
+			bool has = lobby.data.TryGetValue(filter.key, out value);
+			int order;
+			if (filter.numerical)
+			{
+				int number;
+				if (!has || !int.TryParse(value, out number))
+				{
+					return false;
+				}
+				order = number.CompareTo(filter.number);
+			}
+			else
+			{
+				order = string.CompareOrdinal(has ? value : string.Empty, filter.text);
+			}
+			switch (filter.comparison)
+			{
+				case ELobbyComparison.k_ELobbyComparisonEqualToOrLessThan: return order <= 0;
+				case ELobbyComparison.k_ELobbyComparisonLessThan: return order < 0;
+				case ELobbyComparison.k_ELobbyComparisonEqual: return order == 0;
+				case ELobbyComparison.k_ELobbyComparisonGreaterThan: return order > 0;
+				case ELobbyComparison.k_ELobbyComparisonEqualToOrGreaterThan: return order >= 0;
+				default: return order != 0;
+			}
+		}
+	}
+}
