@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.Networking;
+using NetworkSystem = UnityEngine.Networking.NetworkSystem;
 using UnityEngine.Networking.Types;
 using System.Collections.Generic;
 using System.Net;

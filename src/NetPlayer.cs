@@ -407,14 +407,14 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 		go.transform.localScale = scale;
 		NetworkObject netObj = go.GetComponent<NetworkObject>();
 		if(netObj != null) {
-			netObj.NetworkoriginatingPlayerNetId = netId.Value;
-			netObj.NetworkresourceName = resourceName;
+			netObj.originatingPlayerNetId = netId.Value;
+			netObj.resourceName = resourceName;
 			//Don't override layers set by the prefab if we aren't sending a valid one.
 			if(layer != -1) {
-				netObj.Networklayer = layer;
+				netObj.layer = layer;
 			}
 			if(colliderLayer != -1) {
-				netObj.NetworkcolliderLayer = colliderLayer;
+				netObj.colliderLayer = colliderLayer;
 			}
 		}
 		NetworkIdentity net = go.GetComponent<NetworkIdentity>();

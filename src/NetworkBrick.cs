@@ -139,7 +139,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 			// The brick is hidden at once so it disappears locally without waiting for the round
 			// trip. The actual destroy happens when Rpc_Remove comes back.
 			gameObject.SetActive(false);
-			CallCmd_Remove(countAsBrickLost);
+			Cmd_Remove(countAsBrickLost);
 		} else {
 			// force destroy (no consequence)
 			if (forced)
@@ -155,7 +155,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 		// cached updates are flushed.
 		if (_toRemove) {
 			_toRemove = false;
-			CallCmd_Remove(false);
+			Cmd_Remove(false);
 			gameObject.SetActive(false);
 			return;
 		}
@@ -164,7 +164,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 			_incomingCachedGraphicResourceId = null;
 		}
 		if (_outgoingCachedGraphicResourceId != null) {
-			CallCmd_UpdateGraphic(_outgoingCachedGraphicResourceId);
+			Cmd_UpdateGraphic(_outgoingCachedGraphicResourceId);
 			_outgoingCachedGraphicResourceId = null;
 		}
 		string[] incomingCachedMaterialKeywords = _incomingCachedMaterialKeywords.ToArray();
@@ -174,7 +174,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 		_incomingCachedMaterialKeywords.Clear();
 		string[] outgoingCachedMaterialKeywords = _outgoingCachedMaterialKeywords.ToArray();
 		foreach (string materialKeyword in outgoingCachedMaterialKeywords) {
-			CallCmd_EnableMaterialKeyword(materialKeyword);
+			Cmd_EnableMaterialKeyword(materialKeyword);
 		}
 		_outgoingCachedMaterialKeywords.Clear();
 		if (_originCachedModifiers.Count > 0) {
@@ -183,7 +183,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 			// aligned.
 			while (_originCachedModifiers.Count > 0) {
 				string modifierName = _originCachedModifiers[0].GetType().Name;
-				CallCmd_ApplyModifier(modifierName, 0);
+				Cmd_ApplyModifier(modifierName, 0);
 				_originCachedModifiers.RemoveAt(0);
 			}
 		}
@@ -252,7 +252,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely remove the brick
 	[Command]
 	private void Cmd_Remove(bool countAsBrickLost) {
-		CallRpc_Remove(countAsBrickLost);
+		Rpc_Remove(countAsBrickLost);
 	}
 	[ClientRpc]
 	private void Rpc_Remove(bool countAsBrickLost) {
@@ -271,7 +271,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely set as a physical object
 	[Command]
 	private void Cmd_MakePhysical(float time, float xPos, float yPos) {
-		CallRpc_MakePhysical(time, xPos, yPos);
+		Rpc_MakePhysical(time, xPos, yPos);
 	}
 	[ClientRpc]
 	private void Rpc_MakePhysical(float time, float xPos, float yPos) {
@@ -286,7 +286,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely set the auto rotate
 	[Command]
 	private void Cmd_SetAutoRotate() {
-		CallRpc_SetAutoRotate();
+		Rpc_SetAutoRotate();
 	}
 	[ClientRpc]
 	private void Rpc_SetAutoRotate() {
@@ -298,7 +298,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely update the graphic
 	[Command]
 	private void Cmd_UpdateGraphic(string value) {
-		CallRpc_UpdateGraphic(value);
+		Rpc_UpdateGraphic(value);
 	}
 	[ClientRpc]
 	private void Rpc_UpdateGraphic(string value) {
@@ -315,7 +315,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely enable a material keyword
 	[Command]
 	private void Cmd_EnableMaterialKeyword(string value) {
-		CallRpc_EnableMaterialKeyword(value);
+		Rpc_EnableMaterialKeyword(value);
 	}
 	[ClientRpc]
 	private void Rpc_EnableMaterialKeyword(string value) {
@@ -332,7 +332,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely apply a modifier
 	[Command]
 	private void Cmd_ApplyModifier(string modifierName, float time) {
-		CallRpc_ApplyModifier(modifierName, time);
+		Rpc_ApplyModifier(modifierName, time);
 	}
 	[ClientRpc]
 	private void Rpc_ApplyModifier(string value, float time) {
@@ -352,7 +352,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely remove a modifier at index
 	[Command]
 	private void Cmd_RemoveModifierAt(int index, float time) {
-		CallRpc_RemoveModifierAt(index, time);
+		Rpc_RemoveModifierAt(index, time);
 	}
 	[ClientRpc]
 	private void Rpc_RemoveModifierAt(int index, float time) {
@@ -394,7 +394,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	/// </summary>
 	private void _HandleBrickGraphicChanged(Brick brick, string graphicResourceId) {
 		if (hasAuthority && NetManager.instance.connected) {
-			CallCmd_UpdateGraphic(graphicResourceId);
+			Cmd_UpdateGraphic(graphicResourceId);
 		} else {
 			_outgoingCachedGraphicResourceId = graphicResourceId;
 		}
@@ -402,7 +402,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 
 	private void _HandleEnableMaterialKeyword(Brick brick, string materialKeyword) {
 		if (hasAuthority && NetManager.instance.connected) {
-			CallCmd_EnableMaterialKeyword(materialKeyword);
+			Cmd_EnableMaterialKeyword(materialKeyword);
 		} else {
 			// Keywords queued here are sent in order in OnStartAuthority.
 			_outgoingCachedMaterialKeywords.Add(materialKeyword);
@@ -413,7 +413,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 		if (hasAuthority && NetManager.instance.connected) {
 			// The syncer time is sent so remote copies can replay the placement at the matching
 			// moment of interpolation.
-			CallCmd_MakePhysical(_networkTransformSyncer.time, transform.position.x, transform.position.y);
+			Cmd_MakePhysical(_networkTransformSyncer.time, transform.position.x, transform.position.y);
 		}
 	}
 
@@ -421,14 +421,14 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 		if (modifier is INetworkBrickModifier) {
 			string modifierName = modifier.GetType().Name;
 			if (hasAuthority && NetManager.instance.connected) {
-				CallCmd_ApplyModifier(modifierName, _networkTransformSyncer.time);
+				Cmd_ApplyModifier(modifierName, _networkTransformSyncer.time);
 			} else {
 				_originCachedModifiers.Add(modifier);
 			}
 		}
 		// Remote copies switch on rotation interpolation so the auto rotation shows up smoothly.
 		if (modifier is AutoRotateBrickModifier && hasAuthority && NetManager.instance.connected) {
-			CallCmd_SetAutoRotate();
+			Cmd_SetAutoRotate();
 		}
 	}
 
@@ -446,7 +446,7 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 						count++;
 					}
 				}
-				CallCmd_RemoveModifierAt(count, _networkTransformSyncer.time);
+				Cmd_RemoveModifierAt(count, _networkTransformSyncer.time);
 			} else if (_originCachedModifiers.Contains(modifier)) {
 				_originCachedModifiers.Remove(modifier);
 			}
@@ -455,13 +455,13 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 
 	private void _HandleAddChild(TowerPart towerPart, BrickChildStruct brickChildStruct, int layer) {
 		if (hasAuthority && NetManager.instance.connected) {
-			CallCmd_AddChild(brickChildStruct, layer);
+			Cmd_AddChild(brickChildStruct, layer);
 		}
 	}
 
 	private void _HandleRemoveChild(TowerPart towerPart, string resourceName) {
 		if (hasAuthority && NetManager.instance.connected) {
-			CallCmd_RemoveChild(resourceName);
+			Cmd_RemoveChild(resourceName);
 		}
 	}
 

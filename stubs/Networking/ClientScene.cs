@@ -1,0 +1,143 @@
+// Stand-in for UnityEngine.Networking.ClientScene: the client's view of spawned objects, players and prefabs.
+// Not the real library: in one process the client sees the very objects the server spawned.
+using System.Collections.Generic;
+using UnityEngine.Networking.NetworkSystem;
+
+namespace UnityEngine.Networking
+{
+	/// <summary>Spawned objects by net id, the local players, the registered prefabs and spawn handlers.</summary>
+	public static class ClientScene
+	{
+		private static readonly Dictionary<NetworkInstanceId, NetworkIdentity> _objects = new Dictionary<NetworkInstanceId, NetworkIdentity>();
+		private static readonly List<PlayerController> _localPlayers = new List<PlayerController>();
+		private static readonly Dictionary<NetworkHash128, GameObject> _prefabs = new Dictionary<NetworkHash128, GameObject>();
+		private static readonly Dictionary<NetworkHash128, SpawnDelegate> _spawnHandlers = new Dictionary<NetworkHash128, SpawnDelegate>();
+		private static readonly Dictionary<NetworkHash128, UnSpawnDelegate> _unspawnHandlers = new Dictionary<NetworkHash128, UnSpawnDelegate>();
+		private static int _reconnectId = -1;
+		private static PeerInfoMessage[] _peers;
+
+		public static Dictionary<NetworkInstanceId, NetworkIdentity> objects
+		{
+			get { return _objects; }
+		}
+
+		public static List<PlayerController> localPlayers
+		{
+			get { return _localPlayers; }
+		}
+
+		internal static void Reset()
+		{
+			_objects.Clear();
+			_localPlayers.Clear();
+			_prefabs.Clear();
+			_spawnHandlers.Clear();
+			_unspawnHandlers.Clear();
+			_reconnectId = -1;
+			_peers = null;
+		}
+
+		/// <summary>
+		/// Asks the server for player object playerControllerId; after a host change (a reconnect id
+		/// is set) it asks for the player it had instead.
+		/// </summary>
+		public static bool AddPlayer(NetworkConnection readyConn, short playerControllerId)
+		{
+			if (readyConn == null)
+			{
+				return false;
+			}
+			if (_reconnectId != -1 && _peers != null)
+			{
+				foreach (PeerInfoMessage peer in _peers)
+				{
+					if (peer.connectionId != _reconnectId || peer.playerIds == null)
+					{
+						continue;
+					}
+					foreach (PeerInfoPlayer player in peer.playerIds)
+					{
+						if (player.playerControllerId == playerControllerId)
+						{
+							ReconnectMessage reconnect = new ReconnectMessage();
+							reconnect.oldConnectionId = _reconnectId;
+							reconnect.playerControllerId = playerControllerId;
+							reconnect.netId = player.netId;
+							return readyConn.Send(MsgType.ReconnectPlayer, reconnect);
+						}
+					}
+				}
+			}
+			AddPlayerMessage message = new AddPlayerMessage();
+			message.playerControllerId = playerControllerId;
+			return readyConn.Send(MsgType.AddPlayer, message);
+		}
+
+		/// <summary>Makes the host's own client; server and client hear Connect on the next frame.</summary>
+		public static NetworkClient ConnectLocalServer()
+		{
+			NetworkConnection serverSide = new NetworkConnection();
+			serverSide.connectionId = 0;
+			serverSide.address = NetworkTransport.LOCAL_ADDRESS;
+			serverSide.handlers = NetworkServer.handlers;
+			serverSide.isServerSide = true;
+			serverSide.isConnected = true;
+			NetworkServer.AddConnection(serverSide);
+			NetworkServer.localConnections.Add(serverSide);
+			NetworkClient client = new NetworkClient();
+			client.ConnectLocal(serverSide);
+			NetworkLoop.QueueConnect(serverSide);
+			NetworkLoop.QueueConnect(client.connection);
+			NetworkLoop.Hook();
+			return client;
+		}
+
+		/// <summary>Destroys every spawned object.</summary>
+		public static void DestroyAllClientObjects()
+		{
+			foreach (NetworkIdentity identity in new List<NetworkIdentity>(_objects.Values))
+			{
+				if (identity != null)
+				{
+					Object.Destroy(identity.gameObject);
+				}
+			}
+			_objects.Clear();
+		}
+
+		public static GameObject FindLocalObject(NetworkInstanceId netId)
+		{
+			NetworkIdentity identity;
+			return _objects.TryGetValue(netId, out identity) && identity != null ? identity.gameObject : null;
+		}
+
+		public static void RegisterPrefab(GameObject prefab)
+		{
+			NetworkIdentity identity = NetworkIdentity.Of(prefab);
+			if (!identity.assetId.IsValid())
+			{
+				identity.assetId = NetworkHash128.FromName(prefab.name);
+			}
+			_prefabs[identity.assetId] = prefab;
+		}
+
+		public static void RegisterPrefab(GameObject prefab, SpawnDelegate spawnHandler, UnSpawnDelegate unspawnHandler)
+		{
+			RegisterPrefab(prefab);
+			RegisterSpawnHandler(NetworkIdentity.Of(prefab).assetId, spawnHandler, unspawnHandler);
+		}
+
+		public static void RegisterSpawnHandler(NetworkHash128 assetId, SpawnDelegate spawnHandler, UnSpawnDelegate unspawnHandler)
+		{
+			_spawnHandlers[assetId] = spawnHandler;
+			_unspawnHandlers[assetId] = unspawnHandler;
+		}
+
+		/// <summary>Set after a host change: AddPlayer then asks for the player this peer had under newReconnectId.</summary>
+		public static void SetReconnectId(int newReconnectId, PeerInfoMessage[] peers)
+		{
+			_reconnectId = newReconnectId;
+			_peers = peers;
+		}
+	}
+}

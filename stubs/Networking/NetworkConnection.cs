@@ -1,0 +1,151 @@
+// Stand-in for UnityEngine.Networking.NetworkConnection and PlayerController.
+// Not the real library: a connection is either a local pair (host and its own client) or an in-process NetworkTransport link.
+using System.Collections.Generic;
+
+namespace UnityEngine.Networking
+{
+	/// <summary>A player object of a connection.</summary>
+	public class PlayerController
+	{
+		public short playerControllerId = -1;
+		public NetworkIdentity unetView;
+		public GameObject gameObject;
+
+		public PlayerController()
+		{
+		}
+
+		internal PlayerController(GameObject go, short playerControllerId, NetworkIdentity unetView)
+		{
+			gameObject = go;
+			this.playerControllerId = playerControllerId;
+			this.unetView = unetView;
+		}
+
+		public bool IsValid
+		{
+			get { return playerControllerId != -1; }
+		}
+	}
+
+	/// <summary>One end of a connection: sends framed messages and hands received ones to its side's handlers.</summary>
+	public class NetworkConnection
+	{
+		public int connectionId = -1;
+		public int hostId = -1;
+		public bool isConnected;
+		public string address;
+
+		private readonly List<PlayerController> _playerControllers = new List<PlayerController>();
+		private readonly HashSet<NetworkInstanceId> _clientOwnedObjects = new HashSet<NetworkInstanceId>();
+
+		/// <summary>The other end when both ends live in this layer's local pair; null for a transport link.</summary>
+		internal NetworkConnection localPeer;
+		/// <summary>The handlers of this end's side (the server's or a client's).</summary>
+		internal Dictionary<short, NetworkMessageDelegate> handlers;
+		/// <summary>The server side of a connection, as opposed to a client's.</summary>
+		internal bool isServerSide;
+
+		public List<PlayerController> playerControllers
+		{
+			get { return _playerControllers; }
+		}
+
+		/// <summary>Objects this connection has authority over.</summary>
+		public HashSet<NetworkInstanceId> clientOwnedObjects
+		{
+			get { return _clientOwnedObjects; }
+		}
+
+		/// <summary>Writes msg as one framed message and sends it on channel 0.</summary>
+		public virtual bool Send(short msgType, MessageBase msg)
+		{
+			NetworkWriter writer = new NetworkWriter();
+			writer.StartMessage(msgType);
+			msg.Serialize(writer);
+			writer.FinishMessage();
+			return SendWriter(writer, 0);
+		}
+
+		/// <summary>Sends what writer holds (framed messages) on channelId.</summary>
+		public virtual bool SendWriter(NetworkWriter writer, int channelId)
+		{
+			byte[] bytes = writer.ToArray();
+			if (localPeer != null)
+			{
+				if (!isConnected)
+				{
+					return false;
+				}
+				NetworkLoop.QueueLocal(localPeer, bytes, channelId);
+				return true;
+			}
+			byte error;
+			return isConnected && NetworkTransport.Send(hostId, connectionId, channelId, bytes, bytes.Length, out error);
+		}
+
+		/// <summary>Ends the connection; the other end hears of it through its Disconnect handler.</summary>
+		public void Disconnect()
+		{
+			if (!isConnected)
+			{
+				return;
+			}
+			isConnected = false;
+			if (localPeer != null)
+			{
+				NetworkLoop.QueueLocalDisconnect(localPeer);
+			}
+			else
+			{
+				byte error;
+				NetworkTransport.Disconnect(hostId, connectionId, out error);
+			}
+			if (isServerSide)
+			{
+				NetworkServer.RemoveConnection(this);
+			}
+		}
+
+		/// <summary>Hands each framed message in bytes to its handler.</summary>
+		internal void Receive(byte[] bytes, int channelId)
+		{
+			int position = 0;
+			while (position + NetworkMessage.HEADER_SIZE <= bytes.Length)
+			{
+				NetworkReader header = new NetworkReader(bytes, position, bytes.Length);
+				int size = header.ReadUInt16();
+				short msgType = header.ReadInt16();
+				int start = position + NetworkMessage.HEADER_SIZE;
+				int end = System.Math.Min(start + size, bytes.Length);
+				InvokeHandler(msgType, new NetworkReader(bytes, start, end), channelId);
+				position = end;
+			}
+		}
+
+		/// <summary>Calls this side's handler of msgType; an unknown type is logged and dropped.</summary>
+		internal void InvokeHandler(short msgType, NetworkReader reader, int channelId)
+		{
+			NetworkMessageDelegate handler;
+			if (handlers == null || !handlers.TryGetValue(msgType, out handler))
+			{
+				if (LogFilter.logError && MsgType.MsgTypeToString(msgType) == string.Empty)
+				{
+					Debug.LogError("Unknown message ID " + msgType + " connId:" + connectionId);
+				}
+				return;
+			}
+			NetworkMessage message = new NetworkMessage();
+			message.msgType = msgType;
+			message.conn = this;
+			message.reader = reader;
+			message.channelId = channelId;
+			handler(message);
+		}
+
+		public override string ToString()
+		{
+			return "hostId: " + hostId + " connectionId: " + connectionId + " isConnected: " + isConnected;
+		}
+	}
+}

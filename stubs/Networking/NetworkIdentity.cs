@@ -1,0 +1,86 @@
+// Stand-in for UnityEngine.Networking.NetworkIdentity: an object's net id, asset id, owner and authority.
+// Not the real library.
+
+namespace UnityEngine.Networking
+{
+	/// <summary>Marks an object as networked: its ids, its owner connection and whether this process has authority.</summary>
+	public class NetworkIdentity : MonoBehaviour
+	{
+		/// <summary>Told when the server gives or takes a client's authority over an object.</summary>
+		public delegate void ClientAuthorityCallback(NetworkConnection conn, NetworkIdentity uv, bool authorityState);
+
+		public static ClientAuthorityCallback clientAuthorityCallback;
+
+		[SerializeField]
+		private NetworkHash128 _assetId;
+
+		public NetworkHash128 assetId
+		{
+			get { return _assetId; }
+			internal set { _assetId = value; }
+		}
+
+		public short playerControllerId { get; internal set; } = -1;
+
+		public NetworkInstanceId netId { get; internal set; }
+
+		public bool hasAuthority { get; private set; }
+
+		public bool isLocalPlayer { get; private set; }
+
+		/// <summary>Spawned by this process's server.</summary>
+		public bool isServer
+		{
+			get { return NetworkServer.active && ClientScene.objects.ContainsKey(netId); }
+		}
+
+		public bool isClient
+		{
+			get { return ClientScene.objects.ContainsKey(netId); }
+		}
+
+		public NetworkConnection connectionToClient { get; internal set; }
+
+		public NetworkConnection clientAuthorityOwner { get; internal set; }
+
+		/// <summary>The object's identity, added when missing.</summary>
+		internal static NetworkIdentity Of(GameObject go)
+		{
+			NetworkIdentity identity = go.GetComponent<NetworkIdentity>();
+			return identity != null ? identity : go.AddComponent<NetworkIdentity>();
+		}
+
+		/// <summary>Starts the object's behaviours as a spawned object; with serverAuthority this process owns it.</summary>
+		internal void StartAsSpawned(bool serverAuthority)
+		{
+			foreach (NetworkBehaviour behaviour in GetComponents<NetworkBehaviour>())
+			{
+				behaviour.TakeSyncVarSnapshot();
+				behaviour.OnStartClient();
+			}
+			if (serverAuthority)
+			{
+				SetAuthority(true);
+			}
+		}
+
+		/// <summary>Gaining authority runs OnStartAuthority of the object's behaviours.</summary>
+		internal void SetAuthority(bool value)
+		{
+			bool gained = value && !hasAuthority;
+			hasAuthority = value;
+			if (gained)
+			{
+				foreach (NetworkBehaviour behaviour in GetComponents<NetworkBehaviour>())
+				{
+					behaviour.OnStartAuthority();
+				}
+			}
+		}
+
+		internal void SetLocalPlayer(bool value)
+		{
+			isLocalPlayer = value;
+		}
+	}
+}

@@ -1,0 +1,201 @@
+// Stand-in plumbing for UnityEngine.Networking: the per-frame pump that hands queued messages to their handlers.
+// Not the real library.
+using System.Collections.Generic;
+
+namespace UnityEngine.Networking
+{
+	/// <summary>
+	/// Once a frame (after LateUpdate): delivers what the server's and clients' transport hosts and
+	/// the local pairs received since the last frame, calls changed [SyncVar] hooks and passes
+	/// discovery broadcasts on. What a handler sends goes out on the next frame.
+	/// </summary>
+	internal static class NetworkLoop
+	{
+		private enum Kind
+		{
+			Connect,
+			Data,
+			Disconnect
+		}
+
+		private struct Delivery
+		{
+			public NetworkConnection target;
+			public Kind kind;
+			public byte[] data;
+			public int channelId;
+		}
+
+		private static readonly Queue<Delivery> _local = new Queue<Delivery>();
+
+		/// <summary>Joins the engine's frame (once, also after the engine's own reset dropped it).</summary>
+		internal static void Hook()
+		{
+			Stubs.Engine.afterLateUpdate -= _Update;
+			Stubs.Engine.afterLateUpdate += _Update;
+		}
+
+		internal static void Reset()
+		{
+			Stubs.Engine.afterLateUpdate -= _Update;
+			_local.Clear();
+		}
+
+		internal static void QueueConnect(NetworkConnection target)
+		{
+			_Queue(target, Kind.Connect, null, 0);
+		}
+
+		internal static void QueueLocal(NetworkConnection target, byte[] data, int channelId)
+		{
+			_Queue(target, Kind.Data, data, channelId);
+		}
+
+		internal static void QueueLocalDisconnect(NetworkConnection target)
+		{
+			_Queue(target, Kind.Disconnect, null, 0);
+		}
+
+		private static void _Queue(NetworkConnection target, Kind kind, byte[] data, int channelId)
+		{
+			Delivery delivery = new Delivery();
+			delivery.target = target;
+			delivery.kind = kind;
+			delivery.data = data;
+			delivery.channelId = channelId;
+			_local.Enqueue(delivery);
+		}
+
+		private static void _Update(float deltaTime, float unscaledDeltaTime)
+		{
+			_PumpServer();
+			foreach (NetworkClient client in NetworkClient.allClients.ToArray())
+			{
+				_PumpClient(client);
+			}
+			_PumpLocal();
+			foreach (NetworkIdentity identity in new List<NetworkIdentity>(ClientScene.objects.Values))
+			{
+				if (identity != null)
+				{
+					foreach (NetworkBehaviour behaviour in identity.GetComponents<NetworkBehaviour>())
+					{
+						behaviour.CheckSyncVars();
+					}
+				}
+			}
+			NetworkDiscovery.Pump();
+		}
+
+		private static void _PumpServer()
+		{
+			if (!NetworkServer.active)
+			{
+				return;
+			}
+			int hostId = NetworkServer.serverHostId;
+			NetworkTransport.TransportEvent next;
+			for (int count = NetworkTransport.PendingCount(hostId); count > 0 && NetworkServer.active && NetworkTransport.TryTake(hostId, out next); count--)
+			{
+				NetworkConnection conn = NetworkServer.FindTransportConnection(next.connectionId);
+				switch (next.type)
+				{
+					case NetworkEventType.ConnectEvent:
+						conn = new NetworkConnection();
+						conn.hostId = hostId;
+						conn.connectionId = next.connectionId;
+						conn.address = NetworkTransport.LOCAL_ADDRESS;
+						conn.handlers = NetworkServer.handlers;
+						conn.isServerSide = true;
+						conn.isConnected = true;
+						NetworkServer.AddConnection(conn);
+						conn.InvokeHandler(MsgType.Connect, _Empty(), 0);
+						break;
+					case NetworkEventType.DataEvent:
+						if (conn != null)
+						{
+							conn.Receive(next.data, next.channelId);
+						}
+						break;
+					case NetworkEventType.DisconnectEvent:
+						if (conn != null)
+						{
+							conn.isConnected = false;
+							NetworkServer.RemoveConnection(conn);
+							conn.InvokeHandler(MsgType.Disconnect, _Empty(), 0);
+						}
+						break;
+				}
+			}
+		}
+
+		private static void _PumpClient(NetworkClient client)
+		{
+			if (client.hostId < 0 || client.connection == null)
+			{
+				return;
+			}
+			NetworkTransport.TransportEvent next;
+			for (int count = NetworkTransport.PendingCount(client.hostId); count > 0 && client.hostId >= 0 && NetworkTransport.TryTake(client.hostId, out next); count--)
+			{
+				NetworkConnection conn = client.connection;
+				if (next.connectionId != conn.connectionId)
+				{
+					continue;
+				}
+				switch (next.type)
+				{
+					case NetworkEventType.ConnectEvent:
+						conn.isConnected = true;
+						conn.InvokeHandler(MsgType.Connect, _Empty(), 0);
+						break;
+					case NetworkEventType.DataEvent:
+						conn.Receive(next.data, next.channelId);
+						break;
+					case NetworkEventType.DisconnectEvent:
+						conn.isConnected = false;
+						conn.InvokeHandler(MsgType.Disconnect, _Empty(), 0);
+						break;
+				}
+			}
+		}
+
+		private static void _PumpLocal()
+		{
+			for (int count = _local.Count; count > 0 && _local.Count > 0; count--)
+			{
+				Delivery delivery = _local.Dequeue();
+				NetworkConnection target = delivery.target;
+				switch (delivery.kind)
+				{
+					case Kind.Connect:
+						target.InvokeHandler(MsgType.Connect, _Empty(), 0);
+						break;
+					case Kind.Data:
+						if (target.isConnected)
+						{
+							target.Receive(delivery.data, delivery.channelId);
+						}
+						break;
+					case Kind.Disconnect:
+						if (!target.isConnected)
+						{
+							break;
+						}
+						target.isConnected = false;
+						if (target.isServerSide)
+						{
+							NetworkServer.RemoveConnection(target);
+						}
+						target.InvokeHandler(MsgType.Disconnect, _Empty(), 0);
+						break;
+				}
+			}
+		}
+
+		private static NetworkReader _Empty()
+		{
+			return new NetworkReader(new byte[0]);
+		}
+	}
+}
