@@ -43,6 +43,31 @@ namespace UnityEngine.Networking
 
 		public NetworkConnection clientAuthorityOwner { get; internal set; }
 
+		/// <summary>A copy made by Instantiate keeps the asset id but is not spawned.</summary>
+		private void Awake()
+		{
+			netId = new NetworkInstanceId();
+			playerControllerId = -1;
+			hasAuthority = false;
+			isLocalPlayer = false;
+			connectionToClient = null;
+			clientAuthorityOwner = null;
+		}
+
+		/// <summary>A destroyed object is no longer spawned.</summary>
+		private void OnDestroy()
+		{
+			NetworkIdentity spawned;
+			if (ClientScene.objects.TryGetValue(netId, out spawned) && ReferenceEquals(spawned, this))
+			{
+				ClientScene.objects.Remove(netId);
+			}
+			if (clientAuthorityOwner != null)
+			{
+				clientAuthorityOwner.clientOwnedObjects.Remove(netId);
+			}
+		}
+
 		/// <summary>The object's identity, added when missing.</summary>
 		internal static NetworkIdentity Of(GameObject go)
 		{
