@@ -78,7 +78,6 @@ namespace UnityEngine.Networking
 		{
 			NetworkConnection serverSide = new NetworkConnection();
 			serverSide.connectionId = 0;
-			serverSide.address = NetworkTransport.LOCAL_ADDRESS;
 			serverSide.handlers = NetworkServer.handlers;
 			serverSide.isServerSide = true;
 			serverSide.isConnected = true;

@@ -24,10 +24,8 @@ namespace UnityEngine.Networking
 		/// <summary>Bytes before the payload: ushort payload size, short message type.</summary>
 		internal const int HEADER_SIZE = 4;
 
-		public short msgType;
 		public NetworkConnection conn;
 		public NetworkReader reader;
-		public int channelId;
 
 		public TMsg ReadMessage<TMsg>() where TMsg : MessageBase, new()
 		{

@@ -76,7 +76,6 @@ namespace UnityEngine.Networking
 			byte error;
 			NetworkConnection conn = new NetworkConnection();
 			conn.hostId = _hostId;
-			conn.address = serverIp;
 			conn.handlers = _handlers;
 			conn.connectionId = NetworkTransport.Connect(_hostId, serverIp, serverPort, 0, out error);
 			connection = conn;
@@ -88,7 +87,6 @@ namespace UnityEngine.Networking
 		{
 			NetworkConnection conn = new NetworkConnection();
 			conn.connectionId = 0;
-			conn.address = NetworkTransport.LOCAL_ADDRESS;
 			conn.handlers = _handlers;
 			conn.localPeer = serverSide;
 			conn.isConnected = true;

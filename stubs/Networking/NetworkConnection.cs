@@ -11,10 +11,6 @@ namespace UnityEngine.Networking
 		public NetworkIdentity unetView;
 		public GameObject gameObject;
 
-		public PlayerController()
-		{
-		}
-
 		internal PlayerController(GameObject go, short playerControllerId, NetworkIdentity unetView)
 		{
 			gameObject = go;
@@ -34,7 +30,6 @@ namespace UnityEngine.Networking
 		public int connectionId = -1;
 		public int hostId = -1;
 		public bool isConnected;
-		public string address;
 
 		private readonly List<PlayerController> _playerControllers = new List<PlayerController>();
 		private readonly HashSet<NetworkInstanceId> _clientOwnedObjects = new HashSet<NetworkInstanceId>();
@@ -136,10 +131,8 @@ namespace UnityEngine.Networking
 				return;
 			}
 			NetworkMessage message = new NetworkMessage();
-			message.msgType = msgType;
 			message.conn = this;
 			message.reader = reader;
-			message.channelId = channelId;
 			handler(message);
 		}
 

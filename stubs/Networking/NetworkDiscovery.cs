@@ -33,9 +33,8 @@ namespace UnityEngine.Networking
 
 		public bool running { get; private set; }
 
-		public bool isServer { get; private set; }
-
-		public bool isClient { get; private set; }
+		private bool _isServer;
+		private bool _isClient;
 
 		public Dictionary<string, NetworkBroadcastResult> broadcastsReceived
 		{
@@ -66,8 +65,8 @@ namespace UnityEngine.Networking
 		public void StopBroadcast()
 		{
 			running = false;
-			isServer = false;
-			isClient = false;
+			_isServer = false;
+			_isClient = false;
 			_running.Remove(this);
 		}
 
@@ -81,14 +80,14 @@ namespace UnityEngine.Networking
 			float now = Time.realtimeSinceStartup;
 			foreach (NetworkDiscovery server in _running.ToArray())
 			{
-				if (!server.isServer || now < server._nextBroadcastTime)
+				if (!server._isServer || now < server._nextBroadcastTime)
 				{
 					continue;
 				}
 				server._nextBroadcastTime = now + server.broadcastInterval / 1000f;
 				foreach (NetworkDiscovery client in _running.ToArray())
 				{
-					if (client.isClient && client.running && client.broadcastPort == server.broadcastPort
+					if (client._isClient && client.running && client.broadcastPort == server.broadcastPort
 						&& client.broadcastKey == server.broadcastKey && client.broadcastVersion == server.broadcastVersion)
 					{
 						NetworkBroadcastResult result = new NetworkBroadcastResult();
@@ -108,8 +107,8 @@ namespace UnityEngine.Networking
 				return false;
 			}
 			running = true;
-			isServer = asServer;
-			isClient = !asServer;
+			_isServer = asServer;
+			_isClient = !asServer;
 			_nextBroadcastTime = 0;
 			_running.Add(this);
 			NetworkLoop.Hook();

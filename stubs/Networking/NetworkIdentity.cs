@@ -28,17 +28,6 @@ namespace UnityEngine.Networking
 
 		public bool isLocalPlayer { get; private set; }
 
-		/// <summary>Spawned by this process's server.</summary>
-		public bool isServer
-		{
-			get { return NetworkServer.active && ClientScene.objects.ContainsKey(netId); }
-		}
-
-		public bool isClient
-		{
-			get { return ClientScene.objects.ContainsKey(netId); }
-		}
-
 		public NetworkConnection connectionToClient { get; internal set; }
 
 		public NetworkConnection clientAuthorityOwner { get; internal set; }
@@ -81,7 +70,6 @@ namespace UnityEngine.Networking
 			foreach (NetworkBehaviour behaviour in GetComponents<NetworkBehaviour>())
 			{
 				behaviour.TakeSyncVarSnapshot();
-				behaviour.OnStartClient();
 			}
 			if (serverAuthority)
 			{

@@ -104,7 +104,6 @@ namespace UnityEngine.Networking
 						conn = new NetworkConnection();
 						conn.hostId = hostId;
 						conn.connectionId = next.connectionId;
-						conn.address = NetworkTransport.LOCAL_ADDRESS;
 						conn.handlers = NetworkServer.handlers;
 						conn.isServerSide = true;
 						conn.isConnected = true;

@@ -12,7 +12,7 @@ namespace UnityEngine.Networking
 		private readonly int _end;
 		private int _position;
 
-		public NetworkReader(byte[] buffer) : this(buffer, 0, buffer.Length)
+		internal NetworkReader(byte[] buffer) : this(buffer, 0, buffer.Length)
 		{
 		}
 

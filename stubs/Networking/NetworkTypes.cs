@@ -7,8 +7,6 @@ namespace UnityEngine.Networking
 	/// <summary>Id of a spawned object; 0 is no object.</summary>
 	public struct NetworkInstanceId
 	{
-		public static readonly NetworkInstanceId Invalid = new NetworkInstanceId(uint.MaxValue);
-
 		private readonly uint _value;
 
 		public NetworkInstanceId(uint value)
@@ -21,7 +19,7 @@ namespace UnityEngine.Networking
 			get { return _value; }
 		}
 
-		public bool IsEmpty()
+		internal bool IsEmpty()
 		{
 			return _value == 0;
 		}
@@ -48,7 +46,7 @@ namespace UnityEngine.Networking
 			return hash;
 		}
 
-		public bool IsValid()
+		internal bool IsValid()
 		{
 			return _high != 0 || _low != 0;
 		}
@@ -97,12 +95,9 @@ namespace UnityEngine.Networking
 		public HostTopology(ConnectionConfig defaultConfig, int maxDefaultConnections)
 		{
 			DefaultConfig = defaultConfig;
-			MaxDefaultConnections = maxDefaultConnections;
 		}
 
 		public ConnectionConfig DefaultConfig { get; private set; }
-
-		public int MaxDefaultConnections { get; private set; }
 	}
 
 	public enum NetworkEventType
@@ -118,8 +113,6 @@ namespace UnityEngine.Networking
 		Ok,
 		WrongHost,
 		WrongConnection,
-		WrongChannel,
-		NoResources,
 		Timeout,
 		MessageToLong
 	}

@@ -86,7 +86,7 @@ namespace Steamworks
 			{
 				lobby.members.Add(SteamState.localUser);
 				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
-				_PostChatUpdate(lobby, SteamState.localUser);
+				Callback<LobbyChatUpdate_t>.Post(new LobbyChatUpdate_t());
 			}
 			return CallResult<LobbyEnter_t>.Post(result);
 		}
@@ -108,7 +108,7 @@ namespace Steamworks
 			{
 				lobby.owner = lobby.members[0];
 			}
-			_PostChatUpdate(lobby, SteamState.localUser);
+			Callback<LobbyChatUpdate_t>.Post(new LobbyChatUpdate_t());
 		}
 
 		/// <summary>Only the owner may set data; the members hear of it through LobbyDataUpdate_t.</summary>
@@ -124,9 +124,7 @@ namespace Steamworks
 				lobby.keys.Add(pchKey);
 			}
 			lobby.data[pchKey] = pchValue;
-			LobbyDataUpdate_t update = new LobbyDataUpdate_t();
-			update.m_ulSteamIDLobby = lobby.id.m_SteamID;
-			Callback<LobbyDataUpdate_t>.Post(update);
+			Callback<LobbyDataUpdate_t>.Post(new LobbyDataUpdate_t());
 			return true;
 		}
 
@@ -237,14 +235,6 @@ namespace Steamworks
 			return text.Length > size ? text.Substring(0, Math.Max(0, size)) : text;
 		}
 
-		private static void _PostChatUpdate(Lobby lobby, CSteamID changed)
-		{
-			LobbyChatUpdate_t update = new LobbyChatUpdate_t();
-			update.m_ulSteamIDLobby = lobby.id.m_SteamID;
-			update.m_ulSteamIDUserChanged = changed.m_SteamID;
-			Callback<LobbyChatUpdate_t>.Post(update);
-		}
-
 		private static bool _Matches(Lobby lobby, Filter filter)
 		{
 			string value;
@@ -266,11 +256,8 @@ namespace Steamworks
 			switch (filter.comparison)
 			{
 				case ELobbyComparison.k_ELobbyComparisonEqualToOrLessThan: return order <= 0;
-				case ELobbyComparison.k_ELobbyComparisonLessThan: return order < 0;
-				case ELobbyComparison.k_ELobbyComparisonEqual: return order == 0;
-				case ELobbyComparison.k_ELobbyComparisonGreaterThan: return order > 0;
 				case ELobbyComparison.k_ELobbyComparisonEqualToOrGreaterThan: return order >= 0;
-				default: return order != 0;
+				default: return order == 0;
 			}
 		}
 	}

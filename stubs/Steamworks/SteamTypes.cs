@@ -29,7 +29,7 @@ namespace Steamworks
 	{
 		public ulong m_SteamAPICall;
 
-		public SteamAPICall_t(ulong value)
+		internal SteamAPICall_t(ulong value)
 		{
 			m_SteamAPICall = value;
 		}
@@ -40,7 +40,7 @@ namespace Steamworks
 	{
 		public ulong m_SteamLeaderboard;
 
-		public SteamLeaderboard_t(ulong value)
+		internal SteamLeaderboard_t(ulong value)
 		{
 			m_SteamLeaderboard = value;
 		}
@@ -51,7 +51,7 @@ namespace Steamworks
 	{
 		public ulong m_SteamLeaderboardEntries;
 
-		public SteamLeaderboardEntries_t(ulong value)
+		internal SteamLeaderboardEntries_t(ulong value)
 		{
 			m_SteamLeaderboardEntries = value;
 		}
@@ -71,7 +71,6 @@ namespace Steamworks
 	public enum EResult
 	{
 		k_EResultOK = 1,
-		k_EResultFail = 2,
 		k_EResultNoConnection = 3,
 		k_EResultAdministratorOK = 46
 	}
@@ -79,19 +78,14 @@ namespace Steamworks
 	public enum ELobbyType
 	{
 		k_ELobbyTypePrivate = 0,
-		k_ELobbyTypeFriendsOnly = 1,
-		k_ELobbyTypePublic = 2,
-		k_ELobbyTypeInvisible = 3
+		k_ELobbyTypePublic = 2
 	}
 
 	public enum ELobbyComparison
 	{
 		k_ELobbyComparisonEqualToOrLessThan = -2,
-		k_ELobbyComparisonLessThan = -1,
 		k_ELobbyComparisonEqual = 0,
-		k_ELobbyComparisonGreaterThan = 1,
-		k_ELobbyComparisonEqualToOrGreaterThan = 2,
-		k_ELobbyComparisonNotEqual = 3
+		k_ELobbyComparisonEqualToOrGreaterThan = 2
 	}
 
 	public enum EChatRoomEnterResponse
@@ -103,20 +97,17 @@ namespace Steamworks
 
 	public enum ELeaderboardSortMethod
 	{
-		k_ELeaderboardSortMethodNone = 0,
 		k_ELeaderboardSortMethodAscending = 1,
 		k_ELeaderboardSortMethodDescending = 2
 	}
 
 	public enum ELeaderboardDisplayType
 	{
-		k_ELeaderboardDisplayTypeNone = 0,
 		k_ELeaderboardDisplayTypeNumeric = 1
 	}
 
 	public enum ELeaderboardUploadScoreMethod
 	{
-		k_ELeaderboardUploadScoreMethodNone = 0,
 		k_ELeaderboardUploadScoreMethodKeepBest = 1,
 		k_ELeaderboardUploadScoreMethodForceUpdate = 2
 	}
@@ -130,22 +121,17 @@ namespace Steamworks
 
 	public enum EP2PSend
 	{
-		k_EP2PSendUnreliable = 0,
 		k_EP2PSendReliable = 2
 	}
 
 	public enum EP2PSessionError
 	{
-		k_EP2PSessionErrorNone = 0,
 		k_EP2PSessionErrorDestinationNotLoggedIn = 3
 	}
 
 	public struct SteamServersConnected_t { }
 
-	public struct SteamServersDisconnected_t
-	{
-		public EResult m_eResult;
-	}
+	public struct SteamServersDisconnected_t { }
 
 	public struct SteamServerConnectFailure_t
 	{
@@ -170,17 +156,10 @@ namespace Steamworks
 	}
 
 	/// <summary>A member joined or left a lobby.</summary>
-	public struct LobbyChatUpdate_t
-	{
-		public ulong m_ulSteamIDLobby;
-		public ulong m_ulSteamIDUserChanged;
-	}
+	public struct LobbyChatUpdate_t { }
 
 	/// <summary>A lobby's data changed.</summary>
-	public struct LobbyDataUpdate_t
-	{
-		public ulong m_ulSteamIDLobby;
-	}
+	public struct LobbyDataUpdate_t { }
 
 	public struct LeaderboardFindResult_t
 	{
@@ -190,7 +169,6 @@ namespace Steamworks
 
 	public struct LeaderboardScoresDownloaded_t
 	{
-		public SteamLeaderboard_t m_hSteamLeaderboard;
 		public SteamLeaderboardEntries_t m_hSteamLeaderboardEntries;
 		public int m_cEntryCount;
 	}
@@ -198,11 +176,9 @@ namespace Steamworks
 	public struct LeaderboardScoreUploaded_t
 	{
 		public byte m_bSuccess;
-		public SteamLeaderboard_t m_hSteamLeaderboard;
 		public int m_nScore;
 		public byte m_bScoreChanged;
 		public int m_nGlobalRankNew;
-		public int m_nGlobalRankPrevious;
 	}
 
 	public struct LeaderboardEntry_t

@@ -91,7 +91,6 @@ namespace Steamworks
 		public static SteamAPICall_t UploadLeaderboardScore(SteamLeaderboard_t hSteamLeaderboard, ELeaderboardUploadScoreMethod eLeaderboardUploadScoreMethod, int nScore, int[] pScoreDetails, int cScoreDetailsCount)
 		{
 			LeaderboardScoreUploaded_t result = new LeaderboardScoreUploaded_t();
-			result.m_hSteamLeaderboard = hSteamLeaderboard;
 			result.m_nScore = nScore;
 			Board board = _Get(hSteamLeaderboard);
 			if (board == null || !SteamState.loggedOn)
@@ -100,7 +99,6 @@ namespace Steamworks
 			}
 			result.m_bSuccess = 1;
 			int previous = board.entries.FindIndex(entry => entry.m_steamIDUser == SteamState.localUser);
-			result.m_nGlobalRankPrevious = previous + 1;
 			bool replace = previous < 0
 				|| eLeaderboardUploadScoreMethod == ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodForceUpdate
 				|| _Better(board, nScore, board.entries[previous].m_nScore);
@@ -134,7 +132,6 @@ namespace Steamworks
 		public static SteamAPICall_t DownloadLeaderboardEntries(SteamLeaderboard_t hSteamLeaderboard, ELeaderboardDataRequest eLeaderboardDataRequest, int nRangeStart, int nRangeEnd)
 		{
 			LeaderboardScoresDownloaded_t result = new LeaderboardScoresDownloaded_t();
-			result.m_hSteamLeaderboard = hSteamLeaderboard;
 			Board board = _Get(hSteamLeaderboard);
 			List<LeaderboardEntry_t> picked = new List<LeaderboardEntry_t>();
 			if (board != null)
