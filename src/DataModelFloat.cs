@@ -1,0 +1,9 @@
+/// <summary>
+/// Data model of a float.
+/// </summary>
+public class DataModelFloat : AbstractDataModel<float>
+{
+	public DataModelFloat(bool dispatchOnlyOnChange = true) : base(dispatchOnlyOnChange)
+	{
+	}
+}

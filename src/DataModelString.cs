@@ -1,0 +1,9 @@
+/// <summary>
+/// Data model of a string.
+/// </summary>
+public class DataModelString : AbstractDataModel<string>
+{
+	public DataModelString(bool dispatchOnlyOnChange = true) : base(dispatchOnlyOnChange)
+	{
+	}
+}
