@@ -1088,7 +1088,7 @@ public class InitResourcesCommand : AbstractCommand {
 
 
 		//Navigation menu item sprites
-		Singleton<ResourceManager>.instance.RegisterResource(ResourceName.NAVIGATION_MENU_ITEM_YELLOW_RIGHT, "UI/Navigation/MenuItemYellowLeft", false);
+		Singleton<ResourceManager>.instance.RegisterResource(ResourceName.NAVIGATION_MENU_ITEM_YELLOW_LEFT, "UI/Navigation/MenuItemYellowLeft", false);
 		Singleton<ResourceManager>.instance.RegisterResource(ResourceName.NAVIGATION_MENU_ITEM_YELLOW, "UI/Navigation/MenuItemYellow", false);
 		Singleton<ResourceManager>.instance.RegisterResource(ResourceName.NAVIGATION_MENU_ITEM_RED, "UI/Navigation/MenuItemRed", false);
 
