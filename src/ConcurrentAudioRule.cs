@@ -19,7 +19,7 @@ public class ConcurrentAudioRule
 	{
 		foreach (AudioController controller in playing)
 		{
-			if (controller.key == key)
+			if (controller.playing && controller.key == key)
 			{
 				return false;
 			}
