@@ -45,7 +45,7 @@ public class BrickDisappearEffect : AbstractEffect, IBrickInjectable, ITowerInje
 	protected override void _Start() {
 		if (_brick.hasGameObject) {
 			var particleObject = Singleton<ResourceManager>.instance.InstantiateByName("EXPLOSION_PARTICLE", _brick.globalPosition);		
-			ZentaVel.SetLayerRecursively(particleObject, _brick.layer);
+			WBTools.SetLayerRecursively(particleObject, _brick.layer);
 			_brick.HideGraphic();
 
 			_timer = 0.0f;

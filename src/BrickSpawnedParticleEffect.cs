@@ -21,7 +21,7 @@ public class BrickSpawnedParticleEffect : AbstractEffect, ISpawnedBrickInjectabl
         GameObject spawnPoofParticleObject = Singleton<ResourceManager>.instance.InstantiateByName("BRICK_SPAWN_POOF", _spawnedBrick.globalPosition);
         // The layer is copied only when the brick has a GameObject to read it from.
         if (_spawnedBrick.hasGameObject) {
-            ZentaVel.SetLayerRecursively(spawnPoofParticleObject, _spawnedBrick.layer);
+            WBTools.SetLayerRecursively(spawnPoofParticleObject, _spawnedBrick.layer);
         }
 
 		_CompleteAndFinish();

@@ -27,7 +27,7 @@ public class EndlessRaceLineSpellContainer : LineSpellContainer
         // _AddDecorations, which positions them.
         _leftFlag = Singleton<ResourceManager>.instance.InstantiateByName("LINE_SPELL_CHECKPOINT_FLAG", Vector3.zero, _gameObject);
         _rightFlag = Singleton<ResourceManager>.instance.InstantiateByName("LINE_SPELL_CHECKPOINT_FLAG", Vector3.zero, _gameObject);
-        _rightFlagSprite = ZentaVel.FindChildByName(_rightFlag, "FlagSprite").GetComponent<SpriteRenderer>();
+        _rightFlagSprite = WBTools.FindChildByName(_rightFlag, "FlagSprite").GetComponent<SpriteRenderer>();
         // Right flag is turned 180 around Y to mirror it; the sprite is turned back on Z and
         // shifted to x -1.12 to line up.
         _rightFlag.transform.Rotate(new Vector3(0, 180, 0));
@@ -36,8 +36,8 @@ public class EndlessRaceLineSpellContainer : LineSpellContainer
         tempLocalPos.x = -1.12f;
         _rightFlagSprite.gameObject.transform.localPosition = tempLocalPos;      
 
-        ZentaVel.SetLayerRecursively(_leftFlag, _gameObject.layer, ZentaVel.LayerType.ANY);
-        ZentaVel.SetLayerRecursively(_rightFlag, _gameObject.layer, ZentaVel.LayerType.ANY);
+        WBTools.SetLayerRecursively(_leftFlag, _gameObject.layer, WBTools.LayerType.ANY);
+        WBTools.SetLayerRecursively(_rightFlag, _gameObject.layer, WBTools.LayerType.ANY);
 
         // Both stay hidden until _AddDecorations places and shows them.
         _leftFlag.SetActive(false);

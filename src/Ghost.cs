@@ -84,7 +84,7 @@ public class Ghost : WorldObject
         {
             // Collects renderers recursively on every call, so children added after init are
             // included.
-            List<SpriteRenderer> spriteRenderers = ZentaVel.GetComponentsRecursively<SpriteRenderer>(gameObject);
+            List<SpriteRenderer> spriteRenderers = WBTools.GetComponentsRecursively<SpriteRenderer>(gameObject);
             for(int i = 0; i < spriteRenderers.Count; i++)
             {
                 SpriteRenderer spriteRenderer = spriteRenderers[i];
@@ -100,7 +100,7 @@ public class Ghost : WorldObject
         _direction = value;
         if (gameObject != null)
         {
-            List<SpriteRenderer> spriteRenderers = ZentaVel.GetComponentsRecursively<SpriteRenderer>(gameObject);
+            List<SpriteRenderer> spriteRenderers = WBTools.GetComponentsRecursively<SpriteRenderer>(gameObject);
             for (int i = 0; i < spriteRenderers.Count; i++)
             {
                 SpriteRenderer spriteRenderer = spriteRenderers[i];

@@ -26,7 +26,7 @@ public class InitAnalyticsCommand : AbstractCommand
 		new AddAnalyticsEventsCommand().Execute();
 
 		var playerStats = SaveDataManager.instance.GetSaveModel<PlayerStats>("PS");
-		if(playerStats.analyticsSendType == PlayerStats.AnalyticsSendType.UNASSIGNED)
+		if(playerStats.analyticsSendType == PlayerStats.AnalyticsSendType.NOT_SET)
 		{
 			float analyticsSampleRate = SaveDataManager.instance.GetSaveModel<RemoteSettings>("RS").analyticsSampleRate;
 			// Each player is sampled once and the choice is saved; with a rate of 0.25 roughly one

@@ -241,7 +241,7 @@ public class LineSpellContainer : WorldObject, IWizardInjectable, IForegroundLay
     private GameObject _CreateSpellLinePiece()
     {
         GameObject newPiece = Singleton<ResourceManager>.instance.InstantiateByName("LINE_SPELL_CONTAINER_PIECE", Vector3.zero, _gameObject);
-        ZentaVel.SetLayerRecursively(newPiece, _gameObject.layer, ZentaVel.LayerType.ANY);
+        WBTools.SetLayerRecursively(newPiece, _gameObject.layer, WBTools.LayerType.ANY);
         return newPiece;
     }
 
@@ -273,7 +273,7 @@ public class LineSpellContainer : WorldObject, IWizardInjectable, IForegroundLay
         spellIcon.transform.localScale = Vector3.zero;
         // Icon pops in after 0.4s, then flies out to the wizard panel.
         spellIcon.transform.DOScale(_ICON_SCALE, 0.3f).SetEase(Ease.OutBack).SetDelay(0.4f).OnComplete(()=> _HandleIconMoveInComplete(spellIcon));
-        ZentaVel.SetLayerRecursively(spellIcon, _foregroundLayer, ZentaVel.LayerType.ANY);
+        WBTools.SetLayerRecursively(spellIcon, _foregroundLayer, WBTools.LayerType.ANY);
     }
 
     protected virtual void _AddDecorations()

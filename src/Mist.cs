@@ -29,7 +29,7 @@ public class Mist : WorldObject
         _gameObject.GetComponent<ParticleSystemAutoDestroy>().remove += _HandleParticleRemove;
         _gameController.stateMachine.stateChanged += _HandleStateChanged;
 
-        GameObject particlesObject = ZentaVel.FindChildByName(_gameObject, "MistParticles");
+        GameObject particlesObject = WBTools.FindChildByName(_gameObject, "MistParticles");
         ParticleSystemRenderer particleSystemRenderer = particlesObject.GetComponent<ParticleSystemRenderer>();
         // Keeps the renderer's material instance so the fade changes only this mist's tint.
         _mistMaterial = particleSystemRenderer.material;

@@ -8,6 +8,10 @@ using UnityEngine;
 /// </summary>
 public class PlayerStats : AbstractSaveModel
 {
+	/// <summary>
+	/// Key of the player stats in the save data.
+	/// </summary>
+	public const string KEY = "PS";
 	private const string _WIZARD_ID = "WID";
 	private const string _BRICKPACK_ID = "BID";
 	/// <summary>

@@ -47,7 +47,7 @@ public class PreBubbleBrickModifier : AbstractBrickModifier
 		
 		if (_brick.hasGameObject)
 		{
-			ZentaVel.SetLayerRecursively(_bubbleObject, _brick.layer);
+			WBTools.SetLayerRecursively(_bubbleObject, _brick.layer);
 		}
 		
 		_brick.collisionEnter += _HandleBrickCollision;

@@ -1,0 +1,16 @@
+/// <summary>
+/// Game values of the release build.
+/// </summary>
+public class GameSettings
+{
+	public float brickDropSpeedDefault = 4f;
+	public float brickSpawnOffset = 3f;
+	public float maxTowerInScreen = 30f;
+	public int maxHealth = 3;
+	public int targetFrameRate = 60;
+	/// <summary>
+	/// Lobbies only match lobbies of the same environment.
+	/// </summary>
+	public string networkEnvironment = SettingsProfile.RELEASE;
+	public bool playWithFriends = false;
+}

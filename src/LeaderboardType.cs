@@ -1,0 +1,10 @@
+/// <summary>
+/// Leaderboard views.
+/// </summary>
+public enum LeaderboardType
+{
+	GLOBAL,
+	FRIENDS,
+	WEEKLY,
+	MONTHLY
+}
