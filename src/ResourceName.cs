@@ -903,7 +903,6 @@ public class ResourceName
 	public const string MODE_SELECT_MODE_ITEM_SURVIVAL = "MODE_SELECT_MODE_ITEM_SURVIVAL";
 	public const string MOSS = "MOSS";
 	public const string MOSS_DESERT = "MOSS_DESERT";
-	public const string NAVIGATION_MENU_ITEM_YELLOW_RIGHT = "NAVIGATION_MENU_ITEM_YELLOW_RIGHT";
 	public const string PACE_LINE_ENDLESS_RACE = "PACE_LINE_ENDLESS_RACE";
 	public const string PACE_LINE_PERSONAL_BEST = "PACE_LINE_PERSONAL_BEST";
 	public const string PLAYER_OVERVIEW_AVATAR = "PLAYER_OVERVIEW_AVATAR";
