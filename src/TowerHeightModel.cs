@@ -1,0 +1,6 @@
+/// <summary>
+/// Height of a player's tower (game model TOWER_HEIGHT).
+/// </summary>
+public class TowerHeightModel : DataModelFloat
+{
+}
