@@ -5,8 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The app's state machine: one controller per screen state. A change disables the old
 /// controller, enables the new one with the data and raises stateChanged(state, prevState, data);
-/// a change asked for from inside Enable runs once that Enable returns. The active controller is
-/// updated every frame.
+/// a change asked for from inside Enable runs once that Enable returns. Each screen state drives
+/// its own frames once its scene is loaded (AbstractBricksStateController).
 /// </summary>
 public class StateManager : Singleton<StateManager>
 {
@@ -17,14 +17,6 @@ public class StateManager : Singleton<StateManager>
 	private AbstractStateController _currentStateController;
 	private string _currentState;
 	private bool _changing;
-
-	public StateManager()
-	{
-		// The frame hook outlives scene loads, like the states themselves.
-		GameObject updateHelper = new GameObject("StateManager");
-		GameObject.DontDestroyOnLoad(updateHelper);
-		updateHelper.AddComponent<UpdateHandler>().update += _HandleUpdate;
-	}
 
 	/// <summary>
 	/// Adding a state again replaces its controller.
@@ -76,14 +68,6 @@ public class StateManager : Singleton<StateManager>
 		if (stateChanged != null)
 		{
 			stateChanged(stateName, prevState, data);
-		}
-	}
-
-	private void _HandleUpdate()
-	{
-		if (_currentStateController != null)
-		{
-			_currentStateController.UpdateController();
 		}
 	}
 }
