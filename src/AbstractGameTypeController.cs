@@ -309,7 +309,7 @@ public abstract class AbstractGameTypeController {
 
 	protected void _QuitGame() {
 		_UnpauseGame();
-		GameModelCurrentUserGameStats gameStats = MonoBehaviourSingleton<UserManager>.instance.currentUser.gameStats;
+		GameStats gameStats = MonoBehaviourSingleton<UserManager>.instance.currentUser.gameStats;
 		gameStats.gameQuit.value = true;
 		_OnGameQuit();
 	}

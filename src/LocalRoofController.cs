@@ -169,7 +169,7 @@ public class LocalRoofController : AbstractRoofController, IWizardInjectable, II
 
 	    // The rumble runs while the roof falls and stops on landing, on loss or when the delay
 	    // ends.
-	    _descendingRumble = RumbleManager.instance.StartRumble(_user, 128);
+	    _descendingRumble = RumbleManager.instance.StartRumble(_user, 128, 0);
         _OnWorldObjectRequest(roof, _roofResource, spawnPosition, _brickContainer.layer);
     }
 
