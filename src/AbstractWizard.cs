@@ -244,8 +244,9 @@ public class AbstractWizard : WorldObject, IInjector, IUserInjectable, IInjectab
         WBTools.SetLayerRecursively( destroyParticleEffect, _gameObject.layer, WBTools.LayerType.ANY );
 
         // Stops controller updates and hides the object; _effectRunner.Update sits outside the
-        // _active check, so it keeps running.
+        // _active check, so it keeps running. The public flag tells readers the wizard is out.
         _active = false;
+        active = false;
         _gameObject.SetActive( false );
     }
 

@@ -1,0 +1,174 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A board played by a local player: the floor and the player's wizard are spawned, and its states
+/// are the defaults (GameIntroController, LocalGamePlayController, GameFinishRequestedController,
+/// GameFinishController, LocalRoofController, GameBaskController) with the mode's
+/// customStateControllers in their place where it gives them. It keeps the player's stats.
+/// </summary>
+public class LocalGameController : AbstractGameController
+{
+	/// <summary>
+	/// The mode's win and loss counters, when the game type keeps them.
+	/// </summary>
+	public GamePlayStats gamePlayStats;
+
+	protected string _gameType;
+	private int _numActions;
+
+	public LocalGameController(string id, string gameType)
+		: base(id)
+	{
+		_gameType = gameType;
+	}
+
+	/// <summary>
+	/// The inputs the player gave in the last play state.
+	/// </summary>
+	public int numActions
+	{
+		get { return _numActions; }
+	}
+
+	/// <summary>
+	/// Writes the game's outcome into the player's stats.
+	/// </summary>
+	public void UpdateStats(float[] towerValues, string[] winningControllerIds)
+	{
+		bool won = winningControllerIds != null && System.Array.IndexOf(winningControllerIds, id) >= 0;
+
+		if (user != null && user.gameStats != null)
+		{
+			user.gameStats.levelWon.value = won;
+			user.gameStats.levelComplete.value = true;
+			user.gameStats.brickCount.value = _tower.brickCount;
+		}
+
+		if (gamePlayStats != null)
+		{
+			if (won)
+			{
+				gamePlayStats.won.value++;
+			}
+			else
+			{
+				gamePlayStats.lost.value++;
+			}
+		}
+	}
+
+	protected override void _Init()
+	{
+		_gameWorldContainer.name = "GameWorld " + id;
+
+		Floor floor = _floorFactory.CreateFloor(_brickContainer);
+		_RegisterInitableWorldObject(floor);
+		_tower.floor = floor;
+		RequestWorldObject(floor, _floorFactory.resourceName, _gameWorldContainer.transform.TransformPoint(Vector3.zero), _gameWorldContainer.layer, -2);
+
+		_wizard = _CreateWizard();
+		_RegisterInitableWorldObject(_wizard);
+		RequestWorldObject(_wizard, ResourceName.WIZARD_ + wizardId, _gameWorldContainer.transform.TransformPoint(Vector3.zero), _foregroundCamera.layer, -2);
+
+		Dictionary<string, AbstractStateController> stateControllers = _CreateDefaultStateControllers();
+		if (customStateControllers != null)
+		{
+			foreach (KeyValuePair<string, AbstractStateController> customStateController in customStateControllers)
+			{
+				stateControllers[customStateController.Key] = customStateController.Value;
+			}
+		}
+
+		foreach (KeyValuePair<string, AbstractStateController> stateController in stateControllers)
+		{
+			AddStateController(stateController.Key, stateController.Value);
+		}
+
+		foreach (AbstractStateController stateController in stateControllers.Values)
+		{
+			if (stateController is AbstractGamePlayController)
+			{
+				AbstractGamePlayController gamePlayController = (AbstractGamePlayController)stateController;
+				gamePlayController.worldObjectRequest -= _HandleWorldObjectRequest;
+				gamePlayController.worldObjectRequest += _HandleWorldObjectRequest;
+			}
+			if (stateController is AbstractGameBaskController)
+			{
+				AbstractGameBaskController baskController = (AbstractGameBaskController)stateController;
+				baskController.baskFinished -= _HandleGameFinished;
+				baskController.baskFinished += _HandleGameFinished;
+			}
+		}
+
+		_InitPlayerStats(_gameCount);
+	}
+
+	protected virtual AbstractWizard _CreateWizard()
+	{
+		return new Wizard(wizardId, _backgroundCamera.layer, _gameWorldContainer, _gameModel.GetDataModel<DataModelFloat>(_wizardHeightModelName), _gameModel.GetDataModel<DataModelFloat>(GameDataModelName.CAMERA_OFFSET), false, _allowWizardMoveDownInBask);
+	}
+
+	protected virtual Dictionary<string, AbstractStateController> _CreateDefaultStateControllers()
+	{
+		GameFinishRequestedController finishRequestedController = new GameFinishRequestedController();
+
+		Dictionary<string, AbstractStateController> stateControllers = new Dictionary<string, AbstractStateController>();
+		stateControllers["INTRO"] = new GameIntroController();
+		stateControllers["GAME"] = new LocalGamePlayController();
+		stateControllers["FINISH_REQUESTED"] = finishRequestedController;
+		stateControllers["WIN_REQUESTED"] = finishRequestedController;
+		stateControllers["FINISH"] = new GameFinishController();
+		stateControllers["ROOF"] = new LocalRoofController(_roofResource);
+		stateControllers["BASK"] = new GameBaskController();
+		return stateControllers;
+	}
+
+	/// <summary>
+	/// Starts the player's stats for this game.
+	/// </summary>
+	protected virtual void _InitPlayerStats(int numPlayers)
+	{
+		if (user == null || user.gameStats == null)
+		{
+			return;
+		}
+
+		GameStats gameStats = user.gameStats;
+		gameStats.levelId.value = _levelId;
+		gameStats.levelType.value = _gameType;
+		gameStats.numPlayers.value = numPlayers;
+		gameStats.levelWon.value = false;
+		gameStats.levelComplete.value = false;
+		gameStats.gameQuit.value = false;
+		gameStats.brickCount.value = 0;
+	}
+
+	protected override void _UpdateController()
+	{
+		base._UpdateController();
+
+		LocalGamePlayController localGamePlayController = _currentStateController as LocalGamePlayController;
+		if (localGamePlayController != null && localGamePlayController.numActions >= 0)
+		{
+			_numActions = localGamePlayController.numActions;
+		}
+	}
+
+	protected override void _Cleanup()
+	{
+		foreach (AbstractStateController stateController in _stateControllers.Values)
+		{
+			if (stateController is AbstractGamePlayController)
+			{
+				(stateController as AbstractGamePlayController).worldObjectRequest -= _HandleWorldObjectRequest;
+			}
+			if (stateController is AbstractGameBaskController)
+			{
+				(stateController as AbstractGameBaskController).baskFinished -= _HandleGameFinished;
+			}
+		}
+
+		base._Cleanup();
+	}
+}
