@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// resultCallback is raised when all are done. A persistent queue never completes: it waits for
 /// commands added after the last one finished and goes on after a failure.
 /// </summary>
-public class CommandQueue : ICleanup
+public class CommandQueue
 {
 	protected class CommandObject
 	{
@@ -82,13 +82,6 @@ public class CommandQueue : ICleanup
 		}
 	}
 
-	public virtual void Cleanup()
-	{
-		Stop();
-		resultCallback = null;
-		errorCallback = null;
-	}
-
 	protected void _HandleCommandSuccess(object data)
 	{
 		_FinishCurrent();
@@ -113,12 +106,19 @@ public class CommandQueue : ICleanup
 		}
 	}
 
+	/// <summary>
+	/// Stops listening to the finished command, so a late report of it cannot move the queue on.
+	/// </summary>
 	private void _FinishCurrent()
 	{
 		_executing = false;
-		if (_cleanupCommands && _currentCommandIndex >= 0 && _currentCommandIndex < _queue.Count)
+		ICommand command = _queue[_currentCommandIndex].command;
+		command.resultCallback -= _HandleCommandSuccess;
+		command.errorCallback -= _HandleCommandSuccess;
+		command.errorCallback -= _HandleCommandFailed;
+		if (_cleanupCommands)
 		{
-			_queue[_currentCommandIndex].command.Cleanup();
+			command.Cleanup();
 		}
 	}
 
