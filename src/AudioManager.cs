@@ -138,7 +138,7 @@ public class AudioManager : MonoBehaviourSingleton<AudioManager>
 	{
 		if (_musicVolumeTween != null && _musicVolumeTween.IsActive())
 		{
-			_musicVolumeTween.Pause();
+			_musicVolumeTween.timeScale = 0f;
 		}
 	}
 
@@ -146,7 +146,7 @@ public class AudioManager : MonoBehaviourSingleton<AudioManager>
 	{
 		if (_musicVolumeTween != null && _musicVolumeTween.IsActive())
 		{
-			_musicVolumeTween.Play();
+			_musicVolumeTween.timeScale = 1f;
 		}
 	}
 
