@@ -13,6 +13,7 @@ namespace UnityEngine
 		public string name { get; set; } = "";
 		public TextAnchor alignment { get; set; }
 		public bool wordWrap { get; set; }
+		public int fontSize { get; set; }
 		public GUIStyleState normal { get; set; } = new GUIStyleState();
 	}
 

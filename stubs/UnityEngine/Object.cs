@@ -20,7 +20,7 @@ namespace UnityEngine
 		public int GetInstanceID() { return _id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return _id; }
-		public override bool Equals(object other) { return (other as Object) == this; }
+		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 
 		static bool _IsNull(Object o) { return ReferenceEquals(o, null) || o._destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -236,20 +236,21 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		/// <summary>Finds an active object by name or path ("a/b/c"); on scene placeholders a missing one is made.</summary>
+		/// <summary>Finds an active object by name or path ("a/b/c", "/root/child"); a missing scene object is made as a placeholder.</summary>
 		public static GameObject Find(string name)
 		{
 			if (string.IsNullOrEmpty(name)) return null;
+			bool fromRoot = name.StartsWith("/");
 			var parts = name.TrimStart('/').Split('/');
-			foreach (var root in World.Roots())
+			var firsts = (fromRoot ? World.Roots() : World.AllObjects()).Where(g => g.name == parts[0] && g.activeInHierarchy).ToArray();
+			foreach (var first in firsts)
 			{
-				if (root.name != parts[0] || !root.activeInHierarchy) continue;
-				if (parts.Length == 1) return root;
-				var t = root.transform._Find(parts, 1, false);
+				if (parts.Length == 1) return first;
+				var t = first.transform._Find(parts, 1, false);
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
-			var go = new GameObject(parts[0]) { _placeholder = true };
-			return parts.Length == 1 ? go : go.transform.Find(string.Join("/", parts.Skip(1))).gameObject;
+			var go = firsts.FirstOrDefault() ?? new GameObject(parts[0]) { _placeholder = true };
+			return parts.Length == 1 ? go : go.transform._Find(parts, 1, true).gameObject;
 		}
 		public static GameObject FindWithTag(string tag) { return World.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }

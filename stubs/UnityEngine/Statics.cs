@@ -106,7 +106,13 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static bool isPlaying { get { return true; } }
 		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
-		public static void Quit() { Engine.quitRequested = true; }
+		/// <summary>Tells the behaviours (OnApplicationQuit) and asks the host to end.</summary>
+		public static void Quit()
+		{
+			if (Engine.quitRequested) return;
+			Engine.quitRequested = true;
+			World.Broadcast("OnApplicationQuit");
+		}
 	}
 
 	/// <summary>A screen mode.</summary>
