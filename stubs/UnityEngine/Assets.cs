@@ -1,9 +1,11 @@
 // Stand-in for the engine's assets and their loading (Resources, TextAsset, Material, Shader, Texture, Sprite, Mesh, AudioClip).
-// Not the real engine: files under the output's Resources/ folder load as text; anything else is a blank placeholder.
+// Not the real engine: files under the output's Resources/ folder load as text; anything else is a blank placeholder
+// of the asked type (or, when none is asked, of the kind Resources/AssetTypes.txt gives the path).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -24,7 +26,7 @@ namespace UnityEngine
 			if (file != null && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
 				asset = new TextAsset(File.ReadAllText(file));
 			else
-				asset = _Placeholder(systemTypeInstance);
+				asset = _Placeholder(systemTypeInstance, path);
 			if (asset == null) return null;
 			asset.name = Path.GetFileName(path);
 			_loaded[key] = asset;
@@ -40,9 +42,35 @@ namespace UnityEngine
 			return Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault();
 		}
 
-		static Object _Placeholder(Type type)
+		static List<(Regex pattern, string type)> _kinds;
+
+		/// <summary>The asset kind Resources/AssetTypes.txt gives the path (lines "pattern: TypeName"), else GameObject.</summary>
+		static Type _KindOf(string path)
 		{
-			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject("", true, true);
+			if (_kinds == null)
+			{
+				_kinds = new List<(Regex, string)>();
+				var file = Path.Combine(AppContext.BaseDirectory, "Resources", "AssetTypes.txt");
+				if (File.Exists(file))
+					foreach (var raw in File.ReadAllLines(file))
+					{
+						var line = raw.Split('#')[0].Trim();
+						int colon = line.LastIndexOf(':');
+						if (colon <= 0) continue;
+						var pattern = "^" + Regex.Escape(line.Substring(0, colon).Trim()).Replace("\\*", ".*") + "$";
+						_kinds.Add((new Regex(pattern), line.Substring(colon + 1).Trim()));
+					}
+			}
+			foreach (var (pattern, type) in _kinds)
+				if (pattern.IsMatch(path))
+					return typeof(Resources).Assembly.GetTypes().FirstOrDefault(t => t.Name == type && typeof(Object).IsAssignableFrom(t)) ?? typeof(GameObject);
+			return typeof(GameObject);
+		}
+
+		static Object _Placeholder(Type type, string path)
+		{
+			if (type == typeof(Object)) type = _KindOf(path);
+			if (type == typeof(GameObject)) return new GameObject("", true, true);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				var go = new GameObject("", true, true);
@@ -56,7 +84,7 @@ namespace UnityEngine
 		}
 
 		public static void UnloadUnusedAssets() { }
-		internal static void _Reset() { _loaded.Clear(); }
+		internal static void _Reset() { _loaded.Clear(); _kinds = null; }
 	}
 
 	/// <summary>A text file asset.</summary>
