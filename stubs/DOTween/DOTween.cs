@@ -64,10 +64,11 @@ namespace DG.Tweening
 			return count;
 		}
 
-		/// <summary>The running tweens (not those inside sequences); null when there are none.</summary>
+		/// <summary>The running, unpaused tweens (not those inside sequences); null when there are none.</summary>
 		public static List<Tween> PlayingTweens()
 		{
-			return _tweens.Count == 0 ? null : new List<Tween>(_tweens);
+			var playing = _tweens.FindAll(tween => !tween._paused);
+			return playing.Count == 0 ? null : playing;
 		}
 
 		internal static void _Add(Tween tween)

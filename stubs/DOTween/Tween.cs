@@ -22,6 +22,7 @@ namespace DG.Tweening
 		bool _started;
 		bool _completed;
 		bool _killed;
+		internal bool _paused;
 
 		/// <summary>Delay plus duration: the room the tween takes on a sequence's timeline.</summary>
 		internal float _fullDuration { get { return _delay + _duration; } }
@@ -30,6 +31,18 @@ namespace DG.Tweening
 		public bool IsActive()
 		{
 			return !_killed;
+		}
+
+		/// <summary>Holds the tween where it is until Play.</summary>
+		public void Pause()
+		{
+			_paused = true;
+		}
+
+		/// <summary>Lets a paused tween run on.</summary>
+		public void Play()
+		{
+			_paused = false;
 		}
 
 		/// <summary>Stops the tween; with complete it first jumps to its end and runs OnComplete.</summary>
@@ -65,6 +78,8 @@ namespace DG.Tweening
 				_KillNow();
 				return;
 			}
+			if (_paused)
+				return;
 			float position = Math.Max(0f, _position + dt * timeScale);
 			_Goto(position);
 			if (_completed)
