@@ -20,7 +20,7 @@ namespace UnityEngine
 		public int GetInstanceID() { return _id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return _id; }
-		public override bool Equals(object other) { return (other as Object) == this; }
+		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 
 		static bool _IsNull(Object o) { return ReferenceEquals(o, null) || o._destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -204,7 +204,7 @@ namespace UnityEngine
 				if (!includeInactive && !go.activeInHierarchy && !_isAsset) continue;
 				foreach (var c in go._components) if (c is T && !c._destroyed) return (T)(object)c;
 			}
-			return default(T);
+			return _placeholder ? GetComponent<T>() : default(T);
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -236,20 +236,21 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		/// <summary>Finds an active object by name or path ("a/b/c"); on scene placeholders a missing one is made.</summary>
+		/// <summary>Finds an active object by name or path ("a/b/c", "/root/child"); a missing scene object is made as a placeholder.</summary>
 		public static GameObject Find(string name)
 		{
 			if (string.IsNullOrEmpty(name)) return null;
+			bool fromRoot = name.StartsWith("/");
 			var parts = name.TrimStart('/').Split('/');
-			foreach (var root in World.Roots())
+			var firsts = (fromRoot ? World.Roots() : World.AllObjects()).Where(g => g.name == parts[0] && g.activeInHierarchy).ToArray();
+			foreach (var first in firsts)
 			{
-				if (root.name != parts[0] || !root.activeInHierarchy) continue;
-				if (parts.Length == 1) return root;
-				var t = root.transform._Find(parts, 1, false);
+				if (parts.Length == 1) return first;
+				var t = first.transform._Find(parts, 1, false);
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
-			var go = new GameObject(parts[0]) { _placeholder = true };
-			return parts.Length == 1 ? go : go.transform.Find(string.Join("/", parts.Skip(1))).gameObject;
+			var go = firsts.FirstOrDefault() ?? new GameObject(parts[0]) { _placeholder = true };
+			return parts.Length == 1 ? go : go.transform._Find(parts, 1, true).gameObject;
 		}
 		public static GameObject FindWithTag(string tag) { return World.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
@@ -266,6 +267,8 @@ namespace UnityEngine
 		public Transform transform { get { return _gameObject != null ? _gameObject._transform : null; } }
 		public override string name { get { return _gameObject != null ? _gameObject.name : base.name; } set { if (_gameObject != null) _gameObject.name = value; else base.name = value; } }
 		internal void _SetName(string n) { base.name = n; }
+		/// <summary>The engine's own components react here when their object becomes active.</summary>
+		internal virtual void _OnEnable() { }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 		public bool CompareTag(string t) { return _gameObject.tag == t; }
 
