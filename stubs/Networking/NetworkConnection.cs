@@ -72,7 +72,7 @@ namespace UnityEngine.Networking
 				{
 					return false;
 				}
-				NetworkLoop.QueueLocal(localPeer, bytes, channelId);
+				NetworkLoop.QueueLocal(localPeer, bytes);
 				return true;
 			}
 			byte error;
@@ -103,7 +103,7 @@ namespace UnityEngine.Networking
 		}
 
 		/// <summary>Hands each framed message in bytes to its handler.</summary>
-		internal void Receive(byte[] bytes, int channelId)
+		internal void Receive(byte[] bytes)
 		{
 			int position = 0;
 			while (position + NetworkMessage.HEADER_SIZE <= bytes.Length)
@@ -113,13 +113,13 @@ namespace UnityEngine.Networking
 				short msgType = header.ReadInt16();
 				int start = position + NetworkMessage.HEADER_SIZE;
 				int end = System.Math.Min(start + size, bytes.Length);
-				InvokeHandler(msgType, new NetworkReader(bytes, start, end), channelId);
+				InvokeHandler(msgType, new NetworkReader(bytes, start, end));
 				position = end;
 			}
 		}
 
 		/// <summary>Calls this side's handler of msgType; an unknown type is logged and dropped.</summary>
-		internal void InvokeHandler(short msgType, NetworkReader reader, int channelId)
+		internal void InvokeHandler(short msgType, NetworkReader reader)
 		{
 			NetworkMessageDelegate handler;
 			if (handlers == null || !handlers.TryGetValue(msgType, out handler))

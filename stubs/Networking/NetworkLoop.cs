@@ -23,7 +23,6 @@ namespace UnityEngine.Networking
 			public NetworkConnection target;
 			public Kind kind;
 			public byte[] data;
-			public int channelId;
 		}
 
 		private static readonly Queue<Delivery> _local = new Queue<Delivery>();
@@ -43,26 +42,25 @@ namespace UnityEngine.Networking
 
 		internal static void QueueConnect(NetworkConnection target)
 		{
-			_Queue(target, Kind.Connect, null, 0);
+			_Queue(target, Kind.Connect, null);
 		}
 
-		internal static void QueueLocal(NetworkConnection target, byte[] data, int channelId)
+		internal static void QueueLocal(NetworkConnection target, byte[] data)
 		{
-			_Queue(target, Kind.Data, data, channelId);
+			_Queue(target, Kind.Data, data);
 		}
 
 		internal static void QueueLocalDisconnect(NetworkConnection target)
 		{
-			_Queue(target, Kind.Disconnect, null, 0);
+			_Queue(target, Kind.Disconnect, null);
 		}
 
-		private static void _Queue(NetworkConnection target, Kind kind, byte[] data, int channelId)
+		private static void _Queue(NetworkConnection target, Kind kind, byte[] data)
 		{
 			Delivery delivery = new Delivery();
 			delivery.target = target;
 			delivery.kind = kind;
 			delivery.data = data;
-			delivery.channelId = channelId;
 			_local.Enqueue(delivery);
 		}
 
@@ -108,12 +106,12 @@ namespace UnityEngine.Networking
 						conn.isServerSide = true;
 						conn.isConnected = true;
 						NetworkServer.AddConnection(conn);
-						conn.InvokeHandler(MsgType.Connect, _Empty(), 0);
+						conn.InvokeHandler(MsgType.Connect, _Empty());
 						break;
 					case NetworkEventType.DataEvent:
 						if (conn != null)
 						{
-							conn.Receive(next.data, next.channelId);
+							conn.Receive(next.data);
 						}
 						break;
 					case NetworkEventType.DisconnectEvent:
@@ -121,7 +119,7 @@ namespace UnityEngine.Networking
 						{
 							conn.isConnected = false;
 							NetworkServer.RemoveConnection(conn);
-							conn.InvokeHandler(MsgType.Disconnect, _Empty(), 0);
+							conn.InvokeHandler(MsgType.Disconnect, _Empty());
 						}
 						break;
 				}
@@ -146,14 +144,14 @@ namespace UnityEngine.Networking
 				{
 					case NetworkEventType.ConnectEvent:
 						conn.isConnected = true;
-						conn.InvokeHandler(MsgType.Connect, _Empty(), 0);
+						conn.InvokeHandler(MsgType.Connect, _Empty());
 						break;
 					case NetworkEventType.DataEvent:
-						conn.Receive(next.data, next.channelId);
+						conn.Receive(next.data);
 						break;
 					case NetworkEventType.DisconnectEvent:
 						conn.isConnected = false;
-						conn.InvokeHandler(MsgType.Disconnect, _Empty(), 0);
+						conn.InvokeHandler(MsgType.Disconnect, _Empty());
 						break;
 				}
 			}
@@ -168,12 +166,12 @@ namespace UnityEngine.Networking
 				switch (delivery.kind)
 				{
 					case Kind.Connect:
-						target.InvokeHandler(MsgType.Connect, _Empty(), 0);
+						target.InvokeHandler(MsgType.Connect, _Empty());
 						break;
 					case Kind.Data:
 						if (target.isConnected)
 						{
-							target.Receive(delivery.data, delivery.channelId);
+							target.Receive(delivery.data);
 						}
 						break;
 					case Kind.Disconnect:
@@ -186,7 +184,7 @@ namespace UnityEngine.Networking
 						{
 							NetworkServer.RemoveConnection(target);
 						}
-						target.InvokeHandler(MsgType.Disconnect, _Empty(), 0);
+						target.InvokeHandler(MsgType.Disconnect, _Empty());
 						break;
 				}
 			}
