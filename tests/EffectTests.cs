@@ -32,4 +32,22 @@ public class EffectTests
         Assert.Equal(new[] { "first", "second", "completed", "next" }, log);
         Assert.False(runner.busy);
     }
+
+    [Theory]
+    [InlineData(ComparisonType.GREATER_THAN_OR_EQUAL, 3)]
+    [InlineData(ComparisonType.GREATER_THAN, 4)]
+    public void CompareConditionSucceedsOnceAtTheBoundaryItsTypeNames(ComparisonType comparison, int firstMet)
+    {
+        var model = new DataModelInt();
+        var condition = new CompareConditionInt(model, 3, comparison);
+        var metAt = new List<int>();
+        condition.success += c => metAt.Add(model.value);
+
+        for (int value = 1; value <= 4; value++)
+        {
+            model.value = value;
+        }
+
+        Assert.Equal(new[] { firstMet }, metAt);
+    }
 }
