@@ -13,7 +13,6 @@ namespace Stubs
 		public static event Action<float, float> afterLateUpdate;
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quitRequested;
-		internal static float _levelLoadTime;
 		static float _fixedAccumulator;
 		static readonly List<Action> _nextFrame = new List<Action>();
 
@@ -40,7 +39,6 @@ namespace Stubs
 			{
 				_fixedAccumulator -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Time.fixedTime += Time.fixedDeltaTime;
 				World.Broadcast("FixedUpdate");
 				Physics2D._Step(Time.fixedDeltaTime);
 			}
@@ -64,7 +62,6 @@ namespace Stubs
 			World.Clear();
 			_nextFrame.Clear();
 			_fixedAccumulator = 0f;
-			_levelLoadTime = 0f;
 			quitRequested = false;
 			afterLateUpdate = null;
 			Time._Reset();

@@ -31,9 +31,6 @@ namespace UnityEngine
 	{
 		internal string _name;
 		public int fullPathHash { get; internal set; }
-		public int shortNameHash { get { return fullPathHash; } }
-		public float normalizedTime { get; internal set; }
-		public float length { get; internal set; }
 		public bool IsName(string name) { return _name != null && (_name == name || Animator.StringToHash(name) == fullPathHash); }
 	}
 
@@ -58,7 +55,7 @@ namespace UnityEngine
 		public Animator() { _all.Add(this); }
 
 		/// <summary>Stable hash of a state or parameter name.</summary>
-		public static int StringToHash(string name)
+		internal static int StringToHash(string name)
 		{
 			unchecked
 			{
@@ -85,24 +82,11 @@ namespace UnityEngine
 			if (_Table().ContainsKey(name)) _Enter(name, 0f);
 			else _parameters[name] = true;
 		}
-		public void ResetTrigger(string name) { _parameters.Remove(name); }
 		public void SetInteger(string name, int value) { _parameters[name] = value; }
-		public void SetBool(string name, bool value) { _parameters[name] = value; }
-		public void SetFloat(string name, float value) { _parameters[name] = value; }
-		public int GetInteger(string name) { return _parameters.TryGetValue(name, out var v) && v is int i ? i : 0; }
-		public bool GetBool(string name) { return _parameters.TryGetValue(name, out var v) && v is bool b && b; }
-		public float GetFloat(string name) { return _parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			float len = _Length(_state);
-			return new AnimatorStateInfo
-			{
-				_name = _state,
-				fullPathHash = _state == null ? 0 : StringToHash(_state),
-				normalizedTime = len > 0f ? _stateTime / len : 0f,
-				length = len,
-			};
+			return new AnimatorStateInfo { _name = _state, fullPathHash = _state == null ? 0 : StringToHash(_state) };
 		}
 
 		static float _Length(string state)

@@ -83,7 +83,6 @@ namespace UnityEngine
 			return (Object)Activator.CreateInstance(type, true);
 		}
 
-		public static void UnloadUnusedAssets() { }
 		internal static void _Reset() { _loaded.Clear(); _kinds = null; }
 	}
 
@@ -120,34 +119,15 @@ namespace UnityEngine
 		T _Get<T>(string key, T fallback) { return _values.TryGetValue(key, out var v) && v is T t ? t : fallback; }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 		public void SetFloat(string name, float value) { _values[name] = value; }
-		public float GetFloat(string name) { return _Get(name, 0f); }
-		public void SetInt(string name, int value) { _values[name] = (float)value; }
-		public int GetInt(string name) { return (int)_Get(name, 0f); }
 		public void SetColor(string name, Color value) { _values[name] = value; }
 		public Color GetColor(string name) { return _Get(name, Color.white); }
-		public void SetVector(string name, Vector4 value) { _values[name] = value; }
-		public Vector4 GetVector(string name) { return _Get(name, new Vector4()); }
 		public void SetTexture(string name, Texture value) { _values[name] = value; }
-		public Texture GetTexture(string name) { return _Get<Texture>(name, null); }
 		public void SetTextureOffset(string name, Vector2 value) { _values[name + "_ST.offset"] = value; }
 		public Vector2 GetTextureOffset(string name) { return _Get(name + "_ST.offset", Vector2.zero); }
 		public void SetTextureScale(string name, Vector2 value) { _values[name + "_ST.scale"] = value; }
-		public Vector2 GetTextureScale(string name) { return _Get(name + "_ST.scale", Vector2.one); }
-		public bool HasProperty(string name) { return _values.ContainsKey(name); }
 		public void EnableKeyword(string keyword) { _keywords.Add(keyword); }
-		public void DisableKeyword(string keyword) { _keywords.Remove(keyword); }
-		public bool IsKeywordEnabled(string keyword) { return _keywords.Contains(keyword); }
-	}
-
-	/// <summary>Four floats (shader vectors).</summary>
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 	}
 
 	/// <summary>A texture (size kept, nothing drawn).</summary>
@@ -155,11 +135,7 @@ namespace UnityEngine
 	{
 		public virtual int width { get; set; } = 1;
 		public virtual int height { get; set; } = 1;
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
 	}
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
 	/// <summary>A 2D texture: its raw data is kept.</summary>
@@ -171,7 +147,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height) { this.format = format; }
 		public void LoadRawTextureData(byte[] data) { _data = data; }
-		public byte[] GetRawTextureData() { return _data; }
 		/// <summary>Uploads to the GPU in the engine; nothing to do here.</summary>
 		public void Apply() { }
 		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
@@ -182,13 +157,21 @@ namespace UnityEngine
 	{
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; } = 100f;
-		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
+		Vector2 _pivot;
+		float _pixelsPerUnit = 100f;
+		/// <summary>Size in world units around the pivot.</summary>
+		public Bounds bounds
+		{
+			get
+			{
+				var size = new Vector3(rect.width / _pixelsPerUnit, rect.height / _pixelsPerUnit, 0f);
+				return new Bounds(new Vector3((0.5f - _pivot.x) * size.x, (0.5f - _pivot.y) * size.y, 0f), size);
+			}
+		}
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+			return new Sprite { texture = texture, rect = rect, _pivot = pivot, _pixelsPerUnit = pixelsPerUnit };
 		}
 	}
 
@@ -202,7 +185,6 @@ namespace UnityEngine
 		public Vector3[] normals { get; set; } = new Vector3[0];
 		public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; normals = new Vector3[0]; }
 		public void RecalculateNormals() { normals = vertices.Select(v => Vector3.back).ToArray(); }
-		public void RecalculateBounds() { }
 		public Bounds bounds
 		{
 			get

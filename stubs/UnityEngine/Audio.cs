@@ -13,8 +13,6 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
-		public bool ignoreListenerPause { get; set; }
-		public float spatialBlend { get; set; }
 
 		static float _Now() { return Time.unscaledTime; }
 		float _Elapsed() { return _startedAt.HasValue ? (_pausedAt >= 0f ? _pausedAt : _Now()) - _startedAt.Value : 0f; }
@@ -29,11 +27,8 @@ namespace UnityEngine
 			get { return _startedAt.HasValue && _pausedAt < 0f && clip != null && (loop || _Elapsed() * Mathf.Abs(pitch) < clip.length); }
 		}
 		public void Play() { _startedAt = _Now(); _pausedAt = -1f; }
-		public void PlayDelayed(float delay) { _startedAt = _Now() + delay; _pausedAt = -1f; }
 		public void Stop() { _startedAt = null; _pausedAt = -1f; }
 		public void Pause() { if (_startedAt.HasValue && _pausedAt < 0f) _pausedAt = _Now(); }
 		public void UnPause() { if (_pausedAt >= 0f) { _startedAt += _Now() - _pausedAt; _pausedAt = -1f; } }
-		public void PlayOneShot(AudioClip oneShot) { }
-		public void PlayOneShot(AudioClip oneShot, float volumeScale) { }
 	}
 }

@@ -38,7 +38,6 @@ namespace UnityEngine
 	public static class GUI
 	{
 		public static GUISkin skin { get; set; } = new GUISkin();
-		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }
 	}
 
@@ -49,8 +48,5 @@ namespace UnityEngine
 		public byte[] postData { get; private set; }
 		public WWW(string url) { this.url = url; }
 		public WWW(string url, byte[] postData) { this.url = url; this.postData = postData; }
-		public bool isDone { get { return false; } }
-		public string error { get { return null; } }
-		public string text { get { return ""; } }
 	}
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
 		string _name = "";
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public int GetInstanceID() { return _id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return _id; }
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
@@ -71,8 +70,6 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return World.FindObjectsOfType(type).FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return World.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] FindObjectsOfType(Type type) { return World.FindObjectsOfType(type).ToArray(); }
 
 		internal Object _Copy()
 		{
@@ -137,8 +134,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool CompareTag(string t) { return tag == t; }
-
 		public void SetActive(bool value)
 		{
 			if (_activeSelf == value) return;
@@ -252,9 +247,6 @@ namespace UnityEngine
 			var go = firsts.FirstOrDefault() ?? new GameObject(parts[0]) { _placeholder = true };
 			return parts.Length == 1 ? go : go.transform._Find(parts, 1, true).gameObject;
 		}
-		public static GameObject FindWithTag(string tag) { return World.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return World.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		internal override void _OnDestroyed() { }
 	}
@@ -270,7 +262,6 @@ namespace UnityEngine
 		/// <summary>The engine's own components react here when their object becomes active.</summary>
 		internal virtual void _OnEnable() { }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
-		public bool CompareTag(string t) { return _gameObject.tag == t; }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
@@ -309,6 +300,5 @@ namespace UnityEngine
 	{
 		internal bool _awoken, _started;
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

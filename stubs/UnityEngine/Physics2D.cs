@@ -11,14 +11,8 @@ namespace UnityEngine
 	public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
 	public enum ForceMode2D { Force = 0, Impulse = 1 }
 
-	/// <summary>Friction and bounce (kept as values).</summary>
-	public class PhysicsMaterial2D : Object
-	{
-		public float friction { get; set; } = 0.4f;
-		public float bounciness { get; set; }
-		public PhysicsMaterial2D() { }
-		public PhysicsMaterial2D(string name) { this.name = name; }
-	}
+	/// <summary>Friction and bounce of a collider (an asset placeholder; the plain physics has no friction model).</summary>
+	public class PhysicsMaterial2D : Object { }
 
 	/// <summary>A body moved by the physics step; it carries the colliders on its object and below.</summary>
 	public class Rigidbody2D : Component
@@ -35,11 +29,7 @@ namespace UnityEngine
 		public float angularVelocity { get; set; }
 		public float mass { get; set; } = 1f;
 		public float gravityScale { get; set; } = 1f;
-		public float drag { get; set; }
 		public float angularDrag { get; set; } = 0.05f;
-		public bool simulated { get; set; } = true;
-		public bool isKinematic { get { return bodyType == RigidbodyType2D.Kinematic; } set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
-		public Vector2 position { get { return transform.position; } set { var p = transform.position; transform.position = new Vector3(value.x, value.y, p.z); } }
 		internal Vector2 _force;
 		internal float _torque;
 
@@ -61,7 +51,6 @@ namespace UnityEngine
 			if (mode == ForceMode2D.Impulse) angularVelocity += torque * Mathf.Rad2Deg / Mathf.Max(mass, 1e-4f);
 			else _torque += torque;
 		}
-		public void AddTorque(float torque) { if (bodyType == RigidbodyType2D.Dynamic) _torque += torque; }
 	}
 
 	/// <summary>Base of the 2D colliders: a box of size 1 around the object unless the subtype says otherwise.</summary>
@@ -71,7 +60,7 @@ namespace UnityEngine
 		public Vector2 offset { get; set; }
 		public PhysicsMaterial2D sharedMaterial { get; set; }
 		internal virtual Vector2 _size { get { return Vector2.one; } }
-		public Rigidbody2D attachedRigidbody { get { return _gameObject.GetComponentInParent<Rigidbody2D>(); } }
+		internal Rigidbody2D attachedRigidbody { get { return _gameObject.GetComponentInParent<Rigidbody2D>(); } }
 
 		/// <summary>World axis-aligned bounds of the (rotated, scaled) box.</summary>
 		public Bounds bounds
@@ -90,7 +79,6 @@ namespace UnityEngine
 				return b;
 			}
 		}
-		public bool OverlapPoint(Vector2 point) { var b = bounds; return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y; }
 	}
 
 	/// <summary>A box collider of the given size.</summary>
@@ -100,45 +88,20 @@ namespace UnityEngine
 		internal override Vector2 _size { get { return size; } }
 	}
 
-	/// <summary>A polygon collider; its box is given by its points (a unit box without them).</summary>
-	public class PolygonCollider2D : Collider2D
-	{
-		public Vector2[] points { get; set; }
-		internal override Vector2 _size
-		{
-			get
-			{
-				if (points == null || points.Length == 0) return Vector2.one;
-				return new Vector2(points.Max(p => p.x) - points.Min(p => p.x), points.Max(p => p.y) - points.Min(p => p.y));
-			}
-		}
-	}
-
-	/// <summary>A circle collider (its box).</summary>
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius { get; set; } = 0.5f;
-		internal override Vector2 _size { get { return new Vector2(radius * 2f, radius * 2f); } }
-	}
-
 	/// <summary>Pins its body at a point: the body keeps its anchor on connectedAnchor (world) and only turns.</summary>
 	public class HingeJoint2D : Behaviour
 	{
 		public Vector2 anchor { get; set; }
 		public Vector2 connectedAnchor { get; set; }
-		public Rigidbody2D connectedBody { get; set; }
 	}
 
 	/// <summary>A contact handed to OnCollisionEnter2D/Exit2D.</summary>
 	public class Collision2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Collider2D otherCollider { get; internal set; }
-		public Rigidbody2D rigidbody { get; internal set; }
-		public Rigidbody2D otherRigidbody { get; internal set; }
+		internal Rigidbody2D rigidbody;
 		public Vector2 relativeVelocity { get; internal set; }
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 
 	/// <summary>A raycast hit (collider null when nothing was hit).</summary>
@@ -146,19 +109,14 @@ namespace UnityEngine
 	{
 		public Collider2D collider { get; internal set; }
 		public Vector2 point { get; internal set; }
-		public Vector2 normal { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
+		internal float distance;
 	}
 
 	/// <summary>The physics step, gravity and raycasts.</summary>
 	public static class Physics2D
 	{
 		public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
-		public const int AllLayers = ~0;
-		public const int DefaultRaycastLayers = ~(1 << 2);
+		const int _DEFAULT_RAYCAST_LAYERS = ~(1 << 2);
 		const float _CONTACT = 0.01f;
 		static HashSet<(Collider2D, Collider2D)> _contacts = new HashSet<(Collider2D, Collider2D)>();
 		static HashSet<(Collider2D, Collider2D)> _triggers = new HashSet<(Collider2D, Collider2D)>();
@@ -171,7 +129,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Layers collide with themselves and with Default.</summary>
-		public static bool GetIgnoreLayerCollision(int a, int b) { return !(a == b || a == 0 || b == 0); }
+		static bool _IgnoreLayerCollision(int a, int b) { return !(a == b || a == 0 || b == 0); }
 
 		static bool _Live(Collider2D c) { return c._enabled && !c._destroyed && c._gameObject.activeInHierarchy; }
 
@@ -181,21 +139,20 @@ namespace UnityEngine
 			var colliders = World.AllComponents().OfType<Collider2D>().Where(_Live).ToList();
 			var bodyOf = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
 			var bodies = World.AllComponents().OfType<Rigidbody2D>()
-				.Where(b => b.simulated && b.bodyType == RigidbodyType2D.Dynamic && b._gameObject.activeInHierarchy)
+				.Where(b => b.bodyType == RigidbodyType2D.Dynamic && b._gameObject.activeInHierarchy)
 				.OrderBy(b => b.transform.position.y).ToList();
 			_impact.Clear();
 			foreach (var k in World.AllComponents().OfType<Rigidbody2D>())
 			{
 				// a kinematic body only goes where its velocity takes it
-				if (!k.simulated || k.bodyType != RigidbodyType2D.Kinematic || !k._gameObject.activeInHierarchy) continue;
+				if (k.bodyType != RigidbodyType2D.Kinematic || !k._gameObject.activeInHierarchy) continue;
 				if (k.velocity != Vector2.zero) k.transform.position += (Vector3)(k.velocity * dt);
-				if (k.angularVelocity != 0f) k.transform.Rotate(0f, 0f, k.angularVelocity * dt, Space.World);
+				if (k.angularVelocity != 0f) k.transform.Rotate(new Vector3(0f, 0f, k.angularVelocity * dt), Space.World);
 			}
 			foreach (var b in bodies)
 			{
 				var v = b.velocity + (gravity * b.gravityScale + b._force / Mathf.Max(b.mass, 1e-4f)) * dt;
-				v *= 1f / (1f + dt * b.drag);
-				float av = (b.angularVelocity + b._torque * Mathf.Rad2Deg / Mathf.Max(b.mass, 1e-4f) * dt) / (1f + dt * b.angularDrag);
+								float av = (b.angularVelocity + b._torque * Mathf.Rad2Deg / Mathf.Max(b.mass, 1e-4f) * dt) / (1f + dt * b.angularDrag);
 				b._force = Vector2.zero; b._torque = 0f;
 				_impact[b] = v;
 				var hinge = b.GetComponent<HingeJoint2D>();
@@ -206,7 +163,7 @@ namespace UnityEngine
 					var g = gravity * b.gravityScale;
 					float r2 = Mathf.Max(r.sqrMagnitude, 1e-4f);
 					av += (r.x * g.y - r.y * g.x) / r2 * Mathf.Rad2Deg * dt;
-					b.transform.Rotate(0f, 0f, av * dt, Space.World);
+					b.transform.Rotate(new Vector3(0f, 0f, av * dt), Space.World);
 					var anchorWorld = b.transform.TransformPoint(hinge.anchor);
 					b.transform.position += (Vector3)(hinge.connectedAnchor - (Vector2)anchorWorld);
 					b.velocity = Vector2.zero;
@@ -215,7 +172,7 @@ namespace UnityEngine
 				}
 				var own = colliders.Where(c => !c.isTrigger && bodyOf[c] == b).ToList();
 				var others = colliders.Where(c => !c.isTrigger && bodyOf[c] != b).ToList();
-				b.transform.Rotate(0f, 0f, av * dt, Space.World);
+				b.transform.Rotate(new Vector3(0f, 0f, av * dt), Space.World);
 				// x then y, each pushed back out of what it overlaps
 				b.transform.position += new Vector3(v.x * dt, 0f, 0f);
 				float push = _Overlap(own, others, 0, v.x);
@@ -248,7 +205,7 @@ namespace UnityEngine
 			return push;
 		}
 
-		static bool _LayersCollide(Collider2D a, Collider2D b) { return !GetIgnoreLayerCollision(a._gameObject.layer, b._gameObject.layer); }
+		static bool _LayersCollide(Collider2D a, Collider2D b) { return !_IgnoreLayerCollision(a._gameObject.layer, b._gameObject.layer); }
 
 		static bool _Strict(Bounds a, Bounds b)
 		{
@@ -295,7 +252,7 @@ namespace UnityEngine
 			_triggers = triggers;
 		}
 
-		static bool _Dynamic(Rigidbody2D b) { return b != null && b.simulated && b.bodyType == RigidbodyType2D.Dynamic; }
+		static bool _Dynamic(Rigidbody2D b) { return b != null && b.bodyType == RigidbodyType2D.Dynamic; }
 		static (Collider2D, Collider2D) _Key(Collider2D a, Collider2D b) { return a._id < b._id ? (a, b) : (b, a); }
 
 		static Vector2 _Velocity(Rigidbody2D b)
@@ -310,8 +267,8 @@ namespace UnityEngine
 			if (ra == null && !p.a._destroyed) ra = p.a.attachedRigidbody;
 			if (rb == null && !p.b._destroyed) rb = p.b.attachedRigidbody;
 			var rel = _Velocity(rb) - _Velocity(ra);
-			_Send(p.a, ra, message, new Collision2D { collider = p.b, otherCollider = p.a, rigidbody = rb, otherRigidbody = ra, relativeVelocity = -rel });
-			_Send(p.b, rb, message, new Collision2D { collider = p.a, otherCollider = p.b, rigidbody = ra, otherRigidbody = rb, relativeVelocity = rel });
+			_Send(p.a, ra, message, new Collision2D { collider = p.b, rigidbody = rb, relativeVelocity = -rel });
+			_Send(p.b, rb, message, new Collision2D { collider = p.a, rigidbody = ra, relativeVelocity = rel });
 		}
 
 		static void _Trigger((Collider2D a, Collider2D b) p, string message)
@@ -331,16 +288,13 @@ namespace UnityEngine
 					if (comp is MonoBehaviour mb && !mb._destroyed && mb._awoken) Messages.Send(mb, message, arg);
 		}
 
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, _DEFAULT_RAYCAST_LAYERS); }
 		/// <summary>The nearest collider whose bounds the ray enters within distance.</summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
 			var hits = RaycastAll(origin, direction, distance, layerMask);
 			return hits.Length > 0 ? hits[0] : new RaycastHit2D();
 		}
-		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction) { return RaycastAll(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
-		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance) { return RaycastAll(origin, direction, distance, DefaultRaycastLayers); }
 		/// <summary>All colliders on the masked layers whose bounds the ray crosses within distance, nearest first.</summary>
 		public static RaycastHit2D[] RaycastAll(Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
@@ -351,21 +305,19 @@ namespace UnityEngine
 				if ((layerMask & (1 << c._gameObject.layer)) == 0) continue;
 				var b = c.bounds;
 				float tMin = 0f, tMax = distance;
-				Vector2 normal = Vector2.zero;
 				bool miss = false;
 				for (int axis = 0; axis < 2 && !miss; axis++)
 				{
 					float o = origin[axis], dir = d[axis], lo = b.min[axis], hi = b.max[axis];
 					if (Mathf.Abs(dir) < 1e-8f) { if (o < lo || o > hi) miss = true; continue; }
 					float t1 = (lo - o) / dir, t2 = (hi - o) / dir;
-					float n = -Mathf.Sign(dir);
 					if (t1 > t2) { var tmp = t1; t1 = t2; t2 = tmp; }
-					if (t1 > tMin) { tMin = t1; normal = axis == 0 ? new Vector2(n, 0f) : new Vector2(0f, n); }
+					if (t1 > tMin) tMin = t1;
 					if (t2 < tMax) tMax = t2;
 					if (tMin > tMax) miss = true;
 				}
 				if (miss) continue;
-				hits.Add(new RaycastHit2D { collider = c, point = origin + d * tMin, normal = normal, distance = tMin });
+				hits.Add(new RaycastHit2D { collider = c, point = origin + d * tMin, distance = tMin });
 			}
 			return hits.OrderBy(h => h.distance).ToArray();
 		}

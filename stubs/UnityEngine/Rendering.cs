@@ -14,11 +14,9 @@ namespace UnityEngine
 		float? _aspect;
 		public float depth { get; set; }
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public Color backgroundColor { get; set; }
 		public float orthographicSize { get; set; } = 5f;
 		public bool orthographic { get; set; }
 		public int cullingMask { get; set; } = -1;
-		public float nearClipPlane { get; set; } = 0.3f;
 		public float farClipPlane { get; set; } = 1000f;
 		/// <summary>Viewport rectangle in normalized screen coordinates.</summary>
 		public Rect rect { get { return _rect; } set { _rect = value; } }
@@ -28,23 +26,11 @@ namespace UnityEngine
 			get { return new Rect(_rect.x * Screen.width, _rect.y * Screen.height, _rect.width * Screen.width, _rect.height * Screen.height); }
 			set { _rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
 		}
-		public int pixelWidth { get { return (int)pixelRect.width; } }
-		public int pixelHeight { get { return (int)pixelRect.height; } }
 		/// <summary>Width over height of the pixel rect unless set.</summary>
 		public float aspect
 		{
 			get { var r = pixelRect; return _aspect ?? (r.height != 0f ? r.width / r.height : 1f); }
 			set { _aspect = value; }
-		}
-		public void ResetAspect() { _aspect = null; }
-
-		public static Camera main
-		{
-			get
-			{
-				foreach (var c in World.AllComponents()) if (c is Camera cam && cam.isActiveAndEnabled && cam.gameObject.tag == "MainCamera") return cam;
-				return null;
-			}
 		}
 
 		public Vector3 ViewportToWorldPoint(Vector3 v)
@@ -64,37 +50,24 @@ namespace UnityEngine
 			var r = pixelRect;
 			return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z);
 		}
-		public Vector3 ScreenToViewportPoint(Vector3 s)
+		Vector3 _ScreenToViewportPoint(Vector3 s)
 		{
 			var r = pixelRect;
 			return new Vector3((s.x - r.x) / r.width, (s.y - r.y) / r.height, s.z);
 		}
-		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(ScreenToViewportPoint(s)); }
+		public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(_ScreenToViewportPoint(s)); }
 		public Vector3 WorldToScreenPoint(Vector3 p) { return ViewportToScreenPoint(WorldToViewportPoint(p)); }
 	}
 
 	/// <summary>Draws an object (kept values): material, sorting, bounds.</summary>
 	public class Renderer : Component
 	{
-		Material _material, _shared;
-		bool _instanced;
+		Material _material;
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-		/// <summary>The renderer's own copy of its material (made on first use).</summary>
-		public Material material
-		{
-			get
-			{
-				if (!_instanced) { _material = _shared != null ? new Material(_shared) : new Material((Shader)null); _instanced = true; }
-				return _material;
-			}
-			set { _material = value; _shared = value; _instanced = true; }
-		}
-		public Material sharedMaterial { get { return _instanced ? _material : _shared; } set { _shared = value; _material = value; _instanced = false; } }
-		public Material[] materials { get { return new[] { material }; } set { material = value.Length > 0 ? value[0] : null; } }
-		public Material[] sharedMaterials { get { return new[] { sharedMaterial }; } set { sharedMaterial = value.Length > 0 ? value[0] : null; } }
+		/// <summary>The renderer's material (a blank one until set).</summary>
+		public Material material { get { return _material ?? (_material = new Material((Shader)null)); } set { _material = value; } }
 		/// <summary>Local size of what is drawn (a unit square unless the renderer knows better).</summary>
 		internal virtual Bounds _localBounds { get { return new Bounds(Vector3.zero, new Vector3(1f, 1f, 0f)); } }
 		/// <summary>World axis-aligned bounds.</summary>
@@ -120,7 +93,6 @@ namespace UnityEngine
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
 		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 		internal override Bounds _localBounds { get { return sprite != null ? sprite.bounds : base._localBounds; } }
 	}
 
@@ -139,7 +111,6 @@ namespace UnityEngine
 		internal Mesh _mesh;
 		/// <summary>The filter's own mesh (made on first use).</summary>
 		public Mesh mesh { get { if (_mesh == null) _mesh = new Mesh(); return _mesh; } set { _mesh = value; } }
-		public Mesh sharedMesh { get { return _mesh; } set { _mesh = value; } }
 	}
 
 	/// <summary>A line through points (kept values).</summary>
@@ -148,20 +119,11 @@ namespace UnityEngine
 		Vector3[] _positions = new Vector3[0];
 		public Color startColor { get; set; } = Color.white;
 		public Color endColor { get; set; } = Color.white;
-		public float startWidth { get; set; } = 1f;
-		public float endWidth { get; set; } = 1f;
-		public bool useWorldSpace { get; set; } = true;
-		public int positionCount { get { return _positions.Length; } set { Array.Resize(ref _positions, value); } }
-		public int numPositions { get { return positionCount; } set { positionCount = value; } }
-		public void SetVertexCount(int count) { positionCount = count; }
 		public void SetPosition(int index, Vector3 position)
 		{
 			if (index >= _positions.Length) Array.Resize(ref _positions, index + 1);
 			_positions[index] = position;
 		}
-		public Vector3 GetPosition(int index) { return _positions[index]; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 	}
 
 	/// <summary>A particle effect: plays for its duration (or until stopped, when looping); nothing is drawn.</summary>
@@ -173,37 +135,27 @@ namespace UnityEngine
 			internal ParticleSystem _system;
 			public float duration { get { return _system._duration; } set { _system._duration = value; } }
 			public bool loop { get { return _system._loop; } set { _system._loop = value; } }
-			public float simulationSpeed { get { return _system._speed; } set { _system._speed = value; } }
 			public bool useUnscaledTime { get { return _system._unscaled; } set { _system._unscaled = value; } }
 		}
 
-		internal float _duration = 5f, _speed = 1f;
+		internal float _duration = 5f;
 		internal bool _loop, _unscaled;
 		float? _started;
 		public MainModule main { get { return new MainModule { _system = this }; } }
 		public bool playOnAwake { get; set; } = true;
-		internal override void _OnEnable() { if (playOnAwake) Play(false); }
+		internal override void _OnEnable() { if (playOnAwake) Play(); }
 
 		float _Now() { return _unscaled ? Time.unscaledTime : Time.time; }
-		public void Play() { Play(true); }
-		public void Play(bool withChildren)
+		/// <summary>Starts this system and those below it.</summary>
+		public void Play() { foreach (var p in gameObject.GetComponentsInChildren<ParticleSystem>(true)) p._started = p._Now(); }
+		public void Stop() { foreach (var p in gameObject.GetComponentsInChildren<ParticleSystem>(true)) p._started = null; }
+		/// <summary>Moves the effect on by t seconds (from its start when restart).</summary>
+		public void Simulate(float t, bool withChildren, bool restart)
 		{
-			_started = _Now();
-			if (withChildren) foreach (var p in gameObject.GetComponentsInChildren<ParticleSystem>()) if (p != this) p.Play(false);
+			_started = (restart || !_started.HasValue ? _Now() : _started.Value) - t;
 		}
-		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren)
-		{
-			_started = null;
-			if (withChildren) foreach (var p in gameObject.GetComponentsInChildren<ParticleSystem>()) if (p != this) p.Stop(false);
-		}
-		public void Clear() { }
-		public void Simulate(float t) { Simulate(t, true, true); }
-		public void Simulate(float t, bool withChildren, bool restart) { _started = _Now() - t / _speed; }
-		public bool isPlaying { get { return _started.HasValue && (_loop || (_Now() - _started.Value) * _speed < _duration); } }
-		public bool isStopped { get { return !isPlaying; } }
-		public bool IsAlive() { return IsAlive(true); }
-		public bool IsAlive(bool withChildren) { return isPlaying; }
+		public bool isPlaying { get { return _started.HasValue && (_loop || _Now() - _started.Value < _duration); } }
+		public bool IsAlive() { return isPlaying; }
 	}
 
 	/// <summary>Renderer of a particle system (kept values).</summary>

@@ -17,14 +17,12 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float unscaledTime { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float timeSinceLevelLoad { get { return time - Engine._levelLoadTime; } }
 		public static int frameCount { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get; internal set; }
 		internal static void _Reset()
 		{
-			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = fixedTime = 0f;
+			deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
 			frameCount = 0; timeScale = 1f; fixedDeltaTime = 0.02f;
 		}
 	}
@@ -38,7 +36,6 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 	}
 
@@ -51,7 +48,6 @@ namespace UnityEngine
 		public static int Range(int min, int max) { return max <= min ? min : _rng.Next(min, max); }
 		/// <summary>Float range: max inclusive.</summary>
 		public static float Range(float min, float max) { return min + (float)_rng.NextDouble() * (max - min); }
-		public static float value { get { return (float)_rng.NextDouble(); } }
 	}
 
 	/// <summary>Keyboard keys.</summary>
@@ -73,8 +69,6 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return _held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return _up.Contains(key); }
-		public static bool anyKeyDown { get { return _down.Count > 0; } }
-		public static bool anyKey { get { return _held.Count > 0; } }
 
 		/// <summary>Start of a frame: last frame's keys are released, queued ones go down.</summary>
 		internal static void _NextFrame()
@@ -104,8 +98,6 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate { get; set; } = -1;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static bool isPlaying { get { return true; } }
-		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
 		/// <summary>Tells the behaviours (OnApplicationQuit) and asks the host to end.</summary>
 		public static void Quit()
 		{
@@ -128,7 +120,6 @@ namespace UnityEngine
 		public static int width { get; internal set; } = 1920;
 		public static int height { get; internal set; } = 1080;
 		public static bool fullScreen { get; set; } = true;
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
 		public static Resolution[] resolutions
 		{
 			get
@@ -153,27 +144,23 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		public static int vSyncCount { get; set; } = 1;
-		public static string[] names { get { return new[] { "Low", "Medium", "High" }; } }
 		static int _level = 2;
-		public static int GetQualityLevel() { return _level; }
+		/// <summary>Picks the quality level (kept).</summary>
 		public static void SetQualityLevel(int index) { _level = index; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { _level = index; }
 	}
 
 	/// <summary>Master volume (kept).</summary>
 	public static class AudioListener
 	{
 		public static float volume { get; set; } = 1f;
-		public static bool pause { get; set; }
 	}
 
 	/// <summary>Layer names to numbers: the built-in ones and the game's, other names get the next free number.</summary>
-	public struct LayerMask
+	public static class LayerMask
 	{
 		static readonly List<string> _names = new List<string> {
 			"Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "",
 			"Tower1", "Tower2", "Tower3", "Tower4", "Background", "Foreground", "FinishLine" };
-		public int value;
 		public static int NameToLayer(string layerName)
 		{
 			if (string.IsNullOrEmpty(layerName)) return -1;
@@ -183,15 +170,6 @@ namespace UnityEngine
 			_names.Add(layerName);
 			return _names.Count - 1;
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < _names.Count ? _names[layer] : ""; }
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-			return m;
-		}
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
 
 	/// <summary>Key-value store kept in game.playerprefs.json in the working folder.</summary>
@@ -216,26 +194,13 @@ namespace UnityEngine
 		static void _Set(string key, object value) { _Values()[key] = JsonSerializer.SerializeToElement(value); Save(); }
 
 		public static void SetString(string key, string value) { _Set(key, value); }
-		public static void SetInt(string key, int value) { _Set(key, value); }
-		public static void SetFloat(string key, float value) { _Set(key, value); }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue)
 		{
 			return _Values().TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
 		}
-		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int defaultValue)
-		{
-			return _Values().TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out int i) ? i : defaultValue;
-		}
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			return _Values().TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
-		}
 		public static bool HasKey(string key) { return _Values().ContainsKey(key); }
 		public static void DeleteKey(string key) { if (_Values().Remove(key)) Save(); }
-		public static void DeleteAll() { _Values().Clear(); Save(); }
 		public static void Save() { File.WriteAllText(_FILE, JsonSerializer.Serialize(_Values())); }
 		internal static void _Reset() { _values = null; }
 	}
