@@ -2,6 +2,7 @@
 // Not part of the real engine (which the stand-in replaces); the engine's own loop is played here.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace Stubs
@@ -60,6 +61,8 @@ namespace Stubs
 		public static void Reset()
 		{
 			World.Clear();
+			// the tween stand-in (DG.Tweening, when built in) drops its tweens and its hook on afterLateUpdate
+			typeof(Engine).Assembly.GetType("DG.Tweening.DOTween")?.GetMethod("_Clear", BindingFlags.NonPublic | BindingFlags.Static)?.Invoke(null, null);
 			_nextFrame.Clear();
 			_fixedAccumulator = 0f;
 			quitRequested = false;
@@ -67,6 +70,10 @@ namespace Stubs
 			Time._Reset();
 			Input._Reset();
 			Screen._Reset();
+			Cursor.visible = true;
+			QualitySettings.vSyncCount = 1;
+			AudioListener.volume = 1f;
+			Application.targetFrameRate = -1;
 			PlayerPrefs._Reset();
 			Physics2D._Reset();
 			Resources._Reset();
