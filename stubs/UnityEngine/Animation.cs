@@ -89,6 +89,7 @@ namespace UnityEngine
 			return new AnimatorStateInfo { _name = _state, fullPathHash = _state == null ? 0 : StringToHash(_state) };
 		}
 
+		/// <summary>Clip length: its last event's time, or a second for a clip without events.</summary>
 		static float _Length(string state)
 		{
 			if (state != null && _Table().TryGetValue(state, out var events) && events.Count > 0) return Mathf.Max(events.Max(e => e.time), 0.01f);
@@ -122,13 +123,15 @@ namespace UnityEngine
 				a._wasActive = active;
 				if (!active || !a._playing || a._state == null) continue;
 				a._stateTime += (a.updateMode == AnimatorUpdateMode.UnscaledTime ? unscaledDt : dt) * a.speed;
-				if (!_Table().TryGetValue(a._state, out var events)) continue;
 				string state = a._state;
-				while (a._state == state && a._nextEvent < events.Count && events[a._nextEvent].time <= a._stateTime && !a._destroyed)
-				{
-					var ev = events[a._nextEvent++].name;
-					a._gameObject.SendMessage("HandleAnimationEvent", ev, SendMessageOptions.DontRequireReceiver);
-				}
+				if (_Table().TryGetValue(state, out var events))
+					while (a._state == state && a._nextEvent < events.Count && events[a._nextEvent].time <= a._stateTime && !a._destroyed)
+					{
+						var ev = events[a._nextEvent++].name;
+						a._gameObject.SendMessage("HandleAnimationEvent", ev, SendMessageOptions.DontRequireReceiver);
+					}
+				// a played clip ends and the animator goes back to its default state
+				if (a._state == state && a._stateTime >= _Length(state)) a._state = null;
 			}
 		}
 
