@@ -208,30 +208,40 @@ namespace Stubs
 
 		// ---- cloning ----
 
-		/// <summary>Clones an object: a GameObject with its hierarchy and components, a component with its object, an asset by copy.</summary>
-		internal static Object Clone(Object original, Transform parent)
+		/// <summary>Clones an object: a GameObject with its hierarchy and components, a component with its object, an asset by copy.
+		/// place puts the new root where asked before its components wake.</summary>
+		internal static Object Clone(Object original, Action<Transform> place)
 		{
-			if (original is GameObject go) return _CloneHierarchy(go, out _);
+			if (original is GameObject go) return _CloneHierarchy(go, place, out _);
 			if (original is Component c)
 			{
-				_CloneHierarchy(c._gameObject, out var map);
+				_CloneHierarchy(c._gameObject, place, out var map);
 				return map[c];
 			}
 			return original._Copy();
 		}
 
-		static GameObject _CloneHierarchy(GameObject src, out Dictionary<Object, Object> map)
+		static GameObject _CloneHierarchy(GameObject src, Action<Transform> place, out Dictionary<Object, Object> map)
 		{
 			map = new Dictionary<Object, Object>();
 			var pairs = new List<(Component s, Component d)>();
 			var root = _CloneObject(src, null, map, pairs);
 			root.name = src.name + "(Clone)";
 			foreach (var (s, d) in pairs) _CopyFields(s, d, map);
+			var st = src._transform;
+			if (st._parent != null)
+			{
+				// the clone of a child stands at the root where the original stands in the world
+				root._transform._localPosition = st.position;
+				root._transform._localRotation = st.rotation;
+				root._transform._localScale = st.lossyScale;
+			}
 			foreach (var (s, d) in pairs)
 			{
 				if (d is Transform) continue;
 				_components.Add(d);
 			}
+			place?.Invoke(root._transform);
 			Animator._OnInstantiated(root);
 			if (root.activeInHierarchy) ActiveChanged(root, true);
 			return root;

@@ -42,31 +42,12 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)World.Clone(original, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			var c = (T)World.Clone(original, null);
-			var t = World.TransformOf(c);
-			if (t != null) t.SetParent(parent, worldPositionStays);
-			return c;
-		}
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			var c = (T)World.Clone(original, null);
-			var t = World.TransformOf(c);
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return c;
-		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			var c = (T)World.Clone(original, null);
-			var t = World.TransformOf(c);
-			if (t != null) { t.SetParent(parent, false); t.position = position; t.rotation = rotation; }
-			return c;
+			return (T)World.Clone(original, t => { t.position = position; t.rotation = rotation; });
 		}
 		public static Object Instantiate(Object original) { return World.Clone(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate<Object>(original, position, rotation); }
-		public static Object Instantiate(Object original, Transform parent) { return Instantiate<Object>(original, parent, false); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return World.FindObjectsOfType(type).FirstOrDefault(); }
