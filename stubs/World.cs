@@ -95,7 +95,7 @@ namespace Stubs
 		{
 			foreach (var go in Hierarchy(root).ToArray())
 			{
-				if (go != root && !go._activeSelf) continue;
+				if (!_ActiveBelow(go, root)) continue;
 				foreach (var c in go._components.ToArray())
 				{
 					if (c._destroyed || go._isAsset) continue;
@@ -104,6 +104,14 @@ namespace Stubs
 					else if (mb._awoken && mb._enabled) Messages.Send(mb, "OnDisable", null);
 				}
 			}
+		}
+
+		/// <summary>True when go and its parents up to (not including) root are active themselves.</summary>
+		static bool _ActiveBelow(GameObject go, GameObject root)
+		{
+			for (var t = go._transform; t != null && t._gameObject != root; t = t._parent)
+				if (!t._gameObject._activeSelf) return false;
+			return true;
 		}
 
 		/// <summary>Runs Start on enabled behaviours that have not started yet.</summary>
@@ -168,7 +176,7 @@ namespace Stubs
 				_roots.Remove(t);
 				foreach (var g in all)
 				{
-					foreach (var c in g._components) { c._destroyed = true; _components.Remove(c); c._OnDestroyed(); }
+					foreach (var c in g._components) { c._destroyed = true; _components.Remove(c); }
 					g._destroyed = true;
 					_objects.Remove(g);
 					_keep.Remove(g);
@@ -185,7 +193,6 @@ namespace Stubs
 				c._destroyed = true;
 				_components.Remove(c);
 				c._gameObject?._components.Remove(c);
-				c._OnDestroyed();
 			}
 			else obj._destroyed = true;
 		}

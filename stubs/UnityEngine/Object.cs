@@ -60,9 +60,6 @@ namespace UnityEngine
 			o._name = _name + "(Clone)";
 			return o;
 		}
-
-		/// <summary>Called when the object is destroyed (after the messages).</summary>
-		internal virtual void _OnDestroyed() { }
 	}
 
 	/// <summary>How SendMessage reacts when no receiver exists.</summary>
@@ -79,15 +76,7 @@ namespace UnityEngine
 		internal bool _isAsset;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, new Type[0]) { }
-		public GameObject(string name, params Type[] components)
-		{
-			this.name = name;
-			_transform = new Transform();
-			_Attach(_transform);
-			World.Register(this);
-			foreach (var t in components) AddComponent(t);
-		}
+		public GameObject(string name) : this(name, false, false) { }
 		internal GameObject(string name, bool asset, bool placeholder)
 		{
 			this.name = name;
@@ -166,11 +155,6 @@ namespace UnityEngine
 				return AddComponent(type);
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (var c in _components) if (c.GetType().Name == type && !c._destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() { return _components.Where(c => c is T && !c._destroyed).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
@@ -200,9 +184,8 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		/// <summary>Calls the method on each script of the object that has it.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool any = false;
@@ -228,8 +211,6 @@ namespace UnityEngine
 			var go = firsts.FirstOrDefault() ?? new GameObject(parts[0]) { _placeholder = true };
 			return parts.Length == 1 ? go : go.transform._Find(parts, 1, true).gameObject;
 		}
-
-		internal override void _OnDestroyed() { }
 	}
 
 	/// <summary>Base of everything attached to a GameObject.</summary>
@@ -245,17 +226,10 @@ namespace UnityEngine
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
 	}
 
 	/// <summary>A component that can be enabled and disabled.</summary>
@@ -280,6 +254,5 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool _awoken, _started;
-
 	}
 }
