@@ -50,10 +50,10 @@ namespace Stubs
 			World.ProcessDestroys(dt);
 		}
 
-		/// <summary>Presses a key (a KeyCode name such as "Return" or "UpArrow") for the next frame.</summary>
+		/// <summary>Presses a key (a KeyCode name such as "Return" or "UpArrow") for the next frame; callable from another thread.</summary>
 		public static void PressKey(string keyName)
 		{
-			if (Enum.TryParse(keyName, true, out KeyCode key)) Input._queued.Add(key);
+			if (Enum.TryParse(keyName.Trim(), true, out KeyCode key)) lock (Input._queued) Input._queued.Add(key);
 			else Debug.LogWarning("Unknown key: " + keyName);
 		}
 

@@ -77,10 +77,13 @@ namespace UnityEngine
 			foreach (var k in _held) _up.Add(k);
 			_held.Clear();
 			_down.Clear();
-			foreach (var k in _queued) { _down.Add(k); _held.Add(k); _up.Remove(k); }
-			_queued.Clear();
+			lock (_queued)
+			{
+				foreach (var k in _queued) { _down.Add(k); _held.Add(k); _up.Remove(k); }
+				_queued.Clear();
+			}
 		}
-		internal static void _Reset() { _down.Clear(); _up.Clear(); _held.Clear(); _queued.Clear(); }
+		internal static void _Reset() { _down.Clear(); _up.Clear(); _held.Clear(); lock (_queued) _queued.Clear(); }
 	}
 
 	/// <summary>The system's language.</summary>
