@@ -122,8 +122,7 @@ namespace UnityEngine
 				return _ReplaceTransform(type);
 			}
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (rt != null && GetComponent(rt) == null && !rt.IsAbstract) AddComponent(rt);
+				if (GetComponent(rc._type) == null && !rc._type.IsAbstract) AddComponent(rc._type);
 			var c = (Component)Activator.CreateInstance(type, true);
 			_Attach(c);
 			World.ComponentAdded(c);

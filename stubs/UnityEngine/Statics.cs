@@ -33,9 +33,7 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void Log(object message, Object context) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
-		public static void LogError(object message, Object context) { LogError(message); }
 		public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
 	}
 
@@ -48,6 +46,8 @@ namespace UnityEngine
 		public static int Range(int min, int max) { return max <= min ? min : _rng.Next(min, max); }
 		/// <summary>Float range: max inclusive.</summary>
 		public static float Range(float min, float max) { return min + (float)_rng.NextDouble() * (max - min); }
+		/// <summary>Between 0 and 1.</summary>
+		public static float value { get { return (float)_rng.NextDouble(); } }
 	}
 
 	/// <summary>Keyboard keys.</summary>
@@ -179,47 +179,39 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		const string _FILE = "game.playerprefs.json";
-		static Dictionary<string, JsonElement> _values;
+		static Dictionary<string, string> _values;
 
-		static Dictionary<string, JsonElement> _Values()
+		static Dictionary<string, string> _Values()
 		{
 			if (_values == null)
 			{
-				_values = new Dictionary<string, JsonElement>();
+				_values = new Dictionary<string, string>();
 				if (File.Exists(_FILE))
 				{
-					try { _values = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(_FILE)) ?? _values; }
+					try { _values = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(_FILE)) ?? _values; }
 					catch (JsonException) { }
 				}
 			}
 			return _values;
 		}
-		static void _Set(string key, object value) { _Values()[key] = JsonSerializer.SerializeToElement(value); Save(); }
 
-		public static void SetString(string key, string value) { _Set(key, value); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue)
-		{
-			return _Values().TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue;
-		}
+		public static void SetString(string key, string value) { _Values()[key] = value; Save(); }
+		public static string GetString(string key) { return _Values().TryGetValue(key, out var v) ? v : ""; }
 		public static bool HasKey(string key) { return _Values().ContainsKey(key); }
 		public static void DeleteKey(string key) { if (_Values().Remove(key)) Save(); }
 		public static void Save() { File.WriteAllText(_FILE, JsonSerializer.Serialize(_Values())); }
 		internal static void _Reset() { _values = null; }
 	}
 
-	/// <summary>Marks a private field as serialized (kept for the reader).</summary>
+	/// <summary>Marks a private field as serialized (Instantiate copies it).</summary>
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
 
-
-	/// <summary>Components AddComponent adds first.</summary>
+	/// <summary>A component AddComponent adds first.</summary>
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
+		internal readonly Type _type;
+		public RequireComponent(Type requiredComponent) { _type = requiredComponent; }
 	}
 }
