@@ -1,6 +1,7 @@
 // Part of the engine stand-in (not the real engine): the list of live objects, their messages, destruction and cloning.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -12,7 +13,7 @@ namespace Stubs
 	/// <summary>Calls a component's message methods (Awake, Update, OnCollisionEnter2D...) by name, as the engine does.</summary>
 	internal static class Messages
 	{
-		static readonly Dictionary<(Type, string), MethodInfo> _cache = new Dictionary<(Type, string), MethodInfo>();
+		static readonly ConcurrentDictionary<(Type, string), MethodInfo> _cache = new ConcurrentDictionary<(Type, string), MethodInfo>();
 		const BindingFlags _FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		internal static MethodInfo Find(Type type, string name)
@@ -24,7 +25,6 @@ namespace Stubs
 			_cache[(type, name)] = m;
 			return m;
 		}
-		internal static bool Has(Component c, string name) { return Find(c.GetType(), name) != null; }
 
 		/// <summary>Calls the method if the component has it; exceptions are logged, as the engine does.</summary>
 		internal static bool Send(Component c, string name, object arg)
