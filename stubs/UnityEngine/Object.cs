@@ -17,7 +17,6 @@ namespace UnityEngine
 		string _name = "";
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public int GetInstanceID() { return _id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return _id; }
 		public override bool Equals(object other) { return ReferenceEquals(this, other); }
@@ -43,36 +42,15 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)World.Clone(original, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			var c = (T)World.Clone(original, null);
-			var t = World.TransformOf(c);
-			if (t != null) t.SetParent(parent, worldPositionStays);
-			return c;
-		}
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			var c = (T)World.Clone(original, null);
-			var t = World.TransformOf(c);
-			if (t != null) { t.position = position; t.rotation = rotation; }
-			return c;
-		}
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			var c = (T)World.Clone(original, null);
-			var t = World.TransformOf(c);
-			if (t != null) { t.SetParent(parent, false); t.position = position; t.rotation = rotation; }
-			return c;
+			return (T)World.Clone(original, t => { t.position = position; t.rotation = rotation; });
 		}
 		public static Object Instantiate(Object original) { return World.Clone(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate<Object>(original, position, rotation); }
-		public static Object Instantiate(Object original, Transform parent) { return Instantiate<Object>(original, parent, false); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return World.FindObjectsOfType(type).FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return World.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] FindObjectsOfType(Type type) { return World.FindObjectsOfType(type).ToArray(); }
 
 		internal Object _Copy()
 		{
@@ -82,9 +60,6 @@ namespace UnityEngine
 			o._name = _name + "(Clone)";
 			return o;
 		}
-
-		/// <summary>Called when the object is destroyed (after the messages).</summary>
-		internal virtual void _OnDestroyed() { }
 	}
 
 	/// <summary>How SendMessage reacts when no receiver exists.</summary>
@@ -101,15 +76,7 @@ namespace UnityEngine
 		internal bool _isAsset;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, new Type[0]) { }
-		public GameObject(string name, params Type[] components)
-		{
-			this.name = name;
-			_transform = new Transform();
-			_Attach(_transform);
-			World.Register(this);
-			foreach (var t in components) AddComponent(t);
-		}
+		public GameObject(string name) : this(name, false, false) { }
 		internal GameObject(string name, bool asset, bool placeholder)
 		{
 			this.name = name;
@@ -137,8 +104,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool CompareTag(string t) { return tag == t; }
-
 		public void SetActive(bool value)
 		{
 			if (_activeSelf == value) return;
@@ -157,8 +122,7 @@ namespace UnityEngine
 				return _ReplaceTransform(type);
 			}
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (rt != null && GetComponent(rt) == null && !rt.IsAbstract) AddComponent(rt);
+				if (GetComponent(rc._type) == null && !rc._type.IsAbstract) AddComponent(rc._type);
 			var c = (Component)Activator.CreateInstance(type, true);
 			_Attach(c);
 			World.ComponentAdded(c);
@@ -190,11 +154,6 @@ namespace UnityEngine
 				return AddComponent(type);
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (var c in _components) if (c.GetType().Name == type && !c._destroyed) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() { return _components.Where(c => c is T && !c._destroyed).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
@@ -224,9 +183,8 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+		/// <summary>Calls the method on each script of the object that has it.</summary>
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			bool any = false;
@@ -252,11 +210,6 @@ namespace UnityEngine
 			var go = firsts.FirstOrDefault() ?? new GameObject(parts[0]) { _placeholder = true };
 			return parts.Length == 1 ? go : go.transform._Find(parts, 1, true).gameObject;
 		}
-		public static GameObject FindWithTag(string tag) { return World.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return World.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-
-		internal override void _OnDestroyed() { }
 	}
 
 	/// <summary>Base of everything attached to a GameObject.</summary>
@@ -270,20 +223,12 @@ namespace UnityEngine
 		/// <summary>The engine's own components react here when their object becomes active.</summary>
 		internal virtual void _OnEnable() { }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
-		public bool CompareTag(string t) { return _gameObject.tag == t; }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
 	}
 
 	/// <summary>A component that can be enabled and disabled.</summary>
@@ -308,7 +253,5 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool _awoken, _started;
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }
