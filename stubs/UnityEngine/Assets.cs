@@ -1,9 +1,11 @@
 // Stand-in for the engine's assets and their loading (Resources, TextAsset, Material, Shader, Texture, Sprite, Mesh, AudioClip).
-// Not the real engine: files under the output's Resources/ folder load as text; anything else is a blank placeholder.
+// Not the real engine: files under the output's Resources/ folder load as text; anything else is a blank placeholder
+// of the asked type (or, when none is asked, of the kind Resources/AssetTypes.txt gives the path).
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace UnityEngine
 {
@@ -24,7 +26,7 @@ namespace UnityEngine
 			if (file != null && systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
 				asset = new TextAsset(File.ReadAllText(file));
 			else
-				asset = _Placeholder(systemTypeInstance);
+				asset = _Placeholder(systemTypeInstance, path);
 			if (asset == null) return null;
 			asset.name = Path.GetFileName(path);
 			_loaded[key] = asset;
@@ -40,9 +42,35 @@ namespace UnityEngine
 			return Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault();
 		}
 
-		static Object _Placeholder(Type type)
+		static List<(Regex pattern, string type)> _kinds;
+
+		/// <summary>The asset kind Resources/AssetTypes.txt gives the path (lines "pattern: TypeName"), else GameObject.</summary>
+		static Type _KindOf(string path)
 		{
-			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject("", true, true);
+			if (_kinds == null)
+			{
+				_kinds = new List<(Regex, string)>();
+				var file = Path.Combine(AppContext.BaseDirectory, "Resources", "AssetTypes.txt");
+				if (File.Exists(file))
+					foreach (var raw in File.ReadAllLines(file))
+					{
+						var line = raw.Split('#')[0].Trim();
+						int colon = line.LastIndexOf(':');
+						if (colon <= 0) continue;
+						var pattern = "^" + Regex.Escape(line.Substring(0, colon).Trim()).Replace("\\*", ".*") + "$";
+						_kinds.Add((new Regex(pattern), line.Substring(colon + 1).Trim()));
+					}
+			}
+			foreach (var (pattern, type) in _kinds)
+				if (pattern.IsMatch(path))
+					return typeof(Resources).Assembly.GetTypes().FirstOrDefault(t => t.Name == type && typeof(Object).IsAssignableFrom(t)) ?? typeof(GameObject);
+			return typeof(GameObject);
+		}
+
+		static Object _Placeholder(Type type, string path)
+		{
+			if (type == typeof(Object)) type = _KindOf(path);
+			if (type == typeof(GameObject)) return new GameObject("", true, true);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				var go = new GameObject("", true, true);
@@ -55,8 +83,7 @@ namespace UnityEngine
 			return (Object)Activator.CreateInstance(type, true);
 		}
 
-		public static void UnloadUnusedAssets() { }
-		internal static void _Reset() { _loaded.Clear(); }
+		internal static void _Reset() { _loaded.Clear(); _kinds = null; }
 	}
 
 	/// <summary>A text file asset.</summary>
@@ -92,34 +119,15 @@ namespace UnityEngine
 		T _Get<T>(string key, T fallback) { return _values.TryGetValue(key, out var v) && v is T t ? t : fallback; }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 		public void SetFloat(string name, float value) { _values[name] = value; }
-		public float GetFloat(string name) { return _Get(name, 0f); }
-		public void SetInt(string name, int value) { _values[name] = (float)value; }
-		public int GetInt(string name) { return (int)_Get(name, 0f); }
 		public void SetColor(string name, Color value) { _values[name] = value; }
 		public Color GetColor(string name) { return _Get(name, Color.white); }
-		public void SetVector(string name, Vector4 value) { _values[name] = value; }
-		public Vector4 GetVector(string name) { return _Get(name, new Vector4()); }
 		public void SetTexture(string name, Texture value) { _values[name] = value; }
-		public Texture GetTexture(string name) { return _Get<Texture>(name, null); }
 		public void SetTextureOffset(string name, Vector2 value) { _values[name + "_ST.offset"] = value; }
 		public Vector2 GetTextureOffset(string name) { return _Get(name + "_ST.offset", Vector2.zero); }
 		public void SetTextureScale(string name, Vector2 value) { _values[name + "_ST.scale"] = value; }
-		public Vector2 GetTextureScale(string name) { return _Get(name + "_ST.scale", Vector2.one); }
-		public bool HasProperty(string name) { return _values.ContainsKey(name); }
 		public void EnableKeyword(string keyword) { _keywords.Add(keyword); }
-		public void DisableKeyword(string keyword) { _keywords.Remove(keyword); }
-		public bool IsKeywordEnabled(string keyword) { return _keywords.Contains(keyword); }
-	}
-
-	/// <summary>Four floats (shader vectors).</summary>
-	public struct Vector4
-	{
-		public float x, y, z, w;
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 	}
 
 	/// <summary>A texture (size kept, nothing drawn).</summary>
@@ -127,11 +135,7 @@ namespace UnityEngine
 	{
 		public virtual int width { get; set; } = 1;
 		public virtual int height { get; set; } = 1;
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
 	}
-	public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-	public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 
 	/// <summary>A 2D texture: its raw data is kept.</summary>
@@ -143,7 +147,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height) { this.format = format; }
 		public void LoadRawTextureData(byte[] data) { _data = data; }
-		public byte[] GetRawTextureData() { return _data; }
 		/// <summary>Uploads to the GPU in the engine; nothing to do here.</summary>
 		public void Apply() { }
 		public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
@@ -154,13 +157,21 @@ namespace UnityEngine
 	{
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; } = 100f;
-		public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f)); } }
+		Vector2 _pivot;
+		float _pixelsPerUnit = 100f;
+		/// <summary>Size in world units around the pivot.</summary>
+		public Bounds bounds
+		{
+			get
+			{
+				var size = new Vector3(rect.width / _pixelsPerUnit, rect.height / _pixelsPerUnit, 0f);
+				return new Bounds(new Vector3((0.5f - _pivot.x) * size.x, (0.5f - _pivot.y) * size.y, 0f), size);
+			}
+		}
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+			return new Sprite { texture = texture, rect = rect, _pivot = pivot, _pixelsPerUnit = pixelsPerUnit };
 		}
 	}
 
@@ -174,7 +185,6 @@ namespace UnityEngine
 		public Vector3[] normals { get; set; } = new Vector3[0];
 		public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; colors = new Color[0]; normals = new Vector3[0]; }
 		public void RecalculateNormals() { normals = vertices.Select(v => Vector3.back).ToArray(); }
-		public void RecalculateBounds() { }
 		public Bounds bounds
 		{
 			get
