@@ -2,6 +2,7 @@
 // Not part of the real engine (which the stand-in replaces); the engine's own loop is played here.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace Stubs
@@ -13,7 +14,6 @@ namespace Stubs
 		public static event Action<float, float> afterLateUpdate;
 		/// <summary>Set by Application.Quit.</summary>
 		public static bool quitRequested;
-		internal static float _levelLoadTime;
 		static float _fixedAccumulator;
 		static readonly List<Action> _nextFrame = new List<Action>();
 
@@ -40,7 +40,6 @@ namespace Stubs
 			{
 				_fixedAccumulator -= Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				Time.fixedTime += Time.fixedDeltaTime;
 				World.Broadcast("FixedUpdate");
 				Physics2D._Step(Time.fixedDeltaTime);
 			}
@@ -64,14 +63,19 @@ namespace Stubs
 			DG.Tweening.DOTween._Clear();
 			InControl.InputManager._Clear();
 			World.Clear();
+			// the tween stand-in (DG.Tweening, when built in) drops its tweens and its hook on afterLateUpdate
+			typeof(Engine).Assembly.GetType("DG.Tweening.DOTween")?.GetMethod("_Clear", BindingFlags.NonPublic | BindingFlags.Static)?.Invoke(null, null);
 			_nextFrame.Clear();
 			_fixedAccumulator = 0f;
-			_levelLoadTime = 0f;
 			quitRequested = false;
 			afterLateUpdate = null;
 			Time._Reset();
 			Input._Reset();
 			Screen._Reset();
+			Cursor.visible = true;
+			QualitySettings.vSyncCount = 1;
+			AudioListener.volume = 1f;
+			Application.targetFrameRate = -1;
 			PlayerPrefs._Reset();
 			Physics2D._Reset();
 			Resources._Reset();
