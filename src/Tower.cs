@@ -183,7 +183,7 @@ public class Tower : IUpdatable, IFixedUpdatable, ICleanup
 			yMax = Mathf.Max(yMax, towerPart.top);
 		}
 
-		towerRect = found ? Rect.MinMaxRect(xMin, yMin, xMax, yMax) : new Rect();
+		towerRect = found ? new Rect(xMin, yMin, xMax - xMin, yMax - yMin) : new Rect();
 		return found;
 	}
 
@@ -278,10 +278,16 @@ public class Tower : IUpdatable, IFixedUpdatable, ICleanup
 			}
 
 			Bounds boundsA = colliderA.bounds;
-			boundsA.Expand(margin);
 			foreach (Collider2D colliderB in b)
 			{
-				if (colliderB != null && boundsA.Intersects(colliderB.bounds))
+				if (colliderB == null)
+				{
+					continue;
+				}
+
+				Bounds boundsB = colliderB.bounds;
+				if (boundsA.min.x - margin <= boundsB.max.x && boundsA.max.x + margin >= boundsB.min.x
+					&& boundsA.min.y - margin <= boundsB.max.y && boundsA.max.y + margin >= boundsB.min.y)
 				{
 					return true;
 				}
