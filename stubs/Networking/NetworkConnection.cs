@@ -11,10 +11,6 @@ namespace UnityEngine.Networking
 		public NetworkIdentity unetView;
 		public GameObject gameObject;
 
-		public PlayerController()
-		{
-		}
-
 		internal PlayerController(GameObject go, short playerControllerId, NetworkIdentity unetView)
 		{
 			gameObject = go;
@@ -34,7 +30,6 @@ namespace UnityEngine.Networking
 		public int connectionId = -1;
 		public int hostId = -1;
 		public bool isConnected;
-		public string address;
 
 		private readonly List<PlayerController> _playerControllers = new List<PlayerController>();
 		private readonly HashSet<NetworkInstanceId> _clientOwnedObjects = new HashSet<NetworkInstanceId>();
@@ -77,7 +72,7 @@ namespace UnityEngine.Networking
 				{
 					return false;
 				}
-				NetworkLoop.QueueLocal(localPeer, bytes, channelId);
+				NetworkLoop.QueueLocal(localPeer, bytes);
 				return true;
 			}
 			byte error;
@@ -108,7 +103,7 @@ namespace UnityEngine.Networking
 		}
 
 		/// <summary>Hands each framed message in bytes to its handler.</summary>
-		internal void Receive(byte[] bytes, int channelId)
+		internal void Receive(byte[] bytes)
 		{
 			int position = 0;
 			while (position + NetworkMessage.HEADER_SIZE <= bytes.Length)
@@ -118,13 +113,13 @@ namespace UnityEngine.Networking
 				short msgType = header.ReadInt16();
 				int start = position + NetworkMessage.HEADER_SIZE;
 				int end = System.Math.Min(start + size, bytes.Length);
-				InvokeHandler(msgType, new NetworkReader(bytes, start, end), channelId);
+				InvokeHandler(msgType, new NetworkReader(bytes, start, end));
 				position = end;
 			}
 		}
 
 		/// <summary>Calls this side's handler of msgType; an unknown type is logged and dropped.</summary>
-		internal void InvokeHandler(short msgType, NetworkReader reader, int channelId)
+		internal void InvokeHandler(short msgType, NetworkReader reader)
 		{
 			NetworkMessageDelegate handler;
 			if (handlers == null || !handlers.TryGetValue(msgType, out handler))
@@ -136,10 +131,8 @@ namespace UnityEngine.Networking
 				return;
 			}
 			NetworkMessage message = new NetworkMessage();
-			message.msgType = msgType;
 			message.conn = this;
 			message.reader = reader;
-			message.channelId = channelId;
 			handler(message);
 		}
 
