@@ -31,9 +31,6 @@ namespace UnityEngine
 	{
 		internal string _name;
 		public int fullPathHash { get; internal set; }
-		public int shortNameHash { get { return fullPathHash; } }
-		public float normalizedTime { get; internal set; }
-		public float length { get; internal set; }
 		public bool IsName(string name) { return _name != null && (_name == name || Animator.StringToHash(name) == fullPathHash); }
 	}
 
@@ -58,7 +55,7 @@ namespace UnityEngine
 		public Animator() { _all.Add(this); }
 
 		/// <summary>Stable hash of a state or parameter name.</summary>
-		public static int StringToHash(string name)
+		internal static int StringToHash(string name)
 		{
 			unchecked
 			{
@@ -85,26 +82,14 @@ namespace UnityEngine
 			if (_Table().ContainsKey(name)) _Enter(name, 0f);
 			else _parameters[name] = true;
 		}
-		public void ResetTrigger(string name) { _parameters.Remove(name); }
 		public void SetInteger(string name, int value) { _parameters[name] = value; }
-		public void SetBool(string name, bool value) { _parameters[name] = value; }
-		public void SetFloat(string name, float value) { _parameters[name] = value; }
-		public int GetInteger(string name) { return _parameters.TryGetValue(name, out var v) && v is int i ? i : 0; }
-		public bool GetBool(string name) { return _parameters.TryGetValue(name, out var v) && v is bool b && b; }
-		public float GetFloat(string name) { return _parameters.TryGetValue(name, out var v) && v is float f ? f : 0f; }
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			float len = _Length(_state);
-			return new AnimatorStateInfo
-			{
-				_name = _state,
-				fullPathHash = _state == null ? 0 : StringToHash(_state),
-				normalizedTime = len > 0f ? _stateTime / len : 0f,
-				length = len,
-			};
+			return new AnimatorStateInfo { _name = _state, fullPathHash = _state == null ? 0 : StringToHash(_state) };
 		}
 
+		/// <summary>Clip length: its last event's time, or a second for a clip without events.</summary>
 		static float _Length(string state)
 		{
 			if (state != null && _Table().TryGetValue(state, out var events) && events.Count > 0) return Mathf.Max(events.Max(e => e.time), 0.01f);
@@ -138,13 +123,15 @@ namespace UnityEngine
 				a._wasActive = active;
 				if (!active || !a._playing || a._state == null) continue;
 				a._stateTime += (a.updateMode == AnimatorUpdateMode.UnscaledTime ? unscaledDt : dt) * a.speed;
-				if (!_Table().TryGetValue(a._state, out var events)) continue;
 				string state = a._state;
-				while (a._state == state && a._nextEvent < events.Count && events[a._nextEvent].time <= a._stateTime && !a._destroyed)
-				{
-					var ev = events[a._nextEvent++].name;
-					a._gameObject.SendMessage("HandleAnimationEvent", ev, SendMessageOptions.DontRequireReceiver);
-				}
+				if (_Table().TryGetValue(state, out var events))
+					while (a._state == state && a._nextEvent < events.Count && events[a._nextEvent].time <= a._stateTime && !a._destroyed)
+					{
+						var ev = events[a._nextEvent++].name;
+						a._gameObject.SendMessage("HandleAnimationEvent", ev, SendMessageOptions.DontRequireReceiver);
+					}
+				// a played clip ends and the animator goes back to its default state
+				if (a._state == state && a._stateTime >= _Length(state)) a._state = null;
 			}
 		}
 
