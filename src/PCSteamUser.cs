@@ -31,7 +31,7 @@ public class PCSteamUser : BaseUser
         if (!SteamManager.Initialized) return;
         _steamId = SteamUser.GetSteamID();
         _id = _steamId.m_SteamID.ToString();
-        _username = SteamFriends.GetPersonaName();
+        _name = _username = SteamFriends.GetPersonaName();
 
         // When current stats cannot be requested, the user is treated as offline and an error
         // popup opens.

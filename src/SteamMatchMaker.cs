@@ -120,6 +120,11 @@ public class SteamMatchMaker : AbstractMatchMaker, IUpdatable
         _commandQueue.AddCommand(new SteamMatchingInviteFriendsCommand(_currentLobbyID, null, null), true);
     }
 
+    public override void InviteIds(string[] inviteIds, string message)
+    {
+        Invite();
+    }
+
     public override void JoinInvitedSession()
     {
         _commandQueue.AddCommand(new SteamMatchingJoinSessionCommand(MonoBehaviourSingleton<SteamInviteManager>.instance.currentLobbyId, _HandleSessionJoined, _HandleSessionJoinFailed), false);
