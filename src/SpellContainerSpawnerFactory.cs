@@ -1,0 +1,30 @@
+/// <summary>
+/// Makes each board's spell line spawner. Lines come every offset units up the tower, or every
+/// multiPlayerOffset units when several boards play; a board with a target height gets its line
+/// just above the target instead.
+/// </summary>
+public class SpellContainerSpawnerFactory
+{
+	protected float _offset;
+	protected float _multiPlayerOffset;
+
+	public SpellContainerSpawnerFactory(float offset, float multiPlayerOffset)
+	{
+		_offset = offset;
+		_multiPlayerOffset = multiPlayerOffset;
+	}
+
+	public virtual SpellContainerSpawner CreateSpellContainerSpawner(TowerHeightModel towerHeightModel, int gameCount, DataModelFloat targetHeight)
+	{
+		if (targetHeight != null)
+		{
+			return new TargetHeightSpellContainerSpawner(towerHeightModel, _GetOffset(gameCount), targetHeight);
+		}
+		return new SpellContainerSpawner(towerHeightModel, _GetOffset(gameCount));
+	}
+
+	protected float _GetOffset(int gameCount)
+	{
+		return gameCount > 1 ? _multiPlayerOffset : _offset;
+	}
+}
