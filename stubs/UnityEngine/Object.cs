@@ -17,10 +17,9 @@ namespace UnityEngine
 		string _name = "";
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public int GetInstanceID() { return _id; }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 		public override int GetHashCode() { return _id; }
-		public override bool Equals(object other) { return (other as Object) == this; }
+		public override bool Equals(object other) { return ReferenceEquals(this, other); }
 
 		static bool _IsNull(Object o) { return ReferenceEquals(o, null) || o._destroyed; }
 		public static bool operator ==(Object a, Object b)
@@ -71,8 +70,6 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type) { return World.FindObjectsOfType(type).FirstOrDefault(); }
-		public static T[] FindObjectsOfType<T>() where T : Object { return World.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] FindObjectsOfType(Type type) { return World.FindObjectsOfType(type).ToArray(); }
 
 		internal Object _Copy()
 		{
@@ -137,8 +134,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool CompareTag(string t) { return tag == t; }
-
 		public void SetActive(bool value)
 		{
 			if (_activeSelf == value) return;
@@ -236,24 +231,22 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		/// <summary>Finds an active object by name or path ("a/b/c"); on scene placeholders a missing one is made.</summary>
+		/// <summary>Finds an active object by name or path ("a/b/c", "/root/child"); a missing scene object is made as a placeholder.</summary>
 		public static GameObject Find(string name)
 		{
 			if (string.IsNullOrEmpty(name)) return null;
+			bool fromRoot = name.StartsWith("/");
 			var parts = name.TrimStart('/').Split('/');
-			foreach (var root in World.Roots())
+			var firsts = (fromRoot ? World.Roots() : World.AllObjects()).Where(g => g.name == parts[0] && g.activeInHierarchy).ToArray();
+			foreach (var first in firsts)
 			{
-				if (root.name != parts[0] || !root.activeInHierarchy) continue;
-				if (parts.Length == 1) return root;
-				var t = root.transform._Find(parts, 1, false);
+				if (parts.Length == 1) return first;
+				var t = first.transform._Find(parts, 1, false);
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
-			var go = new GameObject(parts[0]) { _placeholder = true };
-			return parts.Length == 1 ? go : go.transform.Find(string.Join("/", parts.Skip(1))).gameObject;
+			var go = firsts.FirstOrDefault() ?? new GameObject(parts[0]) { _placeholder = true };
+			return parts.Length == 1 ? go : go.transform._Find(parts, 1, true).gameObject;
 		}
-		public static GameObject FindWithTag(string tag) { return World.AllObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return World.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
 		internal override void _OnDestroyed() { }
 	}
@@ -269,7 +262,6 @@ namespace UnityEngine
 		/// <summary>The engine's own components react here when their object becomes active.</summary>
 		internal virtual void _OnEnable() { }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
-		public bool CompareTag(string t) { return _gameObject.tag == t; }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
@@ -308,6 +300,5 @@ namespace UnityEngine
 	{
 		internal bool _awoken, _started;
 
-		public static void print(object message) { Debug.Log(message); }
 	}
 }
