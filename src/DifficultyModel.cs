@@ -8,7 +8,7 @@ public class DifficultyModel : SelectModel
 	public string ExplanationId;
 	
 	// Constructor
-	public DifficultyModel(string ExplanationIdIn, string idIn, string nameIn, string resourceNameIn = null) : base(idIn, nameIn, resourceNameIn)
+	public DifficultyModel(string ExplanationIdIn, string idIn, string nameIn = null, string resourceNameIn = null) : base(idIn, nameIn, resourceNameIn)
 	{
 		ExplanationId = ExplanationIdIn;
 	}
