@@ -152,6 +152,7 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 
 	public AbstractGamePlayRule gamePlayRule
 	{
+		get { return _gamePlayRule; }
 		set { _gamePlayRule = value; }
 	}
 

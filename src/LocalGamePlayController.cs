@@ -156,7 +156,7 @@ public class LocalGamePlayController : AbstractGamePlayController, IWizardInject
         if (_requestedBrick != null)
         {
             _requestedBrick.init -= _HandleBrickInitialized;
-            _requestedBrick.Remove();
+            _requestedBrick.Remove(false);
             _requestedBrick = null;
         }
 

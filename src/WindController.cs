@@ -116,7 +116,7 @@ public class WindController : IFixedUpdatable
                     if ( b.tag != "currentBrick" &&
                          !b.HasModifier<BubbleBrickModifier>() )
                     {
-                        b.AddForceAtPosition( new Vector2( wStep.force, 0f ), hit.point );
+                        b.AddForceAtPosition( new Vector2( wStep.force, 0f ), hit.point, ForceMode2D.Force );
                     }
                 }
             }
