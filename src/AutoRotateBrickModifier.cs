@@ -37,7 +37,7 @@ public class AutoRotateBrickModifier : AbstractBrickRotationModifier, INetworkBr
 		if (_time >= _INTERVAL)
 		{
 			_time = 0f;
-			if (_brick.brickMovementController.Rotate(Random.value < 0.5f ? 90f : -90f))
+			if (_brick.brickMovementController.Rotate(Random.Range(0, 2) == 0 ? 90f : -90f))
 			{
 				new RandomAudioEffect(new string[] { "SFX_AUTO_ROTATE_1", "SFX_AUTO_ROTATE_2", "SFX_AUTO_ROTATE_3" }, 1f, 0f, 0.95f, 1.05f).Start();
 			}
