@@ -2,6 +2,7 @@
 // Not part of the real engine (which the stand-in replaces); the engine's own loop is played here.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace Stubs
@@ -62,6 +63,8 @@ namespace Stubs
 			DG.Tweening.DOTween._Clear();
 			InControl.InputManager._Clear();
 			World.Clear();
+			// the tween stand-in (DG.Tweening, when built in) drops its tweens and its hook on afterLateUpdate
+			typeof(Engine).Assembly.GetType("DG.Tweening.DOTween")?.GetMethod("_Clear", BindingFlags.NonPublic | BindingFlags.Static)?.Invoke(null, null);
 			_nextFrame.Clear();
 			_fixedAccumulator = 0f;
 			quitRequested = false;
@@ -69,6 +72,10 @@ namespace Stubs
 			Time._Reset();
 			Input._Reset();
 			Screen._Reset();
+			Cursor.visible = true;
+			QualitySettings.vSyncCount = 1;
+			AudioListener.volume = 1f;
+			Application.targetFrameRate = -1;
 			PlayerPrefs._Reset();
 			Physics2D._Reset();
 			Resources._Reset();
