@@ -60,6 +60,8 @@ namespace Stubs
 		/// <summary>Destroys every object and clears the stand-in's static state, for a fresh world.</summary>
 		public static void Reset()
 		{
+			DG.Tweening.DOTween._Clear();
+			InControl.InputManager._Clear();
 			World.Clear();
 			// the tween stand-in (DG.Tweening, when built in) drops its tweens and its hook on afterLateUpdate
 			typeof(Engine).Assembly.GetType("DG.Tweening.DOTween")?.GetMethod("_Clear", BindingFlags.NonPublic | BindingFlags.Static)?.Invoke(null, null);
