@@ -252,7 +252,7 @@ public class ControlsExplanationPopup : BasePopup
             var profile = neededProfiles[i];
 
             ControlsExplanationComponent explanationComponent = null;
-            if(profile.type == InputDeviceType.Keyboard)
+            if(profile.type == InputViewProfile.KEYBOARD)
             {
                 explanationComponent = new ControlsExplanationComponentKeyboard(WBTools.FindChildByName(_container, "ItemContainer"));
             }

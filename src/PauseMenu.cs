@@ -121,7 +121,7 @@ public class PauseMenu : ICleanup {
 				_controlsExplanationComponent.Cleanup();
 			}
 
-			if (inputViewProfile.type == ButtonTypes.ButtonType.KEYBOARD) {
+			if (inputViewProfile.type == InputViewProfile.KEYBOARD) {
 				_controlsExplanationComponent = new ControlsExplanationComponentKeyboard(_popupSkin.FindChildByName("Container/ControlsExplanationContainer"), _CONTROLS_PANEL_WIDTH);
 			} else {
 				_controlsExplanationComponent = new ControlsExplanationComponent(_popupSkin.FindChildByName("Container/ControlsExplanationContainer"), inputViewProfile, _CONTROLS_PANEL_WIDTH);
