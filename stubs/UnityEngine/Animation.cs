@@ -66,7 +66,6 @@ namespace UnityEngine
 		}
 
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
 		public void Play(string stateName, int layer, float normalizedTime) { _Enter(stateName, normalizedTime); }
 		public void Play(int stateNameHash, int layer, float normalizedTime)
 		{

@@ -27,18 +27,18 @@ namespace UnityEngine.SceneManagement
 	{
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
-		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode)
+		/// <summary>Unloads the scene's objects (but those kept by DontDestroyOnLoad) and raises sceneLoaded.</summary>
+		public static void LoadScene(string sceneName)
 		{
-			if (mode == LoadSceneMode.Single) World.UnloadScene();
-			sceneLoaded?.Invoke(new Scene { name = sceneName }, mode);
+			World.UnloadScene();
+			sceneLoaded?.Invoke(new Scene { name = sceneName }, LoadSceneMode.Single);
 		}
 
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+		/// <summary>Loads the scene at the start of the next frame.</summary>
+		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			var op = new AsyncOperation();
-			Engine._OnNextFrame(() => { LoadScene(sceneName, mode); op.isDone = true; });
+			Engine._OnNextFrame(() => { LoadScene(sceneName); op.isDone = true; });
 			return op;
 		}
 
