@@ -1,6 +1,7 @@
 // Part of the engine stand-in (not the real engine): the list of live objects, their messages, destruction and cloning.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -12,7 +13,7 @@ namespace Stubs
 	/// <summary>Calls a component's message methods (Awake, Update, OnCollisionEnter2D...) by name, as the engine does.</summary>
 	internal static class Messages
 	{
-		static readonly Dictionary<(Type, string), MethodInfo> _cache = new Dictionary<(Type, string), MethodInfo>();
+		static readonly ConcurrentDictionary<(Type, string), MethodInfo> _cache = new ConcurrentDictionary<(Type, string), MethodInfo>();
 		const BindingFlags _FLAGS = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		internal static MethodInfo Find(Type type, string name)
@@ -24,7 +25,6 @@ namespace Stubs
 			_cache[(type, name)] = m;
 			return m;
 		}
-		internal static bool Has(Component c, string name) { return Find(c.GetType(), name) != null; }
 
 		/// <summary>Calls the method if the component has it; exceptions are logged, as the engine does.</summary>
 		internal static bool Send(Component c, string name, object arg)
@@ -95,7 +95,7 @@ namespace Stubs
 		{
 			foreach (var go in Hierarchy(root).ToArray())
 			{
-				if (go != root && !go._activeSelf) continue;
+				if (!_ActiveBelow(go, root)) continue;
 				foreach (var c in go._components.ToArray())
 				{
 					if (c._destroyed || go._isAsset) continue;
@@ -104,6 +104,14 @@ namespace Stubs
 					else if (mb._awoken && mb._enabled) Messages.Send(mb, "OnDisable", null);
 				}
 			}
+		}
+
+		/// <summary>True when go and its parents up to (not including) root are active themselves.</summary>
+		static bool _ActiveBelow(GameObject go, GameObject root)
+		{
+			for (var t = go._transform; t != null && t._gameObject != root; t = t._parent)
+				if (!t._gameObject._activeSelf) return false;
+			return true;
 		}
 
 		/// <summary>Runs Start on enabled behaviours that have not started yet.</summary>
@@ -168,7 +176,7 @@ namespace Stubs
 				_roots.Remove(t);
 				foreach (var g in all)
 				{
-					foreach (var c in g._components) { c._destroyed = true; _components.Remove(c); c._OnDestroyed(); }
+					foreach (var c in g._components) { c._destroyed = true; _components.Remove(c); }
 					g._destroyed = true;
 					_objects.Remove(g);
 					_keep.Remove(g);
@@ -185,7 +193,6 @@ namespace Stubs
 				c._destroyed = true;
 				_components.Remove(c);
 				c._gameObject?._components.Remove(c);
-				c._OnDestroyed();
 			}
 			else obj._destroyed = true;
 		}
@@ -208,30 +215,40 @@ namespace Stubs
 
 		// ---- cloning ----
 
-		/// <summary>Clones an object: a GameObject with its hierarchy and components, a component with its object, an asset by copy.</summary>
-		internal static Object Clone(Object original, Transform parent)
+		/// <summary>Clones an object: a GameObject with its hierarchy and components, a component with its object, an asset by copy.
+		/// place puts the new root where asked before its components wake.</summary>
+		internal static Object Clone(Object original, Action<Transform> place)
 		{
-			if (original is GameObject go) return _CloneHierarchy(go, out _);
+			if (original is GameObject go) return _CloneHierarchy(go, place, out _);
 			if (original is Component c)
 			{
-				_CloneHierarchy(c._gameObject, out var map);
+				_CloneHierarchy(c._gameObject, place, out var map);
 				return map[c];
 			}
 			return original._Copy();
 		}
 
-		static GameObject _CloneHierarchy(GameObject src, out Dictionary<Object, Object> map)
+		static GameObject _CloneHierarchy(GameObject src, Action<Transform> place, out Dictionary<Object, Object> map)
 		{
 			map = new Dictionary<Object, Object>();
 			var pairs = new List<(Component s, Component d)>();
 			var root = _CloneObject(src, null, map, pairs);
 			root.name = src.name + "(Clone)";
 			foreach (var (s, d) in pairs) _CopyFields(s, d, map);
+			var st = src._transform;
+			if (st._parent != null)
+			{
+				// the clone of a child stands at the root where the original stands in the world
+				root._transform._localPosition = st.position;
+				root._transform._localRotation = st.rotation;
+				root._transform._localScale = st.lossyScale;
+			}
 			foreach (var (s, d) in pairs)
 			{
 				if (d is Transform) continue;
 				_components.Add(d);
 			}
+			place?.Invoke(root._transform);
 			Animator._OnInstantiated(root);
 			if (root.activeInHierarchy) ActiveChanged(root, true);
 			return root;
