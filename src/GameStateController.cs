@@ -221,6 +221,7 @@ public class GameStateController : AbstractBricksStateController {
 		}
 		gameMode.SetExplanationResource(_gameSetup.gameMode.explanationId);
 		gameMode.SetMusicResources(_gameSetup.gameMode.gameModeFactory.musicAudio);
+		gameMode.SetBackgroundFactory(_gameSetup.gameMode.menuBackgroundFactory);
 		if(_gameSetup.gameMode is MultiplayerGameModeModel) {
 			MultiplayerGameModeModel multiplayerModel = _gameSetup.gameMode as MultiplayerGameModeModel;
 			// A global reset clears the "explanation shown" flags. It is consumed at the end of

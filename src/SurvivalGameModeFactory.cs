@@ -1,0 +1,14 @@
+/// <summary>
+/// Builds multiplayer survivals with their lives and the bricks each board must use.
+/// </summary>
+public class SurvivalGameModeFactory : GameModeFactory<SurvivalGameMode>
+{
+	public int lives;
+	public int totalBricks;
+
+	protected override void _Setup(SurvivalGameMode gameMode)
+	{
+		gameMode.lives = lives;
+		gameMode.totalBricks = totalBricks;
+	}
+}
