@@ -5,7 +5,7 @@ public class SurvivalForeground : AbstractBackground
 {
 	private SharedAgonyLayer _sharedAgonyLayer;
 
-	public SurvivalForeground(ZoomableCamera zoomableCamera) : base(zoomableCamera, "Foreground", BackgroundCameraNames.WAVE_NUMBER, BackgroundContainerNames.WAVE_NUMBER)
+	public SurvivalForeground(ZoomableCamera zoomableCamera) : base(zoomableCamera, "Foreground", BackgroundCameraNames.FOREGROUND, BackgroundContainerNames.FOREGROUND)
 	{
 		_camera.clearFlags = UnityEngine.CameraClearFlags.Depth;
 		_camera.depth = 90f;
