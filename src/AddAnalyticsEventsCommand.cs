@@ -322,7 +322,7 @@ public class AddAnalyticsEventsCommand : AbstractCommand
 			_spLevelMapping = new Dictionary<string, string>();
 			var selectedCampaignModel = GameTypeAndModeManager.instance.GetSelectModelById<GameTypeModel>("sp");
 			int currentLevelNumber = 1;
-			foreach (var world in selectedCampaignModel.worlds)
+			foreach (WorldModel world in selectedCampaignModel.worlds)
 			{
 				int currentWorldLevelNumber = 1;
 				foreach (var gameMode in world.gameModes)
