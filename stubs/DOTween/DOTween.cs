@@ -32,6 +32,13 @@ namespace DG.Tweening
 			return new Tweener(null, duration, () => start = getter(), t => setter(start + (endValue - start) * t));
 		}
 
+		/// <summary>Tweens a rotation from the getter's euler angles (read at the start) to endValue's.</summary>
+		public static Tweener To(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Vector3 endValue, float duration)
+		{
+			Vector3 start = Vector3.zero;
+			return new Tweener(null, duration, () => start = getter().eulerAngles, t => setter(Quaternion.Euler(start + (endValue - start) * t)));
+		}
+
 		/// <summary>Calls setter with values from startValue to endValue.</summary>
 		public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
 		{
