@@ -5,6 +5,11 @@ public class DropSpeedControllerFactory
 {
 	private float _startSpeed;
 
+	/// <summary>
+	/// The cap handed to each controller; 0 or less leaves the speed uncapped.
+	/// </summary>
+	public float maxSpeed = -1;
+
 	public DropSpeedControllerFactory(float startSpeed)
 	{
 		_startSpeed = startSpeed;
@@ -12,6 +17,8 @@ public class DropSpeedControllerFactory
 
 	public DropSpeedController CreateDropSpeedController(DataModelFloat dropSpeedModel, DataModelFloat highestTowerModel)
 	{
-		return new DropSpeedController(dropSpeedModel, highestTowerModel, _startSpeed);
+		DropSpeedController dropSpeedController = new DropSpeedController(dropSpeedModel, highestTowerModel, _startSpeed);
+		dropSpeedController.maxSpeed = maxSpeed;
+		return dropSpeedController;
 	}
 }
