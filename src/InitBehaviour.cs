@@ -43,7 +43,6 @@ public class InitBehaviour : MonoBehaviour
 		_queue.AddCommand(new InitCurrentUserSaveData(), true);
 		_queue.AddCommand(new InitPlayerGUIDCommand(), true);
 		_queue.AddCommand(new LoadStandaloneRemoteSettings(), true);
-		_queue.AddCommand(new InitAnalyticsCommand(), false);
 		_queue.AddCommand(new InitPrewarmLeaderboardCommand(), false);
 		_queue.AddCommand(new InitDLCCommand(), false);
 		_queue.AddCommand(new InitPCDLCMappingCommand(), false);
@@ -54,6 +53,8 @@ public class InitBehaviour : MonoBehaviour
 		_queue.AddCommand(new InitFPSCapCommand(), true);
 		_queue.AddCommand(new InitDebugCommand(), true);
 		_queue.AddCommand(new InitGameTypesAndModesCommand(), true);
+		// Analytics numbers the single-player levels, so the game types come first.
+		_queue.AddCommand(new InitAnalyticsCommand(), false);
 		_queue.AddCommand(new InitStatesCommand(), true);
 		_queue.Start();
 	}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The start as the host runs it: the first scene's object, the Init scene's object, frames, keys.
+/// </summary>
+public class StartTests
+{
+	[Fact]
+	public void TheStartReachesTheMainMenuOnReturn()
+	{
+		Fresh.World();
+		var states = new List<string>();
+		Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
+		SceneManager.sceneLoaded += (scene, mode) =>
+		{
+			if (scene.name == "Init")
+			{
+				new GameObject("Init").AddComponent<InitBehaviour>();
+			}
+		};
+		new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
+
+		Fresh.Frames(300);
+		Assert.Equal(new[] { "START" }, states);
+
+		Stubs.Engine.PressKey("Return");
+		Fresh.Frames(300);
+		Assert.Equal(new[] { "START", "MAIN_MENU" }, states);
+	}
+}
