@@ -23,7 +23,7 @@ public class ExplanationOverviewControlsItem : ScrollPanelItemRenderer
 
 		// Keyboard profiles use their own component; all others draw the profile's layout. Both
 		// are built on the skin at 500.
-		if (viewProfile.type == ViewProfileType.KEYBOARD) {
+		if (viewProfile.type == InputViewProfile.KEYBOARD) {
 			new ControlsExplanationComponentKeyboard (skin, 500);
 		} else {
 			new ControlsExplanationComponent (skin, viewProfile, 500);
