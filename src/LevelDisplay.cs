@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// The single-player worlds side by side, each with its grid of levels. The given controllers move
 /// through the levels and on to the next or previous world past a grid's edge, and confirm a
-/// level of an unlocked world. highlight reports the world moved to.
+/// level of an unlocked world. highlight reports each world moved to.
 /// </summary>
 public class LevelDisplay : ICleanup
 {
@@ -151,6 +151,10 @@ public class LevelDisplay : ICleanup
 		_worldIndex = index;
 		_KillTween();
 		_tween = _content.transform.DOLocalMove(new Vector3(-_worldIndex * _WORLD_SPACING, 0f, 0f), _MOVE_TIME).SetEase(Ease.OutQuad).OnComplete(_HandleMoveComplete);
+		if (highlight != null)
+		{
+			highlight(_worlds[_worldIndex].world);
+		}
 	}
 
 	private void _KillTween()
@@ -220,10 +224,6 @@ public class LevelDisplay : ICleanup
 		}
 
 		_MoveToWorld(index);
-		if (highlight != null)
-		{
-			highlight(_worlds[_worldIndex].world);
-		}
 	}
 
 	private void _HandleWorldSelect()
