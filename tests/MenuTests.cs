@@ -1,0 +1,138 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The menu paths a player takes with the keyboard, through StateManager and the input layer.
+/// </summary>
+public class MenuTests
+{
+    /// <summary>
+    /// Stands for the game screen: records the setup it is entered with.
+    /// </summary>
+    private class GameArrival : AbstractStateController
+    {
+        public GameSetupData setup;
+
+        public override void Enable(string prevStateName, object data = null)
+        {
+            setup = (GameSetupData)data;
+        }
+    }
+
+    [Fact]
+    public void ATrialGoesFromTheMainMenuThroughSinglePlayerAndLevelSelectIntoTheGame()
+    {
+        GameArrival game = _StartMenus();
+        GameTypeModel trials = Singleton<GameTypeAndModeManager>.instance.GetGameTypeModelByType("SINGLE_PLAYER");
+
+        _Press("DownArrow");    // main menu: single player
+        _Press("Return");
+        _Press("Return");       // character
+        _Press("Return");       // brick pack
+        _Press("Return");       // trials
+        _Press("Return");       // first level
+
+        Assert.NotNull(game.setup);
+        Assert.Same(((WorldModel)trials.worlds[0]).gameModes[0], game.setup.gameMode);
+        Assert.Equal(new[] { "KEYBOARD" }, game.setup.inputs);
+    }
+
+    [Fact]
+    public void ALockedWorldOpensWhenTheMedalCountReachesItsCost()
+    {
+        GameArrival game = _StartMenus();
+        GameTypeModel trials = Singleton<GameTypeAndModeManager>.instance.GetGameTypeModelByType("SINGLE_PLAYER");
+        WorldModel world1 = (WorldModel)trials.worlds[0];
+        WorldModel world2 = (WorldModel)trials.worlds[1];
+        // A sideways press per column of five levels leads out of world 1.
+        int toWorld2 = (world1.gameModes.Count + 4) / 5;
+
+        // One medal short of world 2: its level can't be started.
+        for (int i = 0; i < world2.medalCost - 1; i++)
+        {
+            ((AbstractSinglePlayerGameModeModel)world1.gameModes[i]).CompleteLevel();
+        }
+        _Press("DownArrow");
+        _Press("Return", 4);    // single player, character, brick pack, trials
+        _Frames(1800);          // the completed levels' medals
+        _Press("RightArrow", toWorld2);
+        _Press("Return");
+        Assert.False(world2.unlocked);
+        Assert.Null(game.setup);
+
+        // The last medal: back out and in again, and world 2 opens with its levels.
+        // (Its unlock animation drops the prefab's chain links, which a placeholder has none of, so
+        // it counts as seen.)
+        ((AbstractSinglePlayerGameModeModel)world1.gameModes[world2.medalCost - 1]).CompleteLevel();
+        world2.progressModel.seenUnlocked = true;
+        _Press("Escape");
+        _Press("Return", 3);
+        _Frames(1800);          // the last medal
+        _Press("RightArrow", toWorld2);
+        _Press("Return");
+
+        Assert.True(world2.unlocked);
+        Assert.Equal("UNLOCKED", ((AbstractSinglePlayerGameModeModel)world2.gameModes[0]).progressModel.state.value);
+        Assert.Same(world2.gameModes[0], game.setup.gameMode);
+    }
+
+    /// <summary>
+    /// A fresh world with the start's states and game types, a keyboard, a user with save data, and
+    /// the main menu shown. GAME is replaced by a recorder.
+    /// </summary>
+    private static GameArrival _StartMenus()
+    {
+        Stubs.Engine.Reset();
+        Singleton<StateManager>.instance.Cleanup();
+        Singleton<SaveDataManager>.instance.Cleanup();
+        Singleton<InputActionManager>.instance.Cleanup();
+        Singleton<GameTypeAndModeManager>.instance.Cleanup();
+        Singleton<CharacterManager>.instance.Cleanup();
+        Singleton<BrickPackManager>.instance.Cleanup();
+
+        new InitResourcesCommand().Execute();
+        Singleton<LanguageManager>.instance.LoadLanguage("en", false);
+        new InitCharacterManagerCommand().Execute();
+        Singleton<BrickPackManager>.instance.AddBrickPack("_DEFAULT_PACK");
+
+        // The save data template first (models register their progress), then the user.
+        Singleton<SaveDataManager>.instance.Init();
+        Singleton<SaveDataManager>.instance.RegisterSaveObject("PS", new PlayerStats());
+        new InitGameTypesAndModesCommand().Execute();
+        MonoBehaviourSingleton<UserManager>.instance.SetImplementation(new PCUserManager());
+        MonoBehaviourSingleton<UserManager>.instance.Init();
+
+        // The keyboard lives across scene loads, as the engine-driven managers do.
+        KeyInputMethod keyboard = new GameObject("Keyboard").AddComponent<KeyInputMethod>();
+        Object.DontDestroyOnLoad(keyboard.gameObject);
+        new MapKeyboardInputCommand(MonoBehaviourSingleton<InputManager>.instance, keyboard).Execute();
+
+        new InitStatesCommand().Execute();
+        GameArrival game = new GameArrival();
+        Singleton<StateManager>.instance.AddStateController("GAME", game);
+        Singleton<StateManager>.instance.ChangeState("MAIN_MENU");
+        _Frames(120);
+        return game;
+    }
+
+    /// <summary>
+    /// Presses a key for one frame, then runs a second and a half of frames so the screens'
+    /// transitions finish.
+    /// </summary>
+    private static void _Press(string key, int times = 1)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            Stubs.Engine.PressKey(key);
+            _Frames(90);
+        }
+    }
+
+    private static void _Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Stubs.Engine.Tick(1f / 60f);
+        }
+    }
+}
