@@ -19,6 +19,7 @@ public class GameModeFactory<T> : IGameModeFactory where T : AbstractGameMode, n
 	public SpellContainerSpawnerFactory spellContainerSpawnerFactory { get; set; }
 	public DropSpeedControllerFactory dropSpeedControllerFactory { get; set; }
 	public AbstractWorldCurseSpawnerFactory worldCurseSpawnerFactory { get; set; }
+	public string roofResource { get; set; }
 
 	/// <summary>
 	/// Defaults match the values AbstractGameMode.Init gives its wind models.
@@ -30,6 +31,7 @@ public class GameModeFactory<T> : IGameModeFactory where T : AbstractGameMode, n
 	{
 		windStrengthMax = 1;
 		windStrengthMin = -1;
+		roofResource = ResourceName.ROOF_01;
 		spellContainerSpawnerFactory = new SpellContainerSpawnerFactory(18, 9);
 		dropSpeedControllerFactory = new DropSpeedControllerFactory(Settings.game.brickDropSpeedDefault);
 	}
@@ -44,6 +46,7 @@ public class GameModeFactory<T> : IGameModeFactory where T : AbstractGameMode, n
 		gameMode.SetSpellContainerSpawnerFactory(spellContainerSpawnerFactory);
 		gameMode.SetDropSpeedControllerFactory(dropSpeedControllerFactory);
 		gameMode.SetWorldCurseSpawnerFactory(worldCurseSpawnerFactory);
+		gameMode.SetRoofResourceName(roofResource);
 		_Setup(gameMode);
 
 		if (preInit != null)

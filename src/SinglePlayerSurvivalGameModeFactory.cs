@@ -11,6 +11,7 @@ public class SinglePlayerSurvivalGameModeFactory : GameModeFactory<SinglePlayerS
 		_lives = lives;
 		_totalBricks = totalBricks;
 		brickPickerFactory = new RandomNamedBrickPickerFactory();
+		roofResource = ResourceName.ROOF_02;
 		floorFactory = new FloorFactory(ResourceName.FLOOR_LWS, 12.5f);
 		// The enemy wizard curses the player's bricks.
 		curseSpawnerFactory = new IntervalCurseSpawnerFactory(8f, new string[] { "LARGE", "FAST", "ICE" });

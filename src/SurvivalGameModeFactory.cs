@@ -6,6 +6,11 @@ public class SurvivalGameModeFactory : GameModeFactory<SurvivalGameMode>
 	public int lives;
 	public int totalBricks;
 
+	public SurvivalGameModeFactory() : base()
+	{
+		roofResource = ResourceName.ROOF_02;
+	}
+
 	protected override void _Setup(SurvivalGameMode gameMode)
 	{
 		gameMode.lives = lives;
