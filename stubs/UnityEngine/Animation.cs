@@ -138,7 +138,7 @@ namespace UnityEngine
 		internal static void _OnInstantiated(GameObject root)
 		{
 			foreach (var go in World.Hierarchy(root))
-				if (_Table().ContainsKey(_PrefabName(go.name)) && go.GetComponent<Animator>() == null) go.AddComponent<Animator>();
+				if (_Table().ContainsKey(_PrefabName(go.name)) && go._Find<Animator>() == null) go.AddComponent<Animator>();
 		}
 
 		static string _PrefabName(string name)

@@ -1,6 +1,7 @@
 // Stand-in for the engine's assets and their loading (Resources, TextAsset, Material, Shader, Texture, Sprite, Mesh, AudioClip).
 // Not the real engine: files under the output's Resources/ folder load as text; anything else is a blank placeholder
-// of the asked type (or, when none is asked, of the kind Resources/AssetTypes.txt gives the path).
+// of the asked type (or, when none is asked, of the kind Resources/AssetTypes.txt gives the path); a placeholder
+// prefab gets the box colliders Resources/PrefabShapes.txt gives its path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,7 +71,7 @@ namespace UnityEngine
 		static Object _Placeholder(Type type, string path)
 		{
 			if (type == typeof(Object)) type = _KindOf(path);
-			if (type == typeof(GameObject)) return new GameObject("", true, true);
+			if (type == typeof(GameObject)) return _Shaped(new GameObject("", true, true), path);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				var go = new GameObject("", true, true);
@@ -83,7 +84,40 @@ namespace UnityEngine
 			return (Object)Activator.CreateInstance(type, true);
 		}
 
-		internal static void _Reset() { _loaded.Clear(); _kinds = null; }
+		static List<(Regex pattern, string child, Vector2 offset, Vector2 size)> _shapes;
+
+		/// <summary>Adds the boxes Resources/PrefabShapes.txt gives the path (lines "pattern: child offsetX,offsetY sizeX,sizeY")
+		/// to the named child of the prefab; the lines of the first pattern that matches all count.</summary>
+		static GameObject _Shaped(GameObject prefab, string path)
+		{
+			if (_shapes == null)
+			{
+				_shapes = new List<(Regex, string, Vector2, Vector2)>();
+				var file = Path.Combine(AppContext.BaseDirectory, "Resources", "PrefabShapes.txt");
+				if (File.Exists(file))
+					foreach (var raw in File.ReadAllLines(file))
+					{
+						var line = raw.Split('#')[0].Trim();
+						int colon = line.LastIndexOf(':');
+						if (colon <= 0) continue;
+						var pattern = "^" + Regex.Escape(line.Substring(0, colon).Trim()).Replace("\\*", ".*") + "$";
+						var f = line.Substring(colon + 1).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+						Func<int, float> n = i => float.Parse(f[i], System.Globalization.CultureInfo.InvariantCulture);
+						_shapes.Add((new Regex(pattern), f[0], new Vector2(n(1), n(2)), new Vector2(n(3), n(4))));
+					}
+			}
+			var match = _shapes.FirstOrDefault(s => s.pattern.IsMatch(path)).pattern?.ToString();
+			foreach (var (pattern, child, offset, size) in _shapes)
+			{
+				if (pattern.ToString() != match) continue;
+				var box = prefab.transform._Find(new[] { child }, 0, true)._gameObject.AddComponent<BoxCollider2D>();
+				box.offset = offset;
+				box.size = size;
+			}
+			return prefab;
+		}
+
+		internal static void _Reset() { _loaded.Clear(); _kinds = null; _shapes = null; }
 	}
 
 	/// <summary>A text file asset.</summary>

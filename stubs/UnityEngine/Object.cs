@@ -122,7 +122,7 @@ namespace UnityEngine
 				return _ReplaceTransform(type);
 			}
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (GetComponent(rc._type) == null && !rc._type.IsAbstract) AddComponent(rc._type);
+				if (_Find(rc._type) == null && !rc._type.IsAbstract) AddComponent(rc._type);
 			var c = (Component)Activator.CreateInstance(type, true);
 			_Attach(c);
 			World.ComponentAdded(c);
@@ -147,13 +147,26 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		/// <summary>On placeholder content a missing component is added (born as _OnLookupAdded leaves it).</summary>
 		public Component GetComponent(Type type)
 		{
-			foreach (var c in _components) if (type.IsInstanceOfType(c) && !c._destroyed) return c;
+			var found = _Find(type);
+			if (found != null) return found;
 			if (_placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
-				return AddComponent(type);
+			{
+				var c = AddComponent(type);
+				c._OnLookupAdded();
+				return c;
+			}
 			return null;
 		}
+		/// <summary>The stand-in's own lookup: never adds.</summary>
+		internal Component _Find(Type type)
+		{
+			foreach (var c in _components) if (type.IsInstanceOfType(c) && !c._destroyed) return c;
+			return null;
+		}
+		internal T _Find<T>() where T : Component { return (T)_Find(typeof(T)); }
 		public T[] GetComponents<T>() { return _components.Where(c => c is T && !c._destroyed).Cast<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
@@ -222,6 +235,8 @@ namespace UnityEngine
 		internal void _SetName(string n) { base.name = n; }
 		/// <summary>The engine's own components react here when their object becomes active.</summary>
 		internal virtual void _OnEnable() { }
+		/// <summary>Called when a lookup on placeholder content added the component (the prefab would have held it).</summary>
+		internal virtual void _OnLookupAdded() { }
 		public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }

@@ -33,6 +33,9 @@ namespace UnityEngine
 		internal Vector2 _force;
 		internal float _torque;
 
+		/// <summary>A body a placeholder prefab is asked for stays put until the game makes it dynamic.</summary>
+		internal override void _OnLookupAdded() { bodyType = RigidbodyType2D.Static; }
+
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
@@ -155,7 +158,7 @@ namespace UnityEngine
 								float av = (b.angularVelocity + b._torque * Mathf.Rad2Deg / Mathf.Max(b.mass, 1e-4f) * dt) / (1f + dt * b.angularDrag);
 				b._force = Vector2.zero; b._torque = 0f;
 				_impact[b] = v;
-				var hinge = b.GetComponent<HingeJoint2D>();
+				var hinge = b._gameObject._Find<HingeJoint2D>();
 				if (hinge != null && hinge._enabled)
 				{
 					// swings about the pin: gravity's torque on the body's centre, as on a point mass

@@ -101,7 +101,7 @@ namespace UnityEngine
 	{
 		internal override Bounds _localBounds
 		{
-			get { var f = gameObject.GetComponent<MeshFilter>(); return f != null && f._mesh != null && f._mesh.vertices.Length > 0 ? f._mesh.bounds : base._localBounds; }
+			get { var f = gameObject._Find<MeshFilter>(); return f != null && f._mesh != null && f._mesh.vertices.Length > 0 ? f._mesh.bounds : base._localBounds; }
 		}
 	}
 
