@@ -24,6 +24,9 @@ public class InitBehaviour : MonoBehaviour
 		_queue.AddCommand(new InitRemoteSettingsCommand(), true);
 		_queue.AddCommand(new InitPlayerStatsCommand(), true);
 		_queue.AddCommand(new InitLeaderboardsCommand(), true);
+		_queue.AddCommand(new InitSpellsCommand(), true);
+		// The trial levels and worlds register their progress models too.
+		_queue.AddCommand(new InitGameTypesAndModesCommand(), true);
 		_queue.AddCommand(new InitCharacterManagerCommand(), true);
 		_queue.AddCommand(new InitBrickPackManagerCommand(), true);
 		_queue.AddCommand(new InitInputViewProfilesCommand(), true);
@@ -52,7 +55,6 @@ public class InitBehaviour : MonoBehaviour
 		_queue.AddCommand(new InitExplanationsCommand(), true);
 		_queue.AddCommand(new InitFPSCapCommand(), true);
 		_queue.AddCommand(new InitDebugCommand(), true);
-		_queue.AddCommand(new InitGameTypesAndModesCommand(), true);
 		// Analytics numbers the single-player levels, so the game types come first.
 		_queue.AddCommand(new InitAnalyticsCommand(), false);
 		_queue.AddCommand(new InitStatesCommand(), true);
