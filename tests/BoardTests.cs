@@ -28,10 +28,11 @@ public class BoardTests
     {
         _CreateBoard(_FLOOR, null);
 
-        _Run(600, () => _gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value > 0);
+        // The first brick lands on the floor, the next spawns and lands on it.
+        _Run(600, () => _gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value >= 2);
 
-        Assert.True(_gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value >= 1);
-        Assert.True(_gameModel.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value > 1.5f);
+        Assert.Equal(2, _gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value);
+        Assert.True(_gameModel.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value > 3.5f);
         _board.Cleanup();
     }
 

@@ -189,7 +189,9 @@ namespace UnityEngine
 			_RaiseContacts(colliders, bodyOf);
 		}
 
-		/// <summary>How far to move back along the axis so the own colliders overlap none of the others (0 if none).</summary>
+		/// <summary>How far to move back along the axis so the own colliders overlap none of the others (0 if none):
+		/// against the motion, or out the shorter way when still. The x pass leaves to the y pass the overlaps that are
+		/// shallower in y (a body resting on or sunk into another is pushed up, not aside).</summary>
 		static float _Overlap(List<Collider2D> own, List<Collider2D> others, int axis, float moving)
 		{
 			float push = 0f;
@@ -201,12 +203,16 @@ namespace UnityEngine
 					if (!_LayersCollide(a, o)) continue;
 					var ob = o.bounds;
 					if (!_Strict(ab, ob)) continue;
-					float p = moving <= 0f ? ob.max[axis] - ab.min[axis] : ob.min[axis] - ab.max[axis];
+					if (axis == 0 && _Depth(ab, ob, 0) > _Depth(ab, ob, 1)) continue;
+					float up = ob.max[axis] - ab.min[axis], down = ob.min[axis] - ab.max[axis];
+					float p = moving < 0f ? up : moving > 0f ? down : (up < -down ? up : down);
 					if (Mathf.Abs(p) > Mathf.Abs(push)) push = p;
 				}
 			}
 			return push;
 		}
+
+		static float _Depth(Bounds a, Bounds b, int axis) { return Mathf.Min(a.max[axis] - b.min[axis], b.max[axis] - a.min[axis]); }
 
 		static bool _LayersCollide(Collider2D a, Collider2D b) { return !_IgnoreLayerCollision(a._gameObject.layer, b._gameObject.layer); }
 
