@@ -178,10 +178,10 @@ namespace UnityEngine
 				b.transform.Rotate(new Vector3(0f, 0f, av * dt), Space.World);
 				// x then y, each pushed back out of what it overlaps
 				b.transform.position += new Vector3(v.x * dt, 0f, 0f);
-				float push = _Overlap(own, others, 0, v.x);
+				float push = _Overlap(own, others, 0);
 				if (push != 0f) { b.transform.position += new Vector3(push, 0f, 0f); v.x = 0f; }
 				b.transform.position += new Vector3(0f, v.y * dt, 0f);
-				push = _Overlap(own, others, 1, v.y);
+				push = _Overlap(own, others, 1);
 				if (push != 0f) { b.transform.position += new Vector3(0f, push, 0f); v.y = 0f; av *= 0.5f; v.x *= 0.9f; }
 				b.velocity = v;
 				b.angularVelocity = av;
@@ -189,10 +189,10 @@ namespace UnityEngine
 			_RaiseContacts(colliders, bodyOf);
 		}
 
-		/// <summary>How far to move back along the axis so the own colliders overlap none of the others (0 if none):
-		/// against the motion, or out the shorter way when still. The x pass leaves to the y pass the overlaps that are
+		/// <summary>How far to move along the axis so the own colliders overlap none of the others (0 if none): each
+		/// overlap pushes away from the other box's centre. The x pass leaves to the y pass the overlaps that are
 		/// shallower in y (a body resting on or sunk into another is pushed up, not aside).</summary>
-		static float _Overlap(List<Collider2D> own, List<Collider2D> others, int axis, float moving)
+		static float _Overlap(List<Collider2D> own, List<Collider2D> others, int axis)
 		{
 			float push = 0f;
 			foreach (var a in own)
@@ -204,8 +204,7 @@ namespace UnityEngine
 					var ob = o.bounds;
 					if (!_Strict(ab, ob)) continue;
 					if (axis == 0 && _Depth(ab, ob, 0) > _Depth(ab, ob, 1)) continue;
-					float up = ob.max[axis] - ab.min[axis], down = ob.min[axis] - ab.max[axis];
-					float p = moving < 0f ? up : moving > 0f ? down : (up < -down ? up : down);
+					float p = ob.center[axis] < ab.center[axis] ? ob.max[axis] - ab.min[axis] : ob.min[axis] - ab.max[axis];
 					if (Mathf.Abs(p) > Mathf.Abs(push)) push = p;
 				}
 			}
