@@ -16,8 +16,6 @@ public class BoardTests
     private const float _FLOOR_HEIGHT = 12.5f;
     private const string _ID = "KEYBOARD";
 
-    private static readonly object _SETUP = new object();
-    private static bool _resourcesReady;
 
     private LocalGameController _board;
     private GameModel _gameModel;
@@ -126,18 +124,15 @@ public class BoardTests
 
     private static void _PrepareResources()
     {
-        lock (_SETUP)
-        {
-            if (_resourcesReady)
-            {
-                return;
-            }
+        // A new run: a fresh world, and the brick prefabs BrickHelper keeps for the process built again.
+        Fresh.World();
+        System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        typeof(BrickHelper).GetField("_allBrickPrefabs", statics).SetValue(null, null);
+        ((System.Collections.IDictionary)typeof(BrickHelper).GetField("_rotatedTriggerPool", statics).GetValue(null)).Clear();
 
-            // The game's resources and bricks, as the start registers them.
-            new InitResourcesCommand().Execute();
-            new InitBricksCommand().Execute();
-            Singleton<ResourceManager>.instance.RegisterResource(_NO_FLOOR, "Test/" + _NO_FLOOR);
-            _resourcesReady = true;
-        }
+        // The game's resources and bricks, as the start registers them.
+        new InitResourcesCommand().Execute();
+        new InitBricksCommand().Execute();
+        Singleton<ResourceManager>.instance.RegisterResource(_NO_FLOOR, "Test/" + _NO_FLOOR);
     }
 }
