@@ -16,8 +16,6 @@ public class BoardTests
     private const float _FLOOR_HEIGHT = 12.5f;
     private const string _ID = "KEYBOARD";
 
-    private static readonly object _SETUP = new object();
-    private static bool _resourcesReady;
 
     private LocalGameController _board;
     private GameModel _gameModel;
@@ -28,10 +26,11 @@ public class BoardTests
     {
         _CreateBoard(_FLOOR, null);
 
-        _Run(600, () => _gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value > 0);
+        // The first brick lands on the floor, the next spawns and lands on it.
+        _Run(600, () => _gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value >= 2);
 
-        Assert.True(_gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value >= 1);
-        Assert.True(_gameModel.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value > 1.5f);
+        Assert.Equal(2, _gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value);
+        Assert.True(_gameModel.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value > 3.5f);
         _board.Cleanup();
     }
 
@@ -125,18 +124,15 @@ public class BoardTests
 
     private static void _PrepareResources()
     {
-        lock (_SETUP)
-        {
-            if (_resourcesReady)
-            {
-                return;
-            }
+        // A new run: a fresh world, and the brick prefabs BrickHelper keeps for the process built again.
+        Fresh.World();
+        System.Reflection.BindingFlags statics = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+        typeof(BrickHelper).GetField("_allBrickPrefabs", statics).SetValue(null, null);
+        ((System.Collections.IDictionary)typeof(BrickHelper).GetField("_rotatedTriggerPool", statics).GetValue(null)).Clear();
 
-            // The game's resources and bricks, as the start registers them.
-            new InitResourcesCommand().Execute();
-            new InitBricksCommand().Execute();
-            Singleton<ResourceManager>.instance.RegisterResource(_NO_FLOOR, "Test/" + _NO_FLOOR);
-            _resourcesReady = true;
-        }
+        // The game's resources and bricks, as the start registers them.
+        new InitResourcesCommand().Execute();
+        new InitBricksCommand().Execute();
+        Singleton<ResourceManager>.instance.RegisterResource(_NO_FLOOR, "Test/" + _NO_FLOOR);
     }
 }
