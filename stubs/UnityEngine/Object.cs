@@ -167,11 +167,12 @@ namespace UnityEngine
 			return null;
 		}
 		internal T _Find<T>() where T : Component { return (T)_Find(typeof(T)); }
-		/// <summary>On placeholder content with none, the one a GetComponent lookup adds.</summary>
+		/// <summary>On placeholder content with none, the one a GetComponent lookup adds; never colliders, whose shapes are the prefab table's.</summary>
 		public T[] GetComponents<T>()
 		{
 			var found = _components.Where(c => c is T && !c._destroyed).Cast<T>().ToArray();
-			return found.Length == 0 && _placeholder && GetComponent<T>() is T added ? new[] { added } : found;
+			bool shape = typeof(Collider2D).IsAssignableFrom(typeof(T));
+			return found.Length == 0 && _placeholder && !shape && GetComponent<T>() is T added ? new[] { added } : found;
 		}
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
