@@ -1,0 +1,137 @@
+using System.Collections.Generic;
+using Xunit;
+
+/// <summary>
+/// Short games of each mode family through their game type controller and the stand-in's frames.
+/// </summary>
+public class ModeTests
+{
+    /// <summary>Local multiplayer controller that lets the test reach a board's game model.</summary>
+    private class LocalGame : LocalMultiplayerGameTypeController
+    {
+        public LocalGame(GameSetupData setup, AbstractGameMode mode) : base(setup, mode, null) { }
+        public GameModel Model(string id) { return _gameControllers[id].gameModel; }
+    }
+
+    /// <summary>Leaderboard controller that lets the test reach its board.</summary>
+    private class LeaderboardGame : SinglePlayerLeaderboardGameTypeController
+    {
+        public LeaderboardGame(GameSetupData setup, AbstractGameMode mode, SinglePlayerLeaderboardGameModeModel model)
+            : base(setup, "P1", mode, model, MonoBehaviourSingleton<UserManager>.instance.currentUser) { }
+        public AbstractGameController board { get { return _gameControllers["P1"]; } }
+    }
+
+    private static GameSetupData _Setup(params string[] inputs)
+    {
+        var setup = new GameSetupData();
+        setup.inputs = inputs;
+        setup.wizardIds = new int[inputs.Length];
+        setup.brickPacks = new string[inputs.Length];
+        return setup;
+    }
+
+    private static AbstractGameMode _CreateMode(IGameModeFactory factory, BackgroundsFactory backgrounds)
+    {
+        Fresh.World();
+        new InitResourcesCommand().Execute();
+        new InitAudioResourcesCommand().Execute();
+        new InitBricksCommand().Execute();
+        new InitSpellsCommand().Execute();
+        new InitEffectTriggersCommand().Execute();
+        Singleton<SaveDataManager>.instance.Init();
+        new InitPlayerStatsCommand().Execute();
+        new InitLeaderboardsCommand().Execute();
+        MonoBehaviourSingleton<UserManager>.instance.SetImplementation(new PCUserManager());
+        MonoBehaviourSingleton<UserManager>.instance.Init();
+        MonoBehaviourSingleton<ControllerManager>.instance.usedControllers = new List<string> { "P1", "P2" };
+        factory.preInit += created => {
+            created.skipExplanation = true;
+            if (created is AbstractMultiPlayerGameMode) {
+                ((AbstractMultiPlayerGameMode)created).skipModeTitle = true;
+            }
+        };
+        AbstractGameMode mode = factory.CreateGameMode();
+        mode.SetBackgroundFactory(backgrounds);
+        return mode;
+    }
+
+    private static void _Run(AbstractGameTypeController controller, float seconds, System.Func<bool> until = null)
+    {
+        for (float t = 0; t < seconds && (until == null || !until()); t += 1f / 60f)
+        {
+            Stubs.Engine.Tick(1f / 60f);
+            controller.Update();
+            controller.FixedUpdate();
+        }
+    }
+
+    [Fact]
+    public void ALocalRaceIsWonByTheBoardThatHoldsTheTargetHeight()
+    {
+        AbstractGameMode mode = _CreateMode(new MultiplayerRaceModeEasyFactory().Create(), new BackgroundsFactory(typeof(RaceBackground), typeof(RaceForeground)));
+        string[] winners = null;
+        mode.gameModeEnd += (ids, values, ranks, defaultWin) => winners = ids;
+        var game = new LocalGame(_Setup("P1", "P2"), mode);
+        game.Init();
+        game.StartGame();
+        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        Assert.Equal("PLAY", mode.stateMachine.state);
+
+        float target = game.Model("P2").GetDataModel<DataModelFloat>("TARGET_HEIGHT").value;
+        game.Model("P2").GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = target + 1;
+        _Run(game, 10f, () => winners != null);
+
+        Assert.Equal(new[] { "P2" }, winners);
+        Assert.Equal("END", mode.stateMachine.state);
+    }
+
+    [Fact]
+    public void ASurvivalBoardThatLosesItsLastHealthIsOutAndTheLastBoardLeftWins()
+    {
+        AbstractGameMode mode = _CreateMode(new MultiplayerSurvivalModeEasyFactory().Create(), new BackgroundsFactory(typeof(SurvivalBackground), typeof(MistForeground)));
+        var ended = new List<string>();
+        string[] winners = null;
+        mode.gameEnd += (id, value) => ended.Add(id);
+        mode.gameModeEnd += (ids, values, ranks, defaultWin) => winners = ids;
+        var game = new LocalGame(_Setup("P1", "P2"), mode);
+        game.Init();
+        game.StartGame();
+        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+
+        DataModelInt health = game.Model("P1").GetDataModel<DataModelInt>("HEALTH");
+        while (health.value > 0)
+        {
+            health.value--;
+            _Run(game, 0.1f);
+        }
+        _Run(game, 5f, () => winners != null);
+
+        Assert.Equal(new[] { "P1" }, ended);
+        Assert.Equal(new[] { "P2" }, winners);
+    }
+
+    [Fact]
+    public void AnEndlessRaceScoreIsRegisteredOnItsLeaderboardGroup()
+    {
+        var factory = new EndlessRaceGameModeFactory();
+        factory.brickPickerFactory = new RandomNamedBrickPickerFactory();
+        factory.floorFactory = new FloorFactory("FLOOR_RACE_ENDLESS", 12.5f);
+        var backgrounds = new BackgroundsFactory(typeof(RaceEndlessBackground), typeof(RaceForeground));
+        AbstractGameMode mode = _CreateMode(factory, backgrounds);
+        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
+        var model = new SinglePlayerLeaderboardGameModeModel("LB_R", "Level 01", factory, backgrounds);
+        var game = new LeaderboardGame(_Setup("P1"), mode, model);
+        game.Init();
+        game.StartGame();
+        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        Assert.Equal("PLAY", mode.stateMachine.state);
+
+        game.board.DisableBrickSpawning();
+        game.board.gameModel.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = 3.2f;
+        List<Leaderboard> group = Singleton<LeaderboardManager>.instance.GetLeaderboardsGroup("LB_R");
+        _Run(game, 90f, () => group[0].score > 0);
+
+        Assert.Equal(32f, ((AbstractEndlessGameMode)mode).GetScore());
+        Assert.All(group, leaderboard => Assert.Equal(32f, leaderboard.score));
+    }
+}
