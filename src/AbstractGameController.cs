@@ -214,7 +214,6 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 		InjectionUtil.Inject(this, _towerPartRemoveChecker);
 		InjectionUtil.Inject(this, _brickDroppedChecker);
 		InjectionUtil.Inject(this, _spellContainerSpawner);
-		InjectionUtil.Inject(this, _worldCurseSpawner);
 		InjectionUtil.Inject(this, _hud);
 		if (_brickGuide != null && _brickGuide.cameraOffsetModel == null)
 		{
@@ -228,6 +227,8 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 		{
 			InjectionUtil.Inject(this, stateController);
 		}
+		// The world curse spawner's waves need the board's play controller, made in _Init.
+		InjectionUtil.Inject(this, _worldCurseSpawner);
 
 		AbstractGamePlayController gamePlayController = _GetStateController("GAME") as AbstractGamePlayController;
 		if (gamePlayController != null)

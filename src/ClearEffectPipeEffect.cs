@@ -1,7 +1,7 @@
 /// <summary>
 /// Empties the board's effect pipe; ends at once.
 /// </summary>
-public class ClearEffectPipeEffect : AbstractEffect, IEffectPipeInjectable
+public class ClearEffectPipeEffect : AbstractEffect, IEffectPipeInjectable, IInjectable
 {
 	private EffectPipe _effectPipe;
 

@@ -1,7 +1,7 @@
 /// <summary>
 /// Removes every modifier of type T from the pipe's BRICK; ends at once.
 /// </summary>
-public class RemoveModifierEffect<T> : AbstractEffect, IEffectPipeInjectable where T : AbstractBrickModifier
+public class RemoveModifierEffect<T> : AbstractEffect, IEffectPipeInjectable, IInjectable where T : AbstractBrickModifier
 {
 	private EffectPipe _effectPipe;
 

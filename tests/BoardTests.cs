@@ -16,9 +16,6 @@ public class BoardTests
     private const float _FLOOR_HEIGHT = 12.5f;
     private const string _ID = "KEYBOARD";
 
-    private static readonly object _SETUP = new object();
-    private static bool _resourcesReady;
-
     private LocalGameController _board;
     private GameModel _gameModel;
     private LocalWorldObjectSpawner _spawner;
@@ -52,6 +49,7 @@ public class BoardTests
 
     private void _CreateBoard(string floorResource, DataModelInt health)
     {
+        Fresh.World();
         _PrepareResources();
 
         _spawner = new LocalWorldObjectSpawner();
@@ -125,18 +123,9 @@ public class BoardTests
 
     private static void _PrepareResources()
     {
-        lock (_SETUP)
-        {
-            if (_resourcesReady)
-            {
-                return;
-            }
-
-            // The game's resources and bricks, as the start registers them.
-            new InitResourcesCommand().Execute();
-            new InitBricksCommand().Execute();
-            Singleton<ResourceManager>.instance.RegisterResource(_NO_FLOOR, "Test/" + _NO_FLOOR);
-            _resourcesReady = true;
-        }
+        // The game's resources and bricks, as the start registers them.
+        new InitResourcesCommand().Execute();
+        new InitBricksCommand().Execute();
+        Singleton<ResourceManager>.instance.RegisterResource(_NO_FLOOR, "Test/" + _NO_FLOOR);
     }
 }

@@ -11,6 +11,9 @@ public static class Fresh
 	{
 		Stubs.Engine.Reset();
 		Stubs.NetReset.Reset();
+		// BrickHelper builds the brick prefabs (engine objects) once per run: they go with the world.
+		typeof(BrickHelper).GetField("_allBrickPrefabs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		((System.Collections.IDictionary)typeof(BrickHelper).GetField("_rotatedTriggerPool", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		foreach (Type type in typeof(Singleton<>).Assembly.GetTypes())
 		{
 			Type baseType = type.BaseType;
