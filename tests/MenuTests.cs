@@ -38,6 +38,31 @@ public class MenuTests
     }
 
     [Fact]
+    public void LocalPlayGoesFromTheMainMenuThroughPlayerAndModeSelectIntoTheGame()
+    {
+        GameArrival game = _StartMenus();
+        // A pad plugged in: the controller manager seats it, the pad input method reports its buttons.
+        InputManager inputManager = MonoBehaviourSingleton<InputManager>.instance;
+        new MapControllerInputCommand(inputManager, inputManager.gameObject.AddComponent<InControlInputMethod>()).Execute();
+        InControl.InputDevice pad = new InControl.InputDevice("XInput Controller");
+        InControl.InputManager.AttachDevice(pad);
+        _Frames(90);
+
+        _Press("Return");       // main menu: local battle
+        _PressPad(pad, 3);      // pad: join, character, brick pack
+        _Press("Return", 3);    // keyboard: join, character, brick pack
+        _Press("Return");       // start
+        _PressPad(pad, 3);      // world, difficulty, cup
+
+        Assert.NotNull(game.setup);
+        Assert.Equal("MULTIPLAYER_LOCAL", game.setup.gameType.type);
+        Assert.Equal(new[] { "CONTROLLER_1", "KEYBOARD" }, game.setup.inputs);
+        Assert.Equal(2, game.setup.wizardIds.Length);
+        Assert.NotNull(game.setup.gameMode);
+        Assert.NotNull(game.setup.gameTypeFlow);
+    }
+
+    [Fact]
     public void ALockedWorldOpensWhenTheMedalCountReachesItsCost()
     {
         GameArrival game = _StartMenus();
@@ -82,17 +107,13 @@ public class MenuTests
     /// </summary>
     private static GameArrival _StartMenus()
     {
-        Stubs.Engine.Reset();
-        Singleton<StateManager>.instance.Cleanup();
-        Singleton<SaveDataManager>.instance.Cleanup();
-        Singleton<InputActionManager>.instance.Cleanup();
-        Singleton<GameTypeAndModeManager>.instance.Cleanup();
-        Singleton<CharacterManager>.instance.Cleanup();
-        Singleton<BrickPackManager>.instance.Cleanup();
+        Fresh.World();
 
         new InitResourcesCommand().Execute();
         Singleton<LanguageManager>.instance.LoadLanguage("en", false);
         new InitCharacterManagerCommand().Execute();
+        new InitInputViewProfilesCommand().Execute();
+        new InitExplanationsCommand().Execute();
         Singleton<BrickPackManager>.instance.AddBrickPack("_DEFAULT_PACK");
 
         // The save data template first (models register their progress), then the user.
@@ -124,6 +145,20 @@ public class MenuTests
         for (int i = 0; i < times; i++)
         {
             Stubs.Engine.PressKey(key);
+            _Frames(90);
+        }
+    }
+
+    /// <summary>
+    /// Presses the pad's first action button for one frame, then lets the transitions finish.
+    /// </summary>
+    private static void _PressPad(InControl.InputDevice pad, int times = 1)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            pad.GetControl(InControl.InputControlType.Action1).SetValue(1f);
+            _Frames(1);
+            pad.GetControl(InControl.InputControlType.Action1).SetValue(0f);
             _Frames(90);
         }
     }
