@@ -1,6 +1,6 @@
 /// <summary>
-/// Registers the spells with SpellManager: the light ones go on the caster's falling brick, the
-/// dark ones on the other players' falling bricks (DefaultSpellCaster).
+/// Registers the spells with SpellManager: the light ones act on the caster's board, the dark ones
+/// on the other players' boards (DefaultSpellCaster).
 /// </summary>
 public class InitSpellsCommand : AbstractCommand
 {
@@ -20,6 +20,15 @@ public class InitSpellsCommand : AbstractCommand
 		_RegisterBrickSpell("NO_ROTATE", new NoRotateBrickModifier(), false);
 		_RegisterBrickSpell("AUTO_ROTATE", new AutoRotateBrickModifier(), false);
 
+		// The tower's last placed brick: zapped away for the caster, carried off for the others.
+		_RegisterSpell("UNDO", null, true, new GetLastBrickEffect(), new ApplyModifierEffect(new UndoBrickModifier(), false));
+		_RegisterSpell("GHOST", null, false, new GetLastBrickEffect(), new ApplyModifierEffect(new GhostsBrickModifier(1f), false));
+
+		_RegisterSpell("MINIBASE", "SFX_SPAWN_MINIBASE", true, new SpawnMinibaseEffect());
+		_RegisterSpell("EXTRA_LIFE", "SFX_SPAWN_LIFE", true, new AddHealthEffect());
+		_RegisterSpell("MYSTERY", "SFX_SPAWN_MYSTERY_BRICK", false, new SpawnMysteryBrickEffect());
+		_RegisterSpell("MIST", "SFX_SPAWN_MIST", false, new SpawnMistEffect());
+
 		_CommandDone(Info.SUCCESS, null);
 	}
 
@@ -28,10 +37,16 @@ public class InitSpellsCommand : AbstractCommand
 	/// </summary>
 	private void _RegisterBrickSpell(string name, AbstractBrickModifier modifier, bool light)
 	{
-		AbstractEffect[] spellEffects = {
-			new GetCurrentBrickEffect(),
-			new ApplyModifierEffect(modifier, false)
-		};
-		Singleton<SpellManager>.instance.RegisterSpell(new Spell(name, name + "_SPELL_ICON", new AbstractEffect[0], spellEffects, new AbstractEffect[0], light));
+		_RegisterSpell(name, null, light, new GetCurrentBrickEffect(), new ApplyModifierEffect(modifier, false));
+	}
+
+	/// <summary>
+	/// A spell named name with the icon name_SPELL_ICON whose cast plays the sound, when one is
+	/// given, before its effects.
+	/// </summary>
+	private void _RegisterSpell(string name, string sound, bool light, params AbstractEffect[] spellEffects)
+	{
+		AbstractEffect[] preCastEffects = sound != null ? new AbstractEffect[] { new AudioEffect(sound) } : new AbstractEffect[0];
+		Singleton<SpellManager>.instance.RegisterSpell(new Spell(name, name + "_SPELL_ICON", preCastEffects, spellEffects, new AbstractEffect[0], light));
 	}
 }

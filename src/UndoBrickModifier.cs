@@ -81,5 +81,6 @@ public class UndoBrickModifier : AbstractBrickModifier, ITowerInjectable, INetwo
 		{
 			_brick.Remove(false);
 		}
+		_OnComplete();
 	}
 }

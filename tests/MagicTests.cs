@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -62,6 +63,126 @@ public class MagicTests
         _Run(60 * 3, () => _Cursed(_BrickNow(board)), board);
 
         Assert.True(_Cursed(_BrickNow(board)));
+    }
+
+    [Fact]
+    public void UndoZapsTheLastPlacedBrickOffTheCastersTowerAndCompletes()
+    {
+        Fresh.World();
+        LocalGameController board = _CreateBoard("KEYBOARD", 0, null);
+        _SpellLineProbe probe = new _SpellLineProbe();
+        board.Inject(probe);
+        _Run(60 * 10, () => probe.tower.GetLastBrick() != null, board);
+        Brick placed = probe.tower.GetLastBrick();
+        Assert.NotNull(placed);
+
+        _Cast(board, "SPELL", "UNDO", "ACTIVATE_SPELL");
+        _Run(60 * 2, () => !probe.tower.towerParts.Contains(placed), board);
+        Assert.DoesNotContain(placed, probe.tower.towerParts);
+
+        // The undo has completed: the next spell's effects run.
+        Brick falling = _CurrentBrick(board);
+        _Cast(board, "SPELL", "PETRIFY", "ACTIVATE_SPELL");
+        _Run(5, board);
+        Assert.True(falling.HasModifier<PetrifyBrickModifier>());
+    }
+
+    [Fact]
+    public void CollectingMinibaseInAnEndlessSurvivalGameLaysItsPiecesOnTheTower()
+    {
+        Fresh.World();
+        new InitResourcesCommand().Execute();
+        new InitAudioResourcesCommand().Execute();
+        new InitBricksCommand().Execute();
+        new InitSpellsCommand().Execute();
+        new InitEffectTriggersCommand().Execute();
+        Singleton<SaveDataManager>.instance.Init();
+        new InitPlayerStatsCommand().Execute();
+        new InitLeaderboardsCommand().Execute();
+        MonoBehaviourSingleton<UserManager>.instance.SetImplementation(new PCUserManager());
+        MonoBehaviourSingleton<UserManager>.instance.Init();
+        MonoBehaviourSingleton<ControllerManager>.instance.usedControllers = new List<string> { "P1" };
+        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
+        var worlds = new List<SelectModel>();
+        new InitEndlessSurvivalModeCommand(worlds).Execute();
+        var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
+        model.gameModeFactory.preInit += created => created.skipExplanation = true;
+        AbstractGameMode mode = model.gameModeFactory.CreateGameMode();
+        mode.SetBackgroundFactory(model.menuBackgroundFactory);
+        var setup = new GameSetupData();
+        setup.inputs = new[] { "P1" };
+        setup.wizardIds = new int[1];
+        setup.brickPacks = new string[1];
+
+        // The mode's picker draws from IVY, MINIBASE and PETRIFY; the debug selection makes it MINIBASE.
+        Settings.debug.spellSelection = new[] { "MINIBASE" };
+        _LeaderboardGame game;
+        try
+        {
+            game = new _LeaderboardGame(setup, mode, model);
+            game.Init();
+        }
+        finally
+        {
+            Settings.debug.spellSelection = null;
+        }
+        game.StartGame();
+        _Run(game, 20 * 60, () => mode.stateMachine.state == "PLAY");
+        AbstractGameController board = game.board;
+        _SpellLineProbe probe = new _SpellLineProbe();
+        board.Inject(probe);
+        _Run(game, 10 * 60, () => probe.tower.GetLastBrick() != null);
+
+        // The tower reaches the spell line (the line's prefab collider is a trigger): the line is
+        // collected and its spell goes to the player, who casts it.
+        Bounds brickBounds = probe.tower.GetLastBrick().colliders[0].bounds;
+        foreach (BoxCollider2D line in probe.container.GetComponentsInChildren<BoxCollider2D>())
+        {
+            line.isTrigger = true;
+            line.transform.position += new Vector3(0f, brickBounds.max.y - 0.25f - line.bounds.center.y);
+        }
+        DataModelString spell = board.gameModel.GetDataModel<DataModelString>("SPELL");
+        _Run(game, 5 * 60, () => spell.value != null);
+        Assert.Equal("MINIBASE", spell.value);
+        Singleton<InputActionManager>.instance.HandleAction("ACTIVATE_SPELL" + board.id, 1f);
+        _Run(game, 60, () => false);
+
+        List<TowerPart> pieces = probe.tower.towerParts.FindAll(part => part is TowerPiece);
+        Assert.Equal(2, pieces.Count);
+        Assert.True(pieces[0].globalPosition.x < 0f && pieces[1].globalPosition.x > 0f);
+    }
+
+    private static void _Run(AbstractGameTypeController game, int frames, System.Func<bool> done)
+    {
+        for (int i = 0; i < frames && !done(); i++)
+        {
+            Stubs.Engine.Tick(1f / 60f);
+            game.Update();
+            game.FixedUpdate();
+        }
+    }
+
+    private class _LeaderboardGame : SinglePlayerLeaderboardGameTypeController
+    {
+        public _LeaderboardGame(GameSetupData setup, AbstractGameMode mode, SinglePlayerLeaderboardGameModeModel model)
+            : base(setup, "P1", mode, model, MonoBehaviourSingleton<UserManager>.instance.currentUser) { }
+        public AbstractGameController board { get { return _gameControllers["P1"]; } }
+    }
+
+    private class _SpellLineProbe : ISpellCollecterContainerInjectable, ITowerInjectable
+    {
+        public GameObject container;
+        public Tower tower;
+
+        public void SetSpellCollecterContainer(GameObject spellCollecterContainer)
+        {
+            container = spellCollecterContainer;
+        }
+
+        public void SetTower(Tower towerIn)
+        {
+            tower = towerIn;
+        }
     }
 
     private static bool _Cursed(Brick brick)
