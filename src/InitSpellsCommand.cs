@@ -24,6 +24,9 @@ public class InitSpellsCommand : AbstractCommand
 		_RegisterSpell("UNDO", null, true, new GetLastBrickEffect(), new ApplyModifierEffect(new UndoBrickModifier(), false));
 		_RegisterSpell("GHOST", null, false, new GetLastBrickEffect(), new ApplyModifierEffect(new GhostsBrickModifier(1f), false));
 
+		// The falling brick floats up in a bubble until it is set down on the tower.
+		_RegisterSpell("BUBBLE", "SFX_BUBBLE", false, new GetCurrentBrickEffect(), new ApplyBubbleEffect());
+
 		_RegisterSpell("MINIBASE", "SFX_SPAWN_MINIBASE", true, new SpawnMinibaseEffect());
 		_RegisterSpell("EXTRA_LIFE", "SFX_SPAWN_LIFE", true, new AddHealthEffect());
 		_RegisterSpell("MYSTERY", "SFX_SPAWN_MYSTERY_BRICK", false, new SpawnMysteryBrickEffect());

@@ -4,9 +4,10 @@ using UnityEngine;
 /// Fades in a bubble over the delay and then swaps itself for a BubbleBrickModifier, unless the
 /// brick touches the last tower brick or the current brick first.
 /// </summary>
-public class PreBubbleBrickModifier : AbstractBrickModifier
+public class PreBubbleBrickModifier : AbstractBrickModifier, IGameStatsInjectable
 {
 	private Tower _tower;
+	private GameStats _gameStats;
 	private string _resourceName;
 	private float _time;
 	private float _maxTime = 2.0f;
@@ -53,6 +54,11 @@ public class PreBubbleBrickModifier : AbstractBrickModifier
 		_brick.collisionEnter += _HandleBrickCollision;
 	}
 
+	public void SetGameStats(GameStats gameStats)
+	{
+		_gameStats = gameStats;
+	}
+
 	public override AbstractBrickModifier Clone()
 	{
 		return new PreBubbleBrickModifier(_maxTime, _tower, _resourceName, _scale);
@@ -72,7 +78,9 @@ public class PreBubbleBrickModifier : AbstractBrickModifier
 		{
 			// The new bubble is applied before this modifier removes itself, so the brick is never
 			// left without one.
-			_brick.ApplyModifier(new BubbleBrickModifier(_tower, _resourceName, _brick.scale));
+			BubbleBrickModifier bubbleBrickModifier = new BubbleBrickModifier(_tower, _resourceName, _brick.scale);
+			bubbleBrickModifier.SetGameStats(_gameStats);
+			_brick.ApplyModifier(bubbleBrickModifier);
 			_brick.RemoveModifier(this);
 		}
 	}
