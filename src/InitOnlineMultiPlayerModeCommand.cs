@@ -1,19 +1,21 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// Fills the online multiplayer list with the same race, survival and puzzle worlds as local play,
-/// each with its own mode models. The local list gets nothing more.
+/// Fills the online multiplayer list with the local race, survival and puzzle worlds themselves:
+/// an online client looks the host's mode up by id across all game types and finds the local
+/// model first, and the cup flow compares that model and its world by reference with the online
+/// list's, so both lists hold the same models.
 /// </summary>
 public class InitOnlineMultiPlayerModeCommand : AbstractCommand {
+        private List<SelectModel> _localMultiPlayerWorlds;
         private List<SelectModel> _onlineMultiPlayerWorlds;
 
         public InitOnlineMultiPlayerModeCommand(List<SelectModel> localMultiPlayerWorlds, List<SelectModel> onlineMultiPlayerWorlds) : base(null, null) {
+            _localMultiPlayerWorlds = localMultiPlayerWorlds;
             _onlineMultiPlayerWorlds = onlineMultiPlayerWorlds;
         }
 
         public override void Execute() {
-            new InitMultiplayerRaceModeCommand(_onlineMultiPlayerWorlds).Execute();
-            new InitMultiplayerSurvivalModeCommand(_onlineMultiPlayerWorlds).Execute();
-            new InitMultiPlayerPuzzleModeCommand(_onlineMultiPlayerWorlds).Execute();
+            _onlineMultiPlayerWorlds.AddRange(_localMultiPlayerWorlds);
         }
     }

@@ -21,6 +21,14 @@ public class ModeTests
         public AbstractGameController board { get { return _gameControllers["P1"]; } }
     }
 
+    /// <summary>Trial controller that lets the test reach the player's board.</summary>
+    private class TrialGame : SinglePlayerGameTypeController
+    {
+        public TrialGame(GameSetupData setup, AbstractGameMode mode, AbstractSinglePlayerGameModeModel model)
+            : base(setup, "P1", mode, model, MonoBehaviourSingleton<UserManager>.instance.currentUser) { }
+        public AbstractGameController board { get { return _gameControllers["P1"]; } }
+    }
+
     private static GameSetupData _Setup(params string[] inputs)
     {
         var setup = new GameSetupData();
@@ -133,5 +141,35 @@ public class ModeTests
 
         Assert.Equal(32f, ((AbstractEndlessGameMode)mode).GetScore());
         Assert.All(group, leaderboard => Assert.Equal(32f, leaderboard.score));
+    }
+
+    [Fact]
+    public void APuzzleTrialIsWonWhenItsBricksStandStillBelowTheLaser()
+    {
+        // The first puzzle level of the trials, with a target a tower left to fall straight down
+        // can reach: three bricks below the laser.
+        Fresh.World();
+        Singleton<SaveDataManager>.instance.Init();
+        new InitGameTypesAndModesCommand().Execute();
+        var model = Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<SinglePlayerPuzzleGameModeModel>("SP_10");
+        AbstractGameMode mode = _CreateMode(new SinglePlayerPuzzleGameModeFactory(3, 8f, 3), model.menuBackgroundFactory);
+        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
+        string[] winners = null;
+        mode.gameModeEnd += (ids, values, ranks, defaultWin) => winners = ids;
+        GameSetupData setup = _Setup("P1");
+        setup.selectedBrickPacks = new Dictionary<int, string> { { 0, "_DEFAULT_PACK" } };
+        var game = new TrialGame(setup, mode, model);
+        game.Init();
+        game.StartGame();
+        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        Assert.Equal("PLAY", mode.stateMachine.state);
+
+        DataModelInt bricks = game.board.gameModel.GetDataModel<DataModelInt>("BRICK_COUNT");
+        _Run(game, 60f, () => winners != null);
+
+        Assert.Equal(new[] { "P1" }, winners);
+        Assert.Equal(3, bricks.value);
+        _Run(game, 30f, () => model.progressModel.state.value == "COMPLETED");
+        Assert.Equal("COMPLETED", model.progressModel.state.value);
     }
 }
