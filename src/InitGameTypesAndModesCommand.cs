@@ -20,7 +20,8 @@ public class InitGameTypesAndModesCommand : AbstractCommand {
         new InitMultiplayerSurvivalModeCommand(modes0).Execute();
         new InitMultiPlayerPuzzleModeCommand(modes0).Execute();
         
-        // Fills modes2 with the worlds of modes0, so it runs after the local modes.
+        // Fills both modes0 and modes2, so it runs after the local modes to append after them in
+        // modes0.
         new InitOnlineMultiPlayerModeCommand(modes0, modes2).Execute();
         
         new InitSinglePlayerChallenge1ModeCommand(modes1).Execute();
