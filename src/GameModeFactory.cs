@@ -9,7 +9,7 @@ public class GameModeFactory<T> : IGameModeFactory where T : AbstractGameMode, n
 {
 	public event Action<AbstractGameMode> preInit;
 
-	public string[] ambientAudio { get; set; }
+	public string[] ambientAudio { get; set; } = new string[0];
 	public MusicStruct[] musicAudio { get; set; }
 
 	public IBrickPickerFactory brickPickerFactory { get; set; }

@@ -1,7 +1,7 @@
 // Stand-in for the engine's assets and their loading (Resources, TextAsset, Material, Shader, Texture, Sprite, Mesh, AudioClip).
 // Not the real engine: files under the output's Resources/ folder load as text; anything else is a blank placeholder
 // of the asked type (or, when none is asked, of the kind Resources/AssetTypes.txt gives the path); a placeholder
-// prefab gets the box colliders Resources/PrefabShapes.txt gives its path.
+// prefab gets the box colliders Resources/PrefabShapes.txt gives its path and the scripts Resources/PrefabComponents.txt gives it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -71,7 +71,7 @@ namespace UnityEngine
 		static Object _Placeholder(Type type, string path)
 		{
 			if (type == typeof(Object)) type = _KindOf(path);
-			if (type == typeof(GameObject)) return _Shaped(new GameObject("", true, true), path);
+			if (type == typeof(GameObject)) return _Composed(_Shaped(new GameObject("", true, true), path), path);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				var go = new GameObject("", true, true);
@@ -117,7 +117,36 @@ namespace UnityEngine
 			return prefab;
 		}
 
-		internal static void _Reset() { _loaded.Clear(); _kinds = null; _shapes = null; }
+		static List<(Regex pattern, string[] types)> _scripts;
+
+		/// <summary>Adds the components Resources/PrefabComponents.txt gives the path (lines "pattern: TypeName ..."),
+		/// each type looked up by its full name in the loaded assemblies; the first pattern that matches counts.</summary>
+		static GameObject _Composed(GameObject prefab, string path)
+		{
+			if (_scripts == null)
+			{
+				_scripts = new List<(Regex, string[])>();
+				var file = Path.Combine(AppContext.BaseDirectory, "Resources", "PrefabComponents.txt");
+				if (File.Exists(file))
+					foreach (var raw in File.ReadAllLines(file))
+					{
+						var line = raw.Split('#')[0].Trim();
+						int colon = line.LastIndexOf(':');
+						if (colon <= 0) continue;
+						var pattern = "^" + Regex.Escape(line.Substring(0, colon).Trim()).Replace("\\*", ".*") + "$";
+						_scripts.Add((new Regex(pattern), line.Substring(colon + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries)));
+					}
+			}
+			var types = _scripts.FirstOrDefault(s => s.pattern.IsMatch(path)).types ?? new string[0];
+			foreach (var name in types)
+			{
+				var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);
+				if (type != null && prefab._Find(type) == null) prefab.AddComponent(type);
+			}
+			return prefab;
+		}
+
+		internal static void _Reset() { _loaded.Clear(); _kinds = null; _shapes = null; _scripts = null; }
 	}
 
 	/// <summary>A text file asset.</summary>
