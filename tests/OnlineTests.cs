@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using Steamworks;
+using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.Networking;
 using Xunit;
 
@@ -65,5 +68,62 @@ public class OnlineTests
         Assert.True(net.openToNewPlayers);
         SteamMatchmaking.RequestLobbyList();
         Assert.Equal(SteamUser.GetSteamID(), SteamMatchmaking.GetLobbyOwner(SteamMatchmaking.GetLobbyByIndex(0)));
+    }
+
+    /// <summary>Stands for the game screen, which the lobby's countdown leads to.</summary>
+    private class GameArrival : AbstractStateController
+    {
+    }
+
+    [Fact]
+    public void OnlineFromTheMainMenuHostsALobbyThatCountsDownOnceASecondPlayerJoins()
+    {
+        Fresh.World();
+        var states = new List<string>();
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "Init")
+            {
+                new GameObject("Init").AddComponent<InitBehaviour>();
+            }
+        };
+        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
+        Fresh.Frames(300);
+        Singleton<StateManager>.instance.AddStateController("GAME", new GameArrival());
+        // start, main menu: online, character, brick pack, cup
+        foreach (string key in new[] { "Return", "RightArrow", "Return", "Return", "Return", "Return" })
+        {
+            Stubs.Engine.PressKey(key);
+            Fresh.Frames(90);
+        }
+        NetManager net = MonoBehaviourSingleton<NetManager>.instance;
+
+        // No lobby found: this one hosts, its player object carries its NetPlayer script and waits.
+        // Alone, the host's lobby times out (60 to 120s) without a countdown: it stays open.
+        Fresh.Frames(60 * 125);
+        Assert.Equal(new[] { "START", "MAIN_MENU", "ONLINE_PLAYER_SELECT", "ONLINE_LOBBY" }, states);
+        Assert.True(NetworkServer.active);
+        NetPlayer host = Assert.Single(NetPlayer.players);
+        Assert.True(host.isLocalPlayer);
+        Assert.Equal("KEYBOARD", host.id);
+        Assert.Equal(NetPlayer.ReadyStatus.Waiting, host.status);
+        Assert.True(net.openToNewPlayers);
+
+        // A second player joins (its own lobby sets its choices): a 60s countdown starts, the lobby
+        // locks at 3s and then the game starts.
+        ClientScene.AddPlayer(net.networkClient.connection, 1);
+        Fresh.Frames(2);
+        NetPlayer joined = NetPlayer.players[1];
+        joined.wizardId = 1;
+        joined.brickPackId = "_DEFAULT_PACK";
+        joined.status = NetPlayer.ReadyStatus.Waiting;
+        Fresh.Frames(60);
+        Assert.Equal("59", GameObject.Find("UI Root/Container/TimerLabel/On/Label").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Fresh.Frames(60 * 57);
+        Assert.False(net.openToNewPlayers);
+        Assert.Equal("ONLINE_LOBBY", states[states.Count - 1]);
+        Fresh.Frames(60 * 3);
+        Assert.Equal("GAME", states[states.Count - 1]);
     }
 }
