@@ -22,7 +22,7 @@ public class InitEndlessRaceModeCommand : AbstractCommand {
 
             WorldModel singlePlayerLeaderboardRaceWorldModel = new WorldModel("RACE", "LBRW", "Race Leaderboard World", new List<SelectModel>() {
                 new SinglePlayerLeaderboardGameModeModel("LB_R", "Level 01", raceEndlessGameModeFactory,
-                    new BackgroundsFactory(typeof(RaceEndlessGradientBackground), typeof(PerspectiveCloudsBackground), typeof(RaceEndlessBackground), typeof(RaceForeground)))
+                    new BackgroundsFactory(typeof(RaceEndlessGradientBackground), typeof(PerspectiveCloudsBackground), typeof(RaceEndlessBackground), typeof(FinishLineEndlessRaceBackground), typeof(RaceForeground)))
             });
             _singlePlayerLeaderboardWorlds.Add(singlePlayerLeaderboardRaceWorldModel);
         }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Xunit;
+using UnityEngine;
 
 /// <summary>
 /// Short games of each mode family through their game type controller and the stand-in's frames.
@@ -121,18 +122,21 @@ public class ModeTests
     [Fact]
     public void AnEndlessRaceScoreIsRegisteredOnItsLeaderboardGroup()
     {
-        var factory = new EndlessRaceGameModeFactory();
-        factory.brickPickerFactory = new RandomNamedBrickPickerFactory();
-        factory.floorFactory = new FloorFactory("FLOOR_RACE_ENDLESS", 12.5f);
-        var backgrounds = new BackgroundsFactory(typeof(RaceEndlessBackground), typeof(RaceForeground));
-        AbstractGameMode mode = _CreateMode(factory, backgrounds);
+        var worlds = new List<SelectModel>();
+        new InitEndlessRaceModeCommand(worlds).Execute();
+        var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
+        AbstractGameMode mode = _CreateMode(model.gameModeFactory, model.menuBackgroundFactory);
         Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
-        var model = new SinglePlayerLeaderboardGameModeModel("LB_R", "Level 01", factory, backgrounds);
         var game = new LeaderboardGame(_Setup("P1"), mode, model);
         game.Init();
         game.StartGame();
         _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
         Assert.Equal("PLAY", mode.stateMachine.state);
+        // The pacer is drawn where it stands: its layer rises with PACER_HEIGHT.
+        Transform pacer = GameObject.Find("EndlessRacePaceLayer(Clone)").transform;
+        float pacerY = pacer.position.y;
+        _Run(game, 2f);
+        Assert.True(pacer.position.y > pacerY);
 
         game.board.DisableBrickSpawning();
         game.board.gameModel.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = 3.2f;
