@@ -7,5 +7,6 @@ public class EndlessRaceGameModeFactory : GameModeFactory<EndlessRaceGameMode>
 	{
 		musicAudio = new MusicStruct[] { new MusicStruct("MUSIC_RACE", 1f) };
 		ambientAudio = new string[] { "AMBIENCE_WATER" };
+		spellContainerSpawnerFactory.checkpoints = true;
 	}
 }

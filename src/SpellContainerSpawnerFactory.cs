@@ -14,8 +14,17 @@ public class SpellContainerSpawnerFactory
 		_multiPlayerOffset = multiPlayerOffset;
 	}
 
+	/// <summary>
+	/// Set for the endless race, whose lines are its checkpoints at the target height.
+	/// </summary>
+	public bool checkpoints { get; set; }
+
 	public virtual SpellContainerSpawner CreateSpellContainerSpawner(TowerHeightModel towerHeightModel, int gameCount, DataModelFloat targetHeight)
 	{
+		if (targetHeight != null && checkpoints)
+		{
+			return new EndlessRaceSpellContainerSpawner(towerHeightModel, _GetOffset(gameCount), targetHeight);
+		}
 		if (targetHeight != null)
 		{
 			return new TargetHeightSpellContainerSpawner(towerHeightModel, _GetOffset(gameCount), targetHeight);
