@@ -17,7 +17,7 @@ public class InitSinglePlayerChallenge1ModeCommand : AbstractCommand
 
 	public override void Execute()
 	{
-		BackgroundsFactory raceBackgrounds = new BackgroundsFactory(typeof(RaceBackground), typeof(RaceForeground));
+		BackgroundsFactory raceBackgrounds = new BackgroundsFactory(typeof(RaceBackground), typeof(FinishLineSingleBackground), typeof(RaceForeground));
 		BackgroundsFactory survivalBackgrounds = new BackgroundsFactory(typeof(SurvivalBackground), typeof(MistForeground));
 		BackgroundsFactory puzzleBackgrounds = new BackgroundsFactory(typeof(DesertBackgroundSun), typeof(DesertBackground), typeof(DesertSinglePlayerLaserBackground), typeof(DesertForeground));
 		_singlePlayerWorlds.Add(new WorldModel("ANY", "SW1", "1", new List<SelectModel>() {

@@ -15,7 +15,7 @@ public class InitSinglePlayerChallenge5ModeCommand : AbstractCommand
 
 	public override void Execute()
 	{
-		BackgroundsFactory raceBackgrounds = new BackgroundsFactory(typeof(RaceBackground), typeof(RaceForeground));
+		BackgroundsFactory raceBackgrounds = new BackgroundsFactory(typeof(RaceBackground), typeof(FinishLineSingleBackground), typeof(RaceForeground));
 		BackgroundsFactory puzzleBackgrounds = new BackgroundsFactory(typeof(DesertBackgroundSun), typeof(DesertBackground), typeof(DesertSinglePlayerLaserBackground), typeof(DesertForeground));
 		_singlePlayerWorlds.Add(new WorldModel("ANY", "SW5", "5", new List<SelectModel>() {
 			new SinglePlayerPuzzleGameModeModel("SP_22", "Level 01", 1, 13, new SinglePlayerPuzzleGameModeFactory(11, 10f, 1), puzzleBackgrounds),
