@@ -21,33 +21,55 @@ public class OnlineTests
         return UserManager.instance.currentUser;
     }
 
-    [Fact]
-    public void ScoreUploadedWithKeepBestKeepsTheBetterOneAndShowsOnTheBoard()
+    /// <summary>The game's own start, from the first scene's preloader to the START state.</summary>
+    private static void _Start()
     {
-        IUser user = _SignIn();
-        string id = Singleton<LeaderboardId>.instance.ENDLESS_SURVIVAL_WEEKLY;
-        ILeaderboardEntry saved = null;
-        SteamLeaderboard firstRun = new SteamLeaderboard(id, 0, true);
-        firstRun.scoreSaved += entry => saved = entry;
-        firstRun.RegisterScore(user, 120);
-        Fresh.Frames(5);
-        Assert.Equal(120, saved.score);
-        Assert.Equal(SteamFriends.GetPersonaName(), saved.name);
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "Init")
+            {
+                new GameObject("Init").AddComponent<InitBehaviour>();
+            }
+        };
+        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
+        Fresh.Frames(300);
+    }
 
-        // A later run that kept no local score uploads a worse one: the board keeps the better.
-        saved = null;
-        SteamLeaderboard secondRun = new SteamLeaderboard(id, 0, true);
-        secondRun.scoreSaved += entry => saved = entry;
-        ILeaderboardEntry[] shown = null;
-        secondRun.globalScoresLoaded += entries => shown = entries;
-        secondRun.RegisterScore(user, 80);
-        secondRun.GetScores(user, 10, LeaderboardType.GLOBAL);
-        Fresh.Frames(5);
-        Assert.Null(saved);
-        Assert.Single(shown);
-        Assert.Equal(120, shown[0].score);
-        Assert.Equal(1, shown[0].rank);
-        Assert.Equal(SteamFriends.GetPersonaName(), shown[0].name);
+    [Fact]
+    public void AnEndlessRunsScoreIsUploadedWithKeepBestAndTheLeaderboardScreenListsIt()
+    {
+        Fresh.World();
+        string state = null;
+        Singleton<StateManager>.instance.stateChanged += (next, previous, data) => state = next;
+        _Start();
+        IUser user = MonoBehaviourSingleton<UserManager>.instance.currentUser;
+        string weekly = Singleton<LeaderboardId>.instance.ENDLESS_RACE_WEEKLY;
+
+        // This week's board already holds the user's 120 from another machine; the endless race's
+        // end (ModeTests) registers its 32 on each board of its group: KeepBest keeps the 120.
+        SteamManager.Instance.AddCommand(new SteamRegisterScoreCommand(weekly, 120), false);
+        foreach (Leaderboard leaderboard in Singleton<LeaderboardManager>.instance.GetLeaderboardsGroup("LB_R"))
+        {
+            leaderboard.RegisterScore(user, 32);
+        }
+        Fresh.Frames(10);
+
+        // start, main menu: single player, character, brick pack, leaderboard (the endless race, weekly)
+        foreach (string key in new[] { "Return", "DownArrow", "Return", "Return", "Return", "DownArrow", "Return" })
+        {
+            Stubs.Engine.PressKey(key);
+            Fresh.Frames(90);
+        }
+        Assert.Equal("LEADERBOARD", state);
+        GameObject rows = GameObject.Find("Container/Leaderboard/EntryContainer");
+        Assert.Equal(1, rows.transform.childCount);
+        GameObject row = rows.transform.GetChild(0).gameObject;
+        System.Func<string, string> label = name => WBTools.FindChildByName(row, name).GetComponent<TMPro.TextMeshProUGUI>().text;
+        Assert.Equal(SteamFriends.GetPersonaName(), label("Name"));
+        Assert.Equal("120", label("Score"));
+        Assert.Equal("", label("Rank"));
+        Assert.True(WBTools.FindChildByName(row, "Rank/Rank01").activeSelf);
+        Assert.False(WBTools.FindChildByName(row, "Rank/Rank02").activeSelf);
     }
 
     [Fact]
@@ -81,15 +103,7 @@ public class OnlineTests
         Fresh.World();
         var states = new List<string>();
         Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name == "Init")
-            {
-                new GameObject("Init").AddComponent<InitBehaviour>();
-            }
-        };
-        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
-        Fresh.Frames(300);
+        _Start();
         Singleton<StateManager>.instance.AddStateController("GAME", new GameArrival());
         // start, main menu: online, character, brick pack, cup
         foreach (string key in new[] { "Return", "RightArrow", "Return", "Return", "Return", "Return" })

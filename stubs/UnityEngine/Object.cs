@@ -226,7 +226,13 @@ namespace UnityEngine
 				var t = first.transform._Find(parts, 1, false);
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
-			var go = firsts.FirstOrDefault() ?? new GameObject(parts[0]) { _placeholder = true };
+			var go = firsts.FirstOrDefault();
+			if (go == null)
+			{
+				// A missing scene object stands under a placeholder scene root, as scene objects stand under a canvas.
+				go = new GameObject(parts[0]) { _placeholder = true };
+				if (!fromRoot) go.transform.SetParent(Find("/Scene").transform, false);
+			}
 			return parts.Length == 1 ? go : go.transform._Find(parts, 1, true).gameObject;
 		}
 	}
