@@ -20,10 +20,15 @@ public class WizardStateEnterEffectTrigger : EffectTriggerListener, IWizardInjec
 	}
 
 	/// <summary>
-	/// The state events come from the wizard's animator object.
+	/// The state events come from the wizard's animator object; a wizard spawned over the network gets it later.
 	/// </summary>
 	public void SetWizard(AbstractWizard wizard)
 	{
+		if (!wizard.hasGameObject)
+		{
+			wizard.init += worldObject => SetWizard(wizard);
+			return;
+		}
 		wizard.FindChildByName("WizardObject/Wizard").GetComponent<StateEventHandler>().stateEnter += _HandleStateEnter;
 	}
 

@@ -70,17 +70,17 @@ public class OnlineTests
         Assert.Equal(SteamUser.GetSteamID(), SteamMatchmaking.GetLobbyOwner(SteamMatchmaking.GetLobbyByIndex(0)));
     }
 
-    /// <summary>Stands for the game screen, which the lobby's countdown leads to.</summary>
-    private class GameArrival : AbstractStateController
-    {
-    }
-
     [Fact]
-    public void OnlineFromTheMainMenuHostsALobbyThatCountsDownOnceASecondPlayerJoins()
+    public void OnlineFromTheMainMenuHostsALobbyThatCountsDownOnceASecondPlayerJoinsAndStartsTheGame()
     {
         Fresh.World();
         var states = new List<string>();
-        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
+        GameSetupData setup = null;
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
+        {
+            states.Add(state);
+            setup = data as GameSetupData ?? setup;
+        };
         SceneManager.sceneLoaded += (scene, mode) =>
         {
             if (scene.name == "Init")
@@ -90,7 +90,6 @@ public class OnlineTests
         };
         new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
         Fresh.Frames(300);
-        Singleton<StateManager>.instance.AddStateController("GAME", new GameArrival());
         // start, main menu: online, character, brick pack, cup
         foreach (string key in new[] { "Return", "RightArrow", "Return", "Return", "Return", "Return" })
         {
@@ -110,14 +109,29 @@ public class OnlineTests
         Assert.Equal(NetPlayer.ReadyStatus.Waiting, host.status);
         Assert.True(net.openToNewPlayers);
 
-        // A second player joins (its own lobby sets its choices): a 60s countdown starts, the lobby
-        // locks at 3s and then the game starts.
+        // A second player joins on the host with its own input (its choices set as its lobby would):
+        // a 60s countdown starts, the lobby locks at 3s and then the game starts.
+        setup.inputs = new[] { setup.inputs[0], "CONTROLLER_1" };
         ClientScene.AddPlayer(net.networkClient.connection, 1);
         Fresh.Frames(2);
         NetPlayer joined = NetPlayer.players[1];
+        joined.id = "CONTROLLER_1";
         joined.wizardId = 1;
         joined.brickPackId = "_DEFAULT_PACK";
         joined.status = NetPlayer.ReadyStatus.Waiting;
+        var bricks = new Dictionary<string, GameObject>();
+        var spawnHeights = new Dictionary<string, float>();
+        foreach (NetPlayer player in NetPlayer.players)
+        {
+            player.objectSpawn += (owner, go, resourceName) =>
+            {
+                if (resourceName.StartsWith("BRICK_") && !bricks.ContainsKey(owner.id))
+                {
+                    bricks[owner.id] = go;
+                    spawnHeights[owner.id] = go.transform.position.y;
+                }
+            };
+        }
         Fresh.Frames(60);
         Assert.Equal("59", GameObject.Find("UI Root/Container/TimerLabel/On/Label").GetComponent<TMPro.TextMeshProUGUI>().text);
         Fresh.Frames(60 * 57);
@@ -125,5 +139,13 @@ public class OnlineTests
         Assert.Equal("ONLINE_LOBBY", states[states.Count - 1]);
         Fresh.Frames(60 * 3);
         Assert.Equal("GAME", states[states.Count - 1]);
+
+        // Each player's board plays: after the intro a brick spawned over the network falls on it.
+        Fresh.Frames(60 * 8);
+        foreach (string id in new[] { "KEYBOARD", "CONTROLLER_1" })
+        {
+            Assert.Equal("GameWorld " + id, bricks[id].transform.parent.parent.name);
+            Assert.True(bricks[id].transform.position.y < spawnHeights[id]);
+        }
     }
 }
