@@ -48,20 +48,7 @@ namespace UnityEngine
 		/// <summary>The asset kind Resources/AssetTypes.txt gives the path (lines "pattern: TypeName"), else GameObject.</summary>
 		static Type _KindOf(string path)
 		{
-			if (_kinds == null)
-			{
-				_kinds = new List<(Regex, string)>();
-				var file = Path.Combine(AppContext.BaseDirectory, "Resources", "AssetTypes.txt");
-				if (File.Exists(file))
-					foreach (var raw in File.ReadAllLines(file))
-					{
-						var line = raw.Split('#')[0].Trim();
-						int colon = line.LastIndexOf(':');
-						if (colon <= 0) continue;
-						var pattern = "^" + Regex.Escape(line.Substring(0, colon).Trim()).Replace("\\*", ".*") + "$";
-						_kinds.Add((new Regex(pattern), line.Substring(colon + 1).Trim()));
-					}
-			}
+			if (_kinds == null) _kinds = _Table("AssetTypes.txt");
 			foreach (var (pattern, type) in _kinds)
 				if (pattern.IsMatch(path))
 					return typeof(Resources).Assembly.GetTypes().FirstOrDefault(t => t.Name == type && typeof(Object).IsAssignableFrom(t)) ?? typeof(GameObject);
@@ -93,18 +80,12 @@ namespace UnityEngine
 			if (_shapes == null)
 			{
 				_shapes = new List<(Regex, string, Vector2, Vector2)>();
-				var file = Path.Combine(AppContext.BaseDirectory, "Resources", "PrefabShapes.txt");
-				if (File.Exists(file))
-					foreach (var raw in File.ReadAllLines(file))
-					{
-						var line = raw.Split('#')[0].Trim();
-						int colon = line.LastIndexOf(':');
-						if (colon <= 0) continue;
-						var pattern = "^" + Regex.Escape(line.Substring(0, colon).Trim()).Replace("\\*", ".*") + "$";
-						var f = line.Substring(colon + 1).Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
-						Func<int, float> n = i => float.Parse(f[i], System.Globalization.CultureInfo.InvariantCulture);
-						_shapes.Add((new Regex(pattern), f[0], new Vector2(n(1), n(2)), new Vector2(n(3), n(4))));
-					}
+				foreach (var (pattern, rest) in _Table("PrefabShapes.txt"))
+				{
+					var f = rest.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+					Func<int, float> n = i => float.Parse(f[i], System.Globalization.CultureInfo.InvariantCulture);
+					_shapes.Add((pattern, f[0], new Vector2(n(1), n(2)), new Vector2(n(3), n(4))));
+				}
 			}
 			var match = _shapes.FirstOrDefault(s => s.pattern.IsMatch(path)).pattern?.ToString();
 			foreach (var (pattern, child, offset, size) in _shapes)
@@ -123,20 +104,7 @@ namespace UnityEngine
 		/// each type looked up by its full name in the loaded assemblies; the first pattern that matches counts.</summary>
 		static GameObject _Composed(GameObject prefab, string path)
 		{
-			if (_scripts == null)
-			{
-				_scripts = new List<(Regex, string[])>();
-				var file = Path.Combine(AppContext.BaseDirectory, "Resources", "PrefabComponents.txt");
-				if (File.Exists(file))
-					foreach (var raw in File.ReadAllLines(file))
-					{
-						var line = raw.Split('#')[0].Trim();
-						int colon = line.LastIndexOf(':');
-						if (colon <= 0) continue;
-						var pattern = "^" + Regex.Escape(line.Substring(0, colon).Trim()).Replace("\\*", ".*") + "$";
-						_scripts.Add((new Regex(pattern), line.Substring(colon + 1).Split(' ', StringSplitOptions.RemoveEmptyEntries)));
-					}
-			}
+			if (_scripts == null) _scripts = _Table("PrefabComponents.txt").Select(l => (l.pattern, l.rest.Split(' ', StringSplitOptions.RemoveEmptyEntries))).ToList();
 			var types = _scripts.FirstOrDefault(s => s.pattern.IsMatch(path)).types ?? new string[0];
 			foreach (var name in types)
 			{
@@ -144,6 +112,23 @@ namespace UnityEngine
 				if (type != null && prefab._Find(type) == null) prefab.AddComponent(type);
 			}
 			return prefab;
+		}
+
+		/// <summary>The lines "pattern: rest" of a table under the output's Resources/ folder ('#' starts a comment, '*' matches any text).</summary>
+		static List<(Regex pattern, string rest)> _Table(string name)
+		{
+			var table = new List<(Regex, string)>();
+			var file = Path.Combine(AppContext.BaseDirectory, "Resources", name);
+			if (File.Exists(file))
+				foreach (var raw in File.ReadAllLines(file))
+				{
+					var line = raw.Split('#')[0].Trim();
+					int colon = line.LastIndexOf(':');
+					if (colon <= 0) continue;
+					var pattern = "^" + Regex.Escape(line.Substring(0, colon).Trim()).Replace("\\*", ".*") + "$";
+					table.Add((new Regex(pattern), line.Substring(colon + 1).Trim()));
+				}
+			return table;
 		}
 
 		internal static void _Reset() { _loaded.Clear(); _kinds = null; _shapes = null; _scripts = null; }
