@@ -53,13 +53,13 @@ public class InputActionManager : Singleton<InputActionManager>
 	}
 
 	/// <summary>
-	/// Hands an action to the top layer, unless input is disabled.
+	/// Hands an action to the top layer (or the given one), unless input is disabled.
 	/// </summary>
-	public void HandleAction(string actionId, float value)
+	public void HandleAction(string actionId, float value, InputActionLayer layer = null)
 	{
 		if (inputEnabled)
 		{
-			inputLayer.Dispatch(actionId, value);
+			(layer ?? inputLayer).Dispatch(actionId, value);
 		}
 	}
 }

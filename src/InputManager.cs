@@ -59,15 +59,17 @@ public class InputManager : MonoBehaviourSingleton<InputManager>
 		}
 
 		InputActionManager actionManager = Singleton<InputActionManager>.instance;
+		// All actions of one input go to the layer on top when it came: a popup it opens gets none.
+		InputActionLayer layer = actionManager.inputLayer;
 		foreach (string actionId in actionIds.ToArray())
 		{
 			string plainActionId = controllerId != string.Empty && actionId.EndsWith(controllerId)
 				? actionId.Substring(0, actionId.Length - controllerId.Length)
 				: actionId;
-			actionManager.HandleAction(plainActionId + controllerId, value);
+			actionManager.HandleAction(plainActionId + controllerId, value, layer);
 			if (controllerId != string.Empty)
 			{
-				actionManager.HandleAction(plainActionId, value);
+				actionManager.HandleAction(plainActionId, value, layer);
 			}
 		}
 	}
