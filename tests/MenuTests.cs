@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -99,6 +101,65 @@ public class MenuTests
         Assert.True(world2.unlocked);
         Assert.Equal("UNLOCKED", ((AbstractSinglePlayerGameModeModel)world2.gameModes[0]).progressModel.state.value);
         Assert.Same(world2.gameModes[0], game.setup.gameMode);
+    }
+
+    [Fact]
+    public void AVolumeSetOnTheSettingsScreenIsAppliedAndSavedWithTheUserOnGoingBack()
+    {
+        _StartMenus();
+        var states = new List<string>();
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
+        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").sfxVolume = 0.5f;
+
+        _Press("RightArrow");       // main menu: online
+        _Press("DownArrow", 2);     // shop, help
+        _Press("RightArrow");       // settings
+        _Press("Return");
+        _Press("LeftArrow");        // sound effects, one step down
+        Assert.Equal(0.4f, MonoBehaviourSingleton<AudioManager>.instance.sfxUserVolume, 3);
+        _Press("Escape");
+
+        Assert.Equal(new[] { "SETTINGS", "MAIN_MENU" }, states);
+        // The user's save holds the new volume.
+        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").sfxVolume = 1f;
+        Singleton<SaveDataManager>.instance.LoadUser(MonoBehaviourSingleton<UserManager>.instance.currentUser);
+        Assert.Equal(0.4f, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").sfxVolume, 3);
+    }
+
+    [Fact]
+    public void EscapeInATrialPausesItReturnResumesItAndQuitLeavesForTheLevelSelect()
+    {
+        // The whole start, as the host runs it, up to the main menu; no explanation popups.
+        Fresh.World();
+        var states = new List<string>();
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
+        SceneManager.sceneLoaded += (scene, mode) =>
+        {
+            if (scene.name == "Init")
+            {
+                new GameObject("Init").AddComponent<InitBehaviour>();
+            }
+        };
+        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
+        _Frames(300);
+        _Press("Return");
+        Singleton<ExplanationManager>.instance.explanationsEnabled = false;
+
+        _Press("DownArrow");
+        _Press("Return", 5);        // single player, character, brick pack, trials, first level
+        // Escape pauses once the race is under way.
+        for (int i = 0; i < 30 && Time.timeScale > 0f; i++)
+        {
+            _Press("Escape");
+        }
+        Assert.Equal(0f, Time.timeScale);
+        _Press("Return");           // resume
+        Assert.Equal(1f, Time.timeScale);
+        _Press("Escape");
+        _Press("DownArrow", 2);     // retry, quit
+        _Press("Return");
+
+        Assert.Equal(new[] { "START", "MAIN_MENU", "LOCAL_SINGLE_PLAYER_SELECT", "SINGLE_PLAYER_LEVEL_SELECT", "GAME", "SINGLE_PLAYER_LEVEL_SELECT" }, states);
     }
 
     /// <summary>
