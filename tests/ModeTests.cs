@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Short games of each mode family through their game type controller and the stand-in's frames.
@@ -28,6 +29,18 @@ public class ModeTests
         public TrialGame(GameSetupData setup, AbstractGameMode mode, AbstractSinglePlayerGameModeModel model)
             : base(setup, "P1", mode, model, MonoBehaviourSingleton<UserManager>.instance.currentUser) { }
         public AbstractGameController board { get { return _gameControllers["P1"]; } }
+    }
+
+    /// <summary>Cup flow that lets the test reach the boards of the game being played.</summary>
+    private class Cup : CupMatchFlowController
+    {
+        public Dictionary<string, AbstractGameController> boards = new Dictionary<string, AbstractGameController>();
+        public Cup(CupMatchFlowControllerFactory factory) : base(factory.cupType, factory.targetScore, "MULTIPLAYER_LOCAL") { }
+        public override void SetGameController(AbstractGameController controller)
+        {
+            base.SetGameController(controller);
+            boards[controller.id] = controller;
+        }
     }
 
     private static GameSetupData _Setup(params string[] inputs)
@@ -175,5 +188,66 @@ public class ModeTests
         Assert.Equal(3, bricks.value);
         _Run(game, 30f, () => model.progressModel.state.value == "COMPLETED");
         Assert.Equal("COMPLETED", model.progressModel.state.value);
+    }
+
+    [Fact]
+    public void ACupCountsEachRacesMedalsAndStartsTheNextUntilAPlayerReachesItsCount()
+    {
+        // The game's own start, then a local race cup of two as the mode select hands it to GAME.
+        Fresh.World();
+        SceneManager.sceneLoaded += (scene, loadMode) => { if (scene.name == "Init") new GameObject("Init").AddComponent<InitBehaviour>(); };
+        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
+        Fresh.Frames(300);
+        GameTypeModel local = Singleton<GameTypeAndModeManager>.instance.GetGameTypeModelByType("MULTIPLAYER_LOCAL");
+        GameSetupData setup = _Setup("KEYBOARD", "CONTROLLER_1");
+        setup.gameType = local;
+        setup.gameMode = (GameModeModel)((WorldModel)local.worlds[0]).gameModes[0];
+        setup.gameModes = new List<GameModeModel> { setup.gameMode };
+        var cup = new Cup((CupMatchFlowControllerFactory)Singleton<GameTypeAndModeManager>.instance.GetGameTypeFlowModelById("TINY").factory);
+        setup.gameTypeFlow = cup;
+        var states = new List<string>();
+        Singleton<StateManager>.instance.ChangeState("GAME_MODE_SELECT", new GameModeSelectStateData(new ModeSelectStats(), true, setup));
+        Fresh.Frames(120);
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
+        Singleton<StateManager>.instance.ChangeState("GAME", setup);
+
+        // A race won gives 3 medals and second place 2; TINY is won at 6.
+        Assert.Equal(new[] { "3/6", "2/6" }, _WinCupRace(cup, "KEYBOARD"));
+        Assert.False(cup.finished);
+        Assert.Equal(new[] { "GAME", "RELOAD_LEVEL", "GAME" }, states);
+
+        Assert.Equal(new[] { "6/6", "4/6" }, _WinCupRace(cup, "KEYBOARD"));
+        Assert.True(cup.finished);
+        Assert.Equal(new[] { "GAME", "RELOAD_LEVEL", "GAME" }, states);
+        // Past the winner popup the cup is over: back to the mode select.
+        Stubs.Engine.PressKey("Return");
+        Fresh.Frames(300);
+        Assert.Equal(new[] { "GAME", "RELOAD_LEVEL", "GAME", "GAME_MODE_SELECT" }, states);
+    }
+
+    /// <summary>
+    /// Holds the winner's tower above its target until the cup's results show, returns their
+    /// scores and continues.
+    /// </summary>
+    private static string[] _WinCupRace(Cup cup, string winner)
+    {
+        var scores = new List<string>();
+        for (int i = 0; i < 3600 && scores.Count == 0; i++)
+        {
+            AbstractGameController board;
+            if (cup.boards.TryGetValue(winner, out board))
+            {
+                board.gameModel.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = board.gameModel.GetDataModel<DataModelFloat>("TARGET_HEIGHT").value + 1;
+            }
+            Fresh.Frames(1);
+            foreach (TMPro.TextMeshProUGUI text in GameObject.Find("Popup UI").GetComponentsInChildren<TMPro.TextMeshProUGUI>())
+            {
+                if (text.name == "Score") scores.Add(text.text);
+            }
+        }
+        Fresh.Frames(120);
+        Stubs.Engine.PressKey("Return");
+        Fresh.Frames(300);
+        return scores.ToArray();
     }
 }
