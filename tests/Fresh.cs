@@ -3,12 +3,14 @@ using System.Reflection;
 
 /// <summary>
 /// Gives a test a fresh world: the engine's objects, the network stand-ins' state and every plain
-/// manager singleton of the game go, as in a new run.
+/// manager singleton of the game go, as in a first run.
 /// </summary>
 public static class Fresh
 {
 	public static void World()
 	{
+		// No save from an earlier test: each starts as a first run does.
+		System.IO.File.Delete("game.playerprefs.json");
 		Stubs.Engine.Reset();
 		Stubs.NetReset.Reset();
 		// BrickHelper builds the brick prefabs (engine objects) once per run: they go with the world.
