@@ -172,6 +172,10 @@ public class SinglePlayerPuzzleGameMode : AbstractSinglePlayerGameMode
 	{
 		_gameModeEnded = true;
 		bool failed = _healthModel.value == 0 || _bricksZappedModel.value > 0;
+		if (failed)
+		{
+			_OnGameEndRequest(gameController.id);
+		}
 		_OnGameModeEndRequest(new string[] { failed ? "NONE" : gameController.id });
 	}
 

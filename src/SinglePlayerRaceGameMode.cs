@@ -65,6 +65,7 @@ public class SinglePlayerRaceGameMode : AbstractSinglePlayerGameMode
 	private void _HandleFail()
 	{
 		_gameModeEnded = true;
+		_OnGameEndRequest(_gameControllers[0].id);
 		_OnGameModeEndRequest(new string[] { "NONE" });
 	}
 }

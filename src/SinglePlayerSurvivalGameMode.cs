@@ -126,6 +126,7 @@ public class SinglePlayerSurvivalGameMode : AbstractSinglePlayerGameMode
 	protected override void _HandleGameModeEndConditionSuccess(AbstractCondition condition)
 	{
 		_gameModeEnded = true;
+		_OnGameEndRequest(_gameControllers[0].id);
 		_OnGameModeEndRequest(new string[] { "NONE" });
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Short games of each mode family through their game type controller and the stand-in's frames.
@@ -175,5 +176,89 @@ public class ModeTests
         Assert.Equal(3, bricks.value);
         _Run(game, 30f, () => model.progressModel.state.value == "COMPLETED");
         Assert.Equal("COMPLETED", model.progressModel.state.value);
+    }
+
+    /// <summary>
+    /// Rides in a trial mode's states, as its state controllers do, to hand the test the player's
+    /// board and the mode's state. The newest game's spy is <c>last</c>.
+    /// </summary>
+    private class BoardSpy : AbstractGameModeController
+    {
+        public static BoardSpy last;
+        public BoardSpy() { last = this; }
+        public AbstractGameController player { get { return _gameControllers[0]; } }
+        public string modeState { get { return _stateFlowController.stateMachine.state; } }
+    }
+
+    /// <summary>
+    /// The game's own start with no saved progress, then the keys into the first trial level (a
+    /// race) past its two explanations, until it plays. Returns the states entered.
+    /// </summary>
+    private static List<string> _PlayFirstTrial()
+    {
+        Fresh.World();
+        PlayerPrefs.DeleteKey(Steamworks.SteamUser.GetSteamID().ToString());
+        var states = new List<string>();
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
+        SceneManager.sceneLoaded += (scene, mode) => {
+            if (scene.name == "Init") {
+                new GameObject("Init").AddComponent<InitBehaviour>();
+            }
+        };
+        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
+        Fresh.Frames(300);
+        Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<GameModeModel>("SR_03").gameModeFactory.preInit += mode => mode.AddStateController("SPY", new BoardSpy());
+
+        // start, main menu: single player, character, brick pack, trials, the first level
+        _Keys("Return", "DownArrow", "Return", "Return", "Return", "Return", "Return");
+        _Keys("Return", "Return");
+        for (int i = 0; i < 1200 && BoardSpy.last.modeState != "PLAY"; i++) {
+            Fresh.Frames(1);
+        }
+        Assert.Equal("PLAY", BoardSpy.last.modeState);
+        return states;
+    }
+
+    /// <summary>Presses each key for one frame, then lets two seconds of frames pass.</summary>
+    private static void _Keys(params string[] keys)
+    {
+        foreach (string key in keys) {
+            Stubs.Engine.PressKey(key);
+            Fresh.Frames(120);
+        }
+    }
+
+    [Fact]
+    public void AWonTrialIsSavedWithTheUserAndItsMedalShownOnTheLevelSelect()
+    {
+        List<string> states = _PlayFirstTrial();
+        var level = Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<AbstractSinglePlayerGameModeModel>("SR_03");
+        GameModel board = BoardSpy.last.player.gameModel;
+        board.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = board.GetDataModel<DataModelFloat>("TARGET_HEIGHT").value + 1;
+        Fresh.Frames(60 * 30);              // the countdown, the roof, the bask, the end popup
+        _Keys("DownArrow", "DownArrow", "Return");  // next, retry: quit
+        Fresh.Frames(300);                  // the level select's medal animation
+
+        Assert.Equal("SINGLE_PLAYER_LEVEL_SELECT", states[states.Count - 1]);
+        Assert.Equal("COMPLETED", level.progressModel.seenState);
+        Assert.Equal("1/" + Singleton<GameTypeAndModeManager>.instance.GetNumMedals(), WBTools.FindChildByName(GameObject.Find("UI Root/Container"), "MedalsText").GetComponent<TMPro.TextMeshProUGUI>().text);
+        // Kept with the user: a load brings the completed level back.
+        level.progressModel.state.value = "UNLOCKED";
+        Singleton<SaveDataManager>.instance.LoadUser(MonoBehaviourSingleton<UserManager>.instance.currentUser);
+        Assert.Equal("COMPLETED", level.progressModel.state.value);
+    }
+
+    [Fact]
+    public void ALostTrialsRetryReloadsTheLevelStraightIntoPlay()
+    {
+        List<string> states = _PlayFirstTrial();
+        BoardSpy.last.player.DisableBrickSpawning();
+        Fresh.Frames(60 * 110);             // the time runs out, the enemy's bask, the end popup
+        _Keys("Return");                    // retry (no next: the level is not completed)
+        Fresh.Frames(300);
+
+        Assert.Equal(new[] { "GAME", "RELOAD_LEVEL", "GAME" }, states.GetRange(states.Count - 3, 3));
+        Assert.Equal("PLAY", BoardSpy.last.modeState);
+        Assert.Equal("UNLOCKED", Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<AbstractSinglePlayerGameModeModel>("SR_03").progressModel.state.value);
     }
 }
