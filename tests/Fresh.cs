@@ -26,6 +26,23 @@ public static class Fresh
 		}
 	}
 
+	/// <summary>
+	/// The game's own start as the host runs it: the first scene's preloader loads the Init scene,
+	/// whose object runs the start-up commands; five seconds of frames reach START.
+	/// </summary>
+	public static void Start()
+	{
+		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
+		{
+			if (scene.name == "Init")
+			{
+				new UnityEngine.GameObject("Init").AddComponent<InitBehaviour>();
+			}
+		};
+		new UnityEngine.GameObject("Preloader").AddComponent<PreloaderBehaviour>();
+		Frames(300);
+	}
+
 	public static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++)

@@ -133,15 +133,7 @@ public class MenuTests
         Fresh.World();
         var states = new List<string>();
         Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name == "Init")
-            {
-                new GameObject("Init").AddComponent<InitBehaviour>();
-            }
-        };
-        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
-        _Frames(300);
+        Fresh.Start();
         _Press("Return");
         Singleton<ExplanationManager>.instance.explanationsEnabled = false;
 

@@ -195,9 +195,7 @@ public class ModeTests
     {
         // The game's own start, then a local race cup of two as the mode select hands it to GAME.
         Fresh.World();
-        SceneManager.sceneLoaded += (scene, loadMode) => { if (scene.name == "Init") new GameObject("Init").AddComponent<InitBehaviour>(); };
-        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
-        Fresh.Frames(300);
+        Fresh.Start();
         GameTypeModel local = Singleton<GameTypeAndModeManager>.instance.GetGameTypeModelByType("MULTIPLAYER_LOCAL");
         GameSetupData setup = _Setup("KEYBOARD", "CONTROLLER_1");
         setup.gameType = local;
@@ -273,13 +271,7 @@ public class ModeTests
         PlayerPrefs.DeleteKey(Steamworks.SteamUser.GetSteamID().ToString());
         var states = new List<string>();
         Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
-        SceneManager.sceneLoaded += (scene, mode) => {
-            if (scene.name == "Init") {
-                new GameObject("Init").AddComponent<InitBehaviour>();
-            }
-        };
-        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
-        Fresh.Frames(300);
+        Fresh.Start();
         Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<GameModeModel>("SR_03").gameModeFactory.preInit += mode => mode.AddStateController("SPY", new BoardSpy());
 
         // start, main menu: single player, character, brick pack, trials, the first level

@@ -21,27 +21,13 @@ public class OnlineTests
         return UserManager.instance.currentUser;
     }
 
-    /// <summary>The game's own start, from the first scene's preloader to the START state.</summary>
-    private static void _Start()
-    {
-        SceneManager.sceneLoaded += (scene, mode) =>
-        {
-            if (scene.name == "Init")
-            {
-                new GameObject("Init").AddComponent<InitBehaviour>();
-            }
-        };
-        new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
-        Fresh.Frames(300);
-    }
-
     [Fact]
     public void AnEndlessRunsScoreIsUploadedWithKeepBestAndTheLeaderboardScreenListsIt()
     {
         Fresh.World();
         string state = null;
         Singleton<StateManager>.instance.stateChanged += (next, previous, data) => state = next;
-        _Start();
+        Fresh.Start();
         IUser user = MonoBehaviourSingleton<UserManager>.instance.currentUser;
         string weekly = Singleton<LeaderboardId>.instance.ENDLESS_RACE_WEEKLY;
 
@@ -103,7 +89,7 @@ public class OnlineTests
             states.Add(state);
             setup = data as GameSetupData ?? setup;
         };
-        _Start();
+        Fresh.Start();
         // start, main menu: online, character, brick pack, cup
         foreach (string key in new[] { "Return", "RightArrow", "Return", "Return", "Return", "Return" })
         {

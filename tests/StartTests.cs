@@ -14,16 +14,7 @@ public class StartTests
 		Fresh.World();
 		var states = new List<string>();
 		Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
-		SceneManager.sceneLoaded += (scene, mode) =>
-		{
-			if (scene.name == "Init")
-			{
-				new GameObject("Init").AddComponent<InitBehaviour>();
-			}
-		};
-		new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
-
-		Fresh.Frames(300);
+		Fresh.Start();
 		Assert.Equal(new[] { "START" }, states);
 
 		Stubs.Engine.PressKey("Return");
