@@ -562,9 +562,13 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 		}
 	}
 
+	/// <summary>
+	/// The board's time now: a state request is stamped with it, and the host then asks every
+	/// board its state at that time.
+	/// </summary>
 	public float GetCurrentStateTimestamp()
 	{
-		return _stateTimeline.Count > 0 ? _stateTimeline[_stateTimeline.Count - 1].Key : 0f;
+		return currentTimestamp;
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -29,6 +30,30 @@ public abstract class AbstractMultiPlayerGameMode : AbstractGameMode
 		AddStateController("EXPLANATION", new GameModeExplanationController(_explanationId, _showControls, "COUNTDOWN", skipExplanation));
 		AddStateController("PLAY", new MultiPlayerGameModePlayController(_highestTowerModel, _lowestTowerModel, _dropSpeedController)); 
 		AddStateController("END", new MultiPlayerGameModeEndController(_highestTowerModel, _lowestTowerModel)); 
+	}
+
+	/// <summary>
+	/// Online the host ends boards and the mode here, from every board's state at one time: a board
+	/// that asked to finish ends, those that asked to win win.
+	/// </summary>
+	protected override void _HandleGameStates(Dictionary<AbstractGameController, string> gameStates)
+	{
+		List<string> winners = new List<string>();
+		foreach (KeyValuePair<AbstractGameController, string> gameState in gameStates)
+		{
+			if (gameState.Value == "FINISH_REQUESTED")
+			{
+				_OnGameEnd(gameState.Key.id);
+			}
+			else if (gameState.Value == "WIN_REQUESTED")
+			{
+				winners.Add(gameState.Key.id);
+			}
+		}
+		if (winners.Count > 0)
+		{
+			_OnGameModeEnd(winners.ToArray());
+		}
 	}
 
 	protected override void _FillGameModel(GameModel gameModel, AbstractGameController gameController)

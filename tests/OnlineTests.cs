@@ -35,6 +35,21 @@ public class OnlineTests
         Fresh.Frames(300);
     }
 
+    /// <summary>A second player joins on the host with its own input (its choices set as its lobby would).</summary>
+    private static NetPlayer _AddSecondPlayer(GameSetupData setup, NetManager net)
+    {
+        setup.inputs = new[] { setup.inputs[0], "CONTROLLER_1" };
+        ClientScene.AddPlayer(net.networkClient.connection, 1);
+        Fresh.Frames(2);
+        NetPlayer joined = NetPlayer.players[1];
+        joined.id = "CONTROLLER_1";
+        joined.wizardId = 1;
+        joined.brickPackId = "_DEFAULT_PACK";
+        joined.eloScore = NetPlayer.players[0].eloScore;
+        joined.status = NetPlayer.ReadyStatus.Waiting;
+        return joined;
+    }
+
     [Fact]
     public void AnEndlessRunsScoreIsUploadedWithKeepBestAndTheLeaderboardScreenListsIt()
     {
@@ -125,14 +140,7 @@ public class OnlineTests
 
         // A second player joins on the host with its own input (its choices set as its lobby would):
         // a 60s countdown starts, the lobby locks at 3s and then the game starts.
-        setup.inputs = new[] { setup.inputs[0], "CONTROLLER_1" };
-        ClientScene.AddPlayer(net.networkClient.connection, 1);
-        Fresh.Frames(2);
-        NetPlayer joined = NetPlayer.players[1];
-        joined.id = "CONTROLLER_1";
-        joined.wizardId = 1;
-        joined.brickPackId = "_DEFAULT_PACK";
-        joined.status = NetPlayer.ReadyStatus.Waiting;
+        _AddSecondPlayer(setup, net);
         var bricks = new Dictionary<string, GameObject>();
         var spawnHeights = new Dictionary<string, float>();
         foreach (NetPlayer player in NetPlayer.players)
@@ -161,5 +169,52 @@ public class OnlineTests
             Assert.Equal("GameWorld " + id, bricks[id].transform.parent.parent.name);
             Assert.True(bricks[id].transform.position.y < spawnHeights[id]);
         }
+    }
+
+    [Fact]
+    public void AnOnlineQuickMatchEndsWithItsResultEloAndExperienceAndGoesBackToTheLobby()
+    {
+        Fresh.World();
+        // The user's saves start empty; the quick match then draws a survival game.
+        PlayerPrefs.DeleteKey(SteamUser.GetSteamID().ToString());
+        Random.InitState(1);
+        var states = new List<string>();
+        GameSetupData setup = null;
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
+        {
+            states.Add(state);
+            setup = data as GameSetupData ?? setup;
+        };
+        _Start();
+        // start, main menu: online, character, brick pack, quick match
+        foreach (string key in new[] { "Return", "RightArrow", "Return", "Return", "Return", "DownArrow", "Return" })
+        {
+            Stubs.Engine.PressKey(key);
+            Fresh.Frames(90);
+        }
+        Assert.Equal("SURVIVAL_EASY", setup.gameMode.id);
+        NetManager net = MonoBehaviourSingleton<NetManager>.instance;
+        NetPlayer host = NetPlayer.players[0];
+        NetPlayer joined = _AddSecondPlayer(setup, net);
+        Fresh.Frames(60 * 61 + 60 * 8);
+        Assert.Equal("GAME", states[states.Count - 1]);
+
+        // The keyboard player pushes its bricks off its base and loses its lives: the other board
+        // wins. The host's states at that time end both, and the end shows the result.
+        for (int i = 0; i < 60 * 8; i++)
+        {
+            Stubs.Engine.PressKey(i % 2 == 0 ? "LeftArrow" : "DownArrow");
+            Fresh.Frames(1);
+        }
+        Fresh.Frames(60 * 8);
+        Assert.Equal(1000000 - 12, host.eloScore);
+        Assert.Equal(1000000 + 12, joined.eloScore);
+        Assert.Equal(100, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").experience);
+
+        // Closing the result goes back to the lobby, which sends idle players (the second one made
+        // no move) on to the main menu.
+        Stubs.Engine.PressKey("Return");
+        Fresh.Frames(60 * 3);
+        Assert.Equal(new[] { "GAME", "ONLINE_LOBBY", "MAIN_MENU" }, states.GetRange(states.Count - 3, 3));
     }
 }

@@ -7,7 +7,8 @@ namespace UnityEngine.Networking
 	/// <summary>
 	/// Once a frame (after LateUpdate): delivers what the server's and clients' transport hosts and
 	/// the local pairs received since the last frame, calls changed [SyncVar] hooks and passes
-	/// discovery broadcasts on. What a handler sends goes out on the next frame.
+	/// discovery broadcasts on. What a handler sends over the transport goes out on the next frame;
+	/// what it sends between the host's server and its local client arrives in this frame.
 	/// </summary>
 	internal static class NetworkLoop
 	{
@@ -24,6 +25,9 @@ namespace UnityEngine.Networking
 			public Kind kind;
 			public byte[] data;
 		}
+
+		/// <summary>Local deliveries per frame at most, so handlers that keep answering each other can't hold the frame.</summary>
+		private const int _MAX_LOCAL_PER_FRAME = 1000;
 
 		private static readonly Queue<Delivery> _local = new Queue<Delivery>();
 
@@ -159,7 +163,7 @@ namespace UnityEngine.Networking
 
 		private static void _PumpLocal()
 		{
-			for (int count = _local.Count; count > 0 && _local.Count > 0; count--)
+			for (int count = _MAX_LOCAL_PER_FRAME; count > 0 && _local.Count > 0; count--)
 			{
 				Delivery delivery = _local.Dequeue();
 				NetworkConnection target = delivery.target;
