@@ -217,4 +217,37 @@ public class OnlineTests
         Fresh.Frames(60 * 3);
         Assert.Equal(new[] { "GAME", "ONLINE_LOBBY", "MAIN_MENU" }, states.GetRange(states.Count - 3, 3));
     }
+
+    [Fact]
+    public void AnAcceptedInviteGoesThroughTheInviteeLobbyToTheInvitedLobbyAndBackWhenItIsGone()
+    {
+        Fresh.World();
+        var states = new List<string>();
+        GameSetupData setup = null;
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
+        {
+            states.Add(state);
+            setup = data as GameSetupData ?? setup;
+        };
+        _Start();
+        Stubs.Engine.PressKey("Return");
+        Fresh.Frames(90);
+
+        // What SteamInviteManager does with a "+connect_lobby" launch argument once the main menu
+        // is up (a test process has none): the invited lobby is not in this process.
+        Singleton<StateManager>.instance.ChangeState("ACCEPT_ONLINE_INVITE", MonoBehaviourSingleton<SteamInviteManager>.instance.currentLobbyId);
+        Fresh.Frames(90);
+        Assert.Equal(GameSetupData.InviteMode.INVITEE, setup.inviteMode);
+
+        // character, brick pack, accept: the lobby asks Steam for the invited lobby, which is gone,
+        // so it shows why and goes back to the main menu without hosting.
+        foreach (string key in new[] { "Return", "Return", "Return" })
+        {
+            Stubs.Engine.PressKey(key);
+            Fresh.Frames(90);
+        }
+        Fresh.Frames(60 * 2);
+        Assert.Equal(new[] { "START", "MAIN_MENU", "ACCEPT_ONLINE_INVITE", "ONLINE_PLAYER_SELECT", "ONLINE_LOBBY", "MAIN_MENU" }, states);
+        Assert.False(NetworkServer.active);
+    }
 }
