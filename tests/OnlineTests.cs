@@ -175,8 +175,7 @@ public class OnlineTests
     public void AnOnlineQuickMatchEndsWithItsResultEloAndExperienceAndGoesBackToTheLobby()
     {
         Fresh.World();
-        // The user's saves start empty; the quick match then draws a survival game.
-        PlayerPrefs.DeleteKey(SteamUser.GetSteamID().ToString());
+        // The quick match then draws a survival game.
         Random.InitState(1);
         var states = new List<string>();
         GameSetupData setup = null;
