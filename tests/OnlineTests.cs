@@ -198,17 +198,19 @@ public class OnlineTests
         Fresh.Frames(60 * 61 + 60 * 8);
         Assert.Equal("GAME", states[states.Count - 1]);
 
-        // The keyboard player pushes its bricks off its base and loses its lives: the other board
-        // wins. The host's states at that time end both, and the end shows the result.
+        // The keyboard player drops its bricks fast and pushes them off its base: it loses its lives,
+        // or (the bricks are random) uses them all and holds through the countdown. The host's states
+        // at that time end both boards, the winner's Elo goes up as the loser's goes down, and the
+        // result shows the user's experience for its place.
         for (int i = 0; i < 60 * 8; i++)
         {
             Stubs.Engine.PressKey(i % 2 == 0 ? "LeftArrow" : "DownArrow");
             Fresh.Frames(1);
         }
-        Fresh.Frames(60 * 8);
-        Assert.Equal(1000000 - 12, host.eloScore);
-        Assert.Equal(1000000 + 12, joined.eloScore);
-        Assert.Equal(100, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").experience);
+        Fresh.Frames(60 * 12);
+        bool hostWon = host.eloScore > joined.eloScore;
+        Assert.Equal(new[] { 1000000 - 12, 1000000 + 12 }, hostWon ? new[] { joined.eloScore, host.eloScore } : new[] { host.eloScore, joined.eloScore });
+        Assert.Equal(hostWon ? 600 : 100, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").experience);
 
         // Closing the result goes back to the lobby, which sends idle players (the second one made
         // no move) on to the main menu.
