@@ -21,6 +21,21 @@ public class OnlineTests
         return UserManager.instance.currentUser;
     }
 
+    /// <summary>A second player joins on the host with its own input (its choices set as its lobby would).</summary>
+    private static NetPlayer _AddSecondPlayer(GameSetupData setup, NetManager net)
+    {
+        setup.inputs = new[] { setup.inputs[0], "CONTROLLER_1" };
+        ClientScene.AddPlayer(net.networkClient.connection, 1);
+        Fresh.Frames(2);
+        NetPlayer joined = NetPlayer.players[1];
+        joined.id = "CONTROLLER_1";
+        joined.wizardId = 1;
+        joined.brickPackId = "_DEFAULT_PACK";
+        joined.eloScore = NetPlayer.players[0].eloScore;
+        joined.status = NetPlayer.ReadyStatus.Waiting;
+        return joined;
+    }
+
     [Fact]
     public void AnEndlessRunsScoreIsUploadedWithKeepBestAndTheLeaderboardScreenListsIt()
     {
@@ -111,14 +126,7 @@ public class OnlineTests
 
         // A second player joins on the host with its own input (its choices set as its lobby would):
         // a 60s countdown starts, the lobby locks at 3s and then the game starts.
-        setup.inputs = new[] { setup.inputs[0], "CONTROLLER_1" };
-        ClientScene.AddPlayer(net.networkClient.connection, 1);
-        Fresh.Frames(2);
-        NetPlayer joined = NetPlayer.players[1];
-        joined.id = "CONTROLLER_1";
-        joined.wizardId = 1;
-        joined.brickPackId = "_DEFAULT_PACK";
-        joined.status = NetPlayer.ReadyStatus.Waiting;
+        _AddSecondPlayer(setup, net);
         var bricks = new Dictionary<string, GameObject>();
         var spawnHeights = new Dictionary<string, float>();
         foreach (NetPlayer player in NetPlayer.players)
@@ -147,5 +155,86 @@ public class OnlineTests
             Assert.Equal("GameWorld " + id, bricks[id].transform.parent.parent.name);
             Assert.True(bricks[id].transform.position.y < spawnHeights[id]);
         }
+    }
+
+    [Fact]
+    public void AnOnlineQuickMatchEndsWithItsResultEloAndExperienceAndGoesBackToTheLobby()
+    {
+        Fresh.World();
+        // The quick match then draws a survival game.
+        Random.InitState(1);
+        var states = new List<string>();
+        GameSetupData setup = null;
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
+        {
+            states.Add(state);
+            setup = data as GameSetupData ?? setup;
+        };
+        Fresh.Start();
+        // start, main menu: online, character, brick pack, quick match
+        foreach (string key in new[] { "Return", "RightArrow", "Return", "Return", "Return", "DownArrow", "Return" })
+        {
+            Stubs.Engine.PressKey(key);
+            Fresh.Frames(90);
+        }
+        Assert.Equal("SURVIVAL_EASY", setup.gameMode.id);
+        NetManager net = MonoBehaviourSingleton<NetManager>.instance;
+        NetPlayer host = NetPlayer.players[0];
+        NetPlayer joined = _AddSecondPlayer(setup, net);
+        Fresh.Frames(60 * 61 + 60 * 8);
+        Assert.Equal("GAME", states[states.Count - 1]);
+
+        // The keyboard player drops its bricks fast and pushes them off its base: it loses its lives,
+        // or (the bricks are random) uses them all and holds through the countdown. The host's states
+        // at that time end both boards, the winner's Elo goes up as the loser's goes down, and the
+        // result shows the user's experience for its place.
+        for (int i = 0; i < 60 * 8; i++)
+        {
+            Stubs.Engine.PressKey(i % 2 == 0 ? "LeftArrow" : "DownArrow");
+            Fresh.Frames(1);
+        }
+        Fresh.Frames(60 * 12);
+        bool hostWon = host.eloScore > joined.eloScore;
+        Assert.Equal(new[] { 1000000 - 12, 1000000 + 12 }, hostWon ? new[] { joined.eloScore, host.eloScore } : new[] { host.eloScore, joined.eloScore });
+        Assert.Equal(hostWon ? 600 : 100, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").experience);
+
+        // Closing the result goes back to the lobby, which sends idle players (the second one made
+        // no move) on to the main menu.
+        Stubs.Engine.PressKey("Return");
+        Fresh.Frames(60 * 3);
+        Assert.Equal(new[] { "GAME", "ONLINE_LOBBY", "MAIN_MENU" }, states.GetRange(states.Count - 3, 3));
+    }
+
+    [Fact]
+    public void AnAcceptedInviteGoesThroughTheInviteeLobbyToTheInvitedLobbyAndBackWhenItIsGone()
+    {
+        Fresh.World();
+        var states = new List<string>();
+        GameSetupData setup = null;
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
+        {
+            states.Add(state);
+            setup = data as GameSetupData ?? setup;
+        };
+        Fresh.Start();
+        Stubs.Engine.PressKey("Return");
+        Fresh.Frames(90);
+
+        // What SteamInviteManager does with a "+connect_lobby" launch argument once the main menu
+        // is up (a test process has none): the invited lobby is not in this process.
+        Singleton<StateManager>.instance.ChangeState("ACCEPT_ONLINE_INVITE", MonoBehaviourSingleton<SteamInviteManager>.instance.currentLobbyId);
+        Fresh.Frames(90);
+        Assert.Equal(GameSetupData.InviteMode.INVITEE, setup.inviteMode);
+
+        // character, brick pack, accept: the lobby asks Steam for the invited lobby, which is gone,
+        // so it shows why and goes back to the main menu without hosting.
+        foreach (string key in new[] { "Return", "Return", "Return" })
+        {
+            Stubs.Engine.PressKey(key);
+            Fresh.Frames(90);
+        }
+        Fresh.Frames(60 * 2);
+        Assert.Equal(new[] { "START", "MAIN_MENU", "ACCEPT_ONLINE_INVITE", "ONLINE_PLAYER_SELECT", "ONLINE_LOBBY", "MAIN_MENU" }, states);
+        Assert.False(NetworkServer.active);
     }
 }
