@@ -65,6 +65,44 @@ public class MenuTests
     }
 
     [Fact]
+    public void APadUnpluggedInPlayerSelectFreesItsSeatAndInAGamePausesItUntilItsPopupIsClosed()
+    {
+        Fresh.World();
+        var states = new List<string>();
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
+        Fresh.Start();
+        _Press("Return");
+        Singleton<ExplanationManager>.instance.explanationsEnabled = false;
+        InControl.InputDevice pad = new InControl.InputDevice("XInput Controller");
+        InControl.InputManager.AttachDevice(pad);
+        _Frames(90);
+
+        _Press("Return");       // main menu: local battle
+        _PressPad(pad, 3);      // pad: join, character, brick pack
+        _Press("Return", 3);    // keyboard: join, character, brick pack
+        // Unplugged, the pad's seat is freed: the keyboard alone can't start.
+        InControl.InputManager.DetachDevice(pad);
+        _Frames(90);
+        _Press("Return");
+        Assert.Equal("PLAYER_SELECT", states[states.Count - 1]);
+
+        InControl.InputManager.AttachDevice(pad);
+        _Frames(90);
+        _PressPad(pad, 3);
+        _Press("Return", 4);    // keyboard: join, character, brick pack, start
+        _PressPad(pad, 3);      // world, difficulty, cup
+        Assert.Equal("GAME", states[states.Count - 1]);
+        _Frames(600);           // the countdown
+
+        // Unplugged in the race: the game waits, paused, behind a popup; closing it resumes.
+        InControl.InputManager.DetachDevice(pad);
+        _Frames(120);
+        Assert.Equal(0f, Time.timeScale);
+        _Press("Return");
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
     public void ALockedWorldOpensWhenTheMedalCountReachesItsCost()
     {
         GameArrival game = _StartMenus();
