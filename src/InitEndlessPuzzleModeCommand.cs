@@ -25,7 +25,7 @@ public class InitEndlessPuzzleModeCommand : AbstractCommand {
 
             WorldModel singlePlayerLeaderboardPuzzleWorldModel = new WorldModel("PUZZLE", "LBP", "Puzzle Leaderboard World", new List<SelectModel>() {
                 new SinglePlayerLeaderboardGameModeModel("LB_P", "Level 01", puzzleEasyGameModeFactory,
-                    new BackgroundsFactory(typeof(DesertBackgroundEndlessSun), typeof(DesertEndlessBackground), typeof(DesertDistortionBackground), typeof(DesertForeground)))
+                    new BackgroundsFactory(typeof(DesertBackgroundEndlessSun), typeof(DesertEndlessBackground), typeof(DesertMultiplayerLaserBackground), typeof(DesertDistortionBackground), typeof(DesertForeground)))
             });
             _singlePlayerLeaderboardWorlds.Add(singlePlayerLeaderboardPuzzleWorldModel);
         }

@@ -161,6 +161,30 @@ public class ModeTests
     }
 
     [Fact]
+    public void AnEndlessPuzzleLevelsUpOnceItsBricksAreUsed()
+    {
+        var worlds = new List<SelectModel>();
+        new InitEndlessPuzzleModeCommand(worlds).Execute();
+        var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
+        AbstractGameMode mode = _CreateMode(model.gameModeFactory, model.menuBackgroundFactory);
+        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
+        var game = new LeaderboardGame(_Setup("P1"), mode, model);
+        game.Init();
+        game.StartGame();
+        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        GameModel board = game.board.gameModel;
+        // A level of two bricks: the second brick placed below the laser levels up.
+        board.GetDataModel<DataModelInt>("TARGET_BRICKS").value = 2;
+        DataModelString spell = board.GetDataModel<DataModelString>("SPELL");
+        _Run(game, 30f, () => spell.value != null);
+
+        // The laser rises 4 and the invisible picker hands out UNDO.
+        Assert.Equal(10.2f, board.GetDataModel<DataModelFloat>("TARGET_HEIGHT").value, 3);
+        Assert.Equal(10.2f, ((MaximumHeightGamePlayRule)game.board.gamePlayRule).maxY, 3);
+        Assert.Equal("UNDO", spell.value);
+    }
+
+    [Fact]
     public void APuzzleTrialIsWonWhenItsBricksStandStillBelowTheLaser()
     {
         // The first puzzle level of the trials, with a target a tower left to fall straight down
