@@ -185,6 +185,26 @@ public class ModeTests
     }
 
     [Fact]
+    public void AnEndlessSurvivalTowerGrowingThroughASpellLineCollectsItsSpell()
+    {
+        var worlds = new List<SelectModel>();
+        new InitEndlessSurvivalModeCommand(worlds).Execute();
+        var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
+        AbstractGameMode mode = _CreateMode(model.gameModeFactory, model.menuBackgroundFactory);
+        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
+        var game = new LeaderboardGame(_Setup("P1"), mode, model);
+        game.Init();
+        game.StartGame();
+        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        // The falling bricks pass through the first line; the tower reaching it collects it.
+        DataModelString spell = game.board.gameModel.GetDataModel<DataModelString>("SPELL");
+        _Run(game, 60f, () => spell.value != null);
+
+        Assert.Contains(spell.value, new[] { "IVY", "MINIBASE", "PETRIFY" });
+        Assert.True(game.board.gameModel.GetDataModel<DataModelFloat>("TOWER_HEIGHT").value > 18f);
+    }
+
+    [Fact]
     public void APuzzleTrialIsWonWhenItsBricksStandStillBelowTheLaser()
     {
         // The first puzzle level of the trials, with a target a tower left to fall straight down

@@ -71,29 +71,30 @@ namespace UnityEngine
 			return (Object)Activator.CreateInstance(type, true);
 		}
 
-		static List<(Regex pattern, string child, Vector2 offset, Vector2 size)> _shapes;
+		static List<(Regex pattern, string child, Vector2 offset, Vector2 size, bool trigger)> _shapes;
 
-		/// <summary>Adds the boxes Resources/PrefabShapes.txt gives the path (lines "pattern: child offsetX,offsetY sizeX,sizeY")
-		/// to the named child of the prefab; the lines of the first pattern that matches all count.</summary>
+		/// <summary>Adds the boxes Resources/PrefabShapes.txt gives the path (lines "pattern: child offsetX,offsetY sizeX,sizeY",
+		/// a trailing "trigger" for a trigger box) to the named child of the prefab ("." the prefab itself); the lines of the first pattern that matches all count.</summary>
 		static GameObject _Shaped(GameObject prefab, string path)
 		{
 			if (_shapes == null)
 			{
-				_shapes = new List<(Regex, string, Vector2, Vector2)>();
+				_shapes = new List<(Regex, string, Vector2, Vector2, bool)>();
 				foreach (var (pattern, rest) in _Table("PrefabShapes.txt"))
 				{
 					var f = rest.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
 					Func<int, float> n = i => float.Parse(f[i], System.Globalization.CultureInfo.InvariantCulture);
-					_shapes.Add((pattern, f[0], new Vector2(n(1), n(2)), new Vector2(n(3), n(4))));
+					_shapes.Add((pattern, f[0], new Vector2(n(1), n(2)), new Vector2(n(3), n(4)), f.Length > 5 && f[5] == "trigger"));
 				}
 			}
 			var match = _shapes.FirstOrDefault(s => s.pattern.IsMatch(path)).pattern?.ToString();
-			foreach (var (pattern, child, offset, size) in _shapes)
+			foreach (var (pattern, child, offset, size, trigger) in _shapes)
 			{
 				if (pattern.ToString() != match) continue;
-				var box = prefab.transform._Find(new[] { child }, 0, true)._gameObject.AddComponent<BoxCollider2D>();
+				var box = (child == "." ? prefab.transform : prefab.transform._Find(new[] { child }, 0, true))._gameObject.AddComponent<BoxCollider2D>();
 				box.offset = offset;
 				box.size = size;
+				box.isTrigger = trigger;
 			}
 			return prefab;
 		}
