@@ -133,12 +133,10 @@ public class MagicTests
         board.Inject(probe);
         _Run(game, 10 * 60, () => probe.tower.GetLastBrick() != null);
 
-        // The tower reaches the spell line (the line's prefab collider is a trigger): the line is
-        // collected and its spell goes to the player, who casts it.
+        // The tower reaches the spell line (moved down onto it): the line is collected and its spell goes to the player, who casts it.
         Bounds brickBounds = probe.tower.GetLastBrick().colliders[0].bounds;
         foreach (BoxCollider2D line in probe.container.GetComponentsInChildren<BoxCollider2D>())
         {
-            line.isTrigger = true;
             line.transform.position += new Vector3(0f, brickBounds.max.y - 0.25f - line.bounds.center.y);
         }
         DataModelString spell = board.gameModel.GetDataModel<DataModelString>("SPELL");
