@@ -132,18 +132,30 @@ public class ModeTests
         Assert.Equal(new[] { "P2" }, winners);
     }
 
+    /// <summary>
+    /// The leaderboard world the init command builds, its one endless mode played by one board
+    /// until the mode is in PLAY.
+    /// </summary>
+    private static LeaderboardGame _PlayEndless(System.Func<List<SelectModel>, AbstractCommand> init, out AbstractGameMode mode)
+    {
+        var worlds = new List<SelectModel>();
+        init(worlds).Execute();
+        var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
+        AbstractGameMode created = _CreateMode(model.gameModeFactory, model.menuBackgroundFactory);
+        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
+        var game = new LeaderboardGame(_Setup("P1"), created, model);
+        game.Init();
+        game.StartGame();
+        _Run(game, 20f, () => created.stateMachine.state == "PLAY");
+        mode = created;
+        return game;
+    }
+
     [Fact]
     public void AnEndlessRaceScoreIsRegisteredOnItsLeaderboardGroup()
     {
-        var worlds = new List<SelectModel>();
-        new InitEndlessRaceModeCommand(worlds).Execute();
-        var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
-        AbstractGameMode mode = _CreateMode(model.gameModeFactory, model.menuBackgroundFactory);
-        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
-        var game = new LeaderboardGame(_Setup("P1"), mode, model);
-        game.Init();
-        game.StartGame();
-        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        AbstractGameMode mode;
+        LeaderboardGame game = _PlayEndless(worlds => new InitEndlessRaceModeCommand(worlds), out mode);
         Assert.Equal("PLAY", mode.stateMachine.state);
         // The pacer is drawn where it stands: its layer rises with PACER_HEIGHT.
         Transform pacer = GameObject.Find("EndlessRacePaceLayer(Clone)").transform;
@@ -163,15 +175,8 @@ public class ModeTests
     [Fact]
     public void AnEndlessPuzzleLevelsUpOnceItsBricksAreUsed()
     {
-        var worlds = new List<SelectModel>();
-        new InitEndlessPuzzleModeCommand(worlds).Execute();
-        var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
-        AbstractGameMode mode = _CreateMode(model.gameModeFactory, model.menuBackgroundFactory);
-        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
-        var game = new LeaderboardGame(_Setup("P1"), mode, model);
-        game.Init();
-        game.StartGame();
-        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        AbstractGameMode mode;
+        LeaderboardGame game = _PlayEndless(worlds => new InitEndlessPuzzleModeCommand(worlds), out mode);
         GameModel board = game.board.gameModel;
         // A level of two bricks: the second brick placed below the laser levels up.
         board.GetDataModel<DataModelInt>("TARGET_BRICKS").value = 2;
@@ -187,15 +192,8 @@ public class ModeTests
     [Fact]
     public void AnEndlessSurvivalTowerGrowingThroughASpellLineCollectsItsSpell()
     {
-        var worlds = new List<SelectModel>();
-        new InitEndlessSurvivalModeCommand(worlds).Execute();
-        var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
-        AbstractGameMode mode = _CreateMode(model.gameModeFactory, model.menuBackgroundFactory);
-        Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
-        var game = new LeaderboardGame(_Setup("P1"), mode, model);
-        game.Init();
-        game.StartGame();
-        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        AbstractGameMode mode;
+        LeaderboardGame game = _PlayEndless(worlds => new InitEndlessSurvivalModeCommand(worlds), out mode);
         // The falling bricks pass through the first line; the tower reaching it collects it.
         DataModelString spell = game.board.gameModel.GetDataModel<DataModelString>("SPELL");
         _Run(game, 60f, () => spell.value != null);
