@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
@@ -8,7 +9,9 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Plays the engine's part: creates the first scene's object, and the Init scene's object when
 /// that scene loads, then runs frames at 60 per second in real time. Each line of standard input
-/// is a key name pressed for one frame. Ends on Application.Quit or after --seconds N.
+/// is a key name pressed for one frame, or a pad's line: `pad N CONTROL` (attaches pad N on its first
+/// use, presses the InControl control for one frame), `pad N plug NAME` (attaches it with that product
+/// name), `unplug N`. Ends on Application.Quit or after --seconds N.
 /// </summary>
 public static class Program
 {
@@ -44,6 +47,8 @@ public static class Program
 		};
 		new GameObject("Preloader").AddComponent<PreloaderBehaviour>();
 
+		var pads = new Dictionary<string, InControl.InputDevice>();
+		var pressed = new List<InControl.InputControl>();
 		var clock = Stopwatch.StartNew();
 		long frame = 0;
 		while (!Stubs.Engine.quitRequested && clock.Elapsed.TotalSeconds < seconds)
@@ -51,12 +56,34 @@ public static class Program
 			string key;
 			while (keys.TryDequeue(out key))
 			{
-				if (key.Length > 0)
+				string[] words = key.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+				if (words.Length == 3 && words[0] == "pad")
+				{
+					InControl.InputDevice pad;
+					if (!pads.TryGetValue(words[1], out pad) || words[2].StartsWith("plug "))
+					{
+						pads[words[1]] = pad = new InControl.InputDevice(words[2].StartsWith("plug ") ? words[2].Substring(5) : "XInput Controller");
+					}
+					InControl.InputManager.AttachDevice(pad);
+					InControl.InputControlType control;
+					if (Enum.TryParse(words[2], out control))
+					{
+						pressed.Add(pad.GetControl(control));
+						pressed[pressed.Count - 1].SetValue(1f);
+					}
+				}
+				else if (words.Length == 2 && words[0] == "unplug" && pads.ContainsKey(words[1]))
+				{
+					InControl.InputManager.DetachDevice(pads[words[1]]);
+				}
+				else if (key.Length > 0)
 				{
 					Stubs.Engine.PressKey(key);
 				}
 			}
 			Stubs.Engine.Tick(_FRAME_TIME);
+			pressed.ForEach(control => control.SetValue(0f));
+			pressed.Clear();
 			frame++;
 			double wait = frame * _FRAME_TIME - clock.Elapsed.TotalSeconds;
 			if (wait > 0)
