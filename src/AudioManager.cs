@@ -92,11 +92,11 @@ public class AudioManager : MonoBehaviourSingleton<AudioManager>
 	}
 
 	/// <summary>
-	/// Starts a music track (or a stinger, with no type); nothing for an unknown key.
+	/// Starts a music track (or a stinger, with no type); nothing for an unknown key or one already playing.
 	/// </summary>
 	public void PlayMusic(string key, float volume = 1f, string type = null, float delay = 0f, bool loop = true)
 	{
-		AudioController track = _Create(key, type, volume, delay, 1f, loop);
+		AudioController track = _music.Exists(playing => playing.key == key) ? null : _Create(key, type, volume, delay, 1f, loop);
 		if (track != null)
 		{
 			_music.Add(track);
