@@ -4,6 +4,10 @@ using UnityEngine;
 public class AutoBuildGameTypeController : AbstractGameTypeController {
 
     protected InputActionLayer _inputLayer;
+    /// <summary>
+    /// Set by the first CONTINUE (the base Update clears _finishGame, which would bask again).
+    /// </summary>
+    private bool _basked;
 
     public AutoBuildGameTypeController(GameSetupData gameSetup, int numberOfInstances, AbstractGameMode gameMode) : base( gameSetup, gameMode, null) {
 		// At least one board is required; zero or fewer throws before a spawner is created.
@@ -48,7 +52,6 @@ public class AutoBuildGameTypeController : AbstractGameTypeController {
     public override void StartGame() {
         base.StartGame();
 		_inputLayer = Singleton<InputActionManager>.instance.inputLayer;
-		_inputLayer.action += _HandleAction;
     }
 
     protected override AbstractGameController _CreateGameController(string id){
@@ -66,11 +69,11 @@ public class AutoBuildGameTypeController : AbstractGameTypeController {
 	protected override void _HandleAction(string actionId, float value) {
 		// The first CONTINUE sends every board to bask; a second one returns to the START state.
 		if (actionId == "CONTINUE" && value > 0) {
-			if (!_finishGame) {
+			if (!_basked) {
 				foreach (AbstractGameController gameController in _gameControllers.Values) {
 					gameController.GoToBask(new float[]{0}, new string[]{"AUTOBUILD"});
 				}
-				_finishGame = true;
+				_basked = true;
 			}else{
 				Singleton<StateManager>.instance.ChangeState("START", new string[]{"AUTOBUILD"});
 			}
