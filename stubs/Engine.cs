@@ -71,7 +71,6 @@ namespace Stubs
 			afterLateUpdate = null;
 			Time._Reset();
 			Input._Reset();
-			Screen._Reset();
 			Cursor.visible = true;
 			QualitySettings.vSyncCount = 1;
 			AudioListener.volume = 1f;

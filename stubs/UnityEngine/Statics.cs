@@ -117,12 +117,12 @@ namespace UnityEngine
 		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
 	}
 
-	/// <summary>Screen size (1920x1080 unless set).</summary>
+	/// <summary>Screen size and mode (1920x1080 fullscreen unless set), kept with PlayerPrefs as the engine keeps them across runs.</summary>
 	public static class Screen
 	{
-		public static int width { get; internal set; } = 1920;
-		public static int height { get; internal set; } = 1080;
-		public static bool fullScreen { get; set; } = true;
+		public static int width { get { return _Get("Screen width", 1920); } }
+		public static int height { get { return _Get("Screen height", 1080); } }
+		public static bool fullScreen { get { return _Get("Screen fullscreen", 1) == 1; } set { PlayerPrefs.SetString("Screen fullscreen", value ? "1" : "0"); } }
 		public static Resolution[] resolutions
 		{
 			get
@@ -133,8 +133,8 @@ namespace UnityEngine
 					new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
 			}
 		}
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-		internal static void _Reset() { width = 1920; height = 1080; fullScreen = true; }
+		public static void SetResolution(int w, int h, bool full) { PlayerPrefs.SetString("Screen width", w.ToString()); PlayerPrefs.SetString("Screen height", h.ToString()); fullScreen = full; }
+		static int _Get(string key, int fallback) { return PlayerPrefs.HasKey(key) ? int.Parse(PlayerPrefs.GetString(key)) : fallback; }
 	}
 
 	/// <summary>Mouse cursor state (kept).</summary>
