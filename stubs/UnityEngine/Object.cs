@@ -229,9 +229,11 @@ namespace UnityEngine
 			var go = firsts.FirstOrDefault();
 			if (go == null)
 			{
-				// A missing scene object stands under a placeholder scene root, as scene objects stand under a canvas.
+				// A missing scene object stands under a placeholder scene root, as scene objects stand under a canvas;
+				// the popup layer is a root kept across scene loads, as the game opens popups just before it changes scene.
 				go = new GameObject(parts[0]) { _placeholder = true };
-				if (!fromRoot) go.transform.SetParent(Find("/Scene").transform, false);
+				if (parts[0] == "Popup UI") DontDestroyOnLoad(go);
+				else if (!fromRoot) go.transform.SetParent(Find("/Scene").transform, false);
 			}
 			return parts.Length == 1 ? go : go.transform._Find(parts, 1, true).gameObject;
 		}
