@@ -7,6 +7,26 @@ using System.Reflection;
 /// </summary>
 public static class Fresh
 {
+	/// <summary>
+	/// Before any test: the Steam stand-in keeps its lobbies and leaderboards in a folder of this test process
+	/// only, so other tests and games on this machine stay out of it; World keeps it, as a restart keeps the
+	/// service's leaderboards. It goes when the tests end.
+	/// </summary>
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void PrivateSteamFolder()
+	{
+		string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wb-steam-tests-" + Environment.ProcessId);
+		Environment.SetEnvironmentVariable("WB_STEAM_FOLDER", folder);
+		AppDomain.CurrentDomain.ProcessExit += (sender, args) =>
+		{
+			Stubs.NetReset.Reset();
+			if (System.IO.Directory.Exists(folder))
+			{
+				System.IO.Directory.Delete(folder, true);
+			}
+		};
+	}
+
 	public static void World()
 	{
 		// No save from an earlier test: each starts as a first run does.

@@ -1,5 +1,5 @@
 // Stand-in for the Steamworks callback machinery (Callback<T>, CallResult<T>, SteamAPI).
-// Not the real library: results are queued in the process and handed out on the next SteamAPI.RunCallbacks.
+// Not the real library: results are queued in the process, notices from other processes taken in, and all handed out on the next SteamAPI.RunCallbacks.
 using System;
 using System.Collections.Generic;
 
@@ -8,16 +8,18 @@ namespace Steamworks
 	/// <summary>Start, pump and stop of the service; answers queued by the calls go out on RunCallbacks.</summary>
 	public static class SteamAPI
 	{
-		/// <summary>Signs the one local user in.</summary>
+		/// <summary>Signs the local user in.</summary>
 		public static bool Init()
 		{
-			SteamState.loggedOn = true;
+			SteamState.SignIn();
 			return true;
 		}
 
-		/// <summary>Hands out every answer queued before this call, in order.</summary>
+		/// <summary>Takes in what other processes sent, then hands out every answer queued before this call, in order.</summary>
 		public static void RunCallbacks()
 		{
+			SteamState.Receive();
+			SteamNetworking.RequestSessions();
 			List<Action> due = new List<Action>(SteamState.pending);
 			SteamState.pending.Clear();
 			foreach (Action dispatch in due)
@@ -28,7 +30,7 @@ namespace Steamworks
 
 		public static void Shutdown()
 		{
-			SteamState.loggedOn = false;
+			SteamState.SignOut();
 		}
 	}
 

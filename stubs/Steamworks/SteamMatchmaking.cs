@@ -1,22 +1,27 @@
-// Stand-in for Steamworks SteamMatchmaking: lobbies, lobby data and lobby search kept in the process.
-// Not the real library.
+// Stand-in for Steamworks SteamMatchmaking: lobbies, lobby data and lobby search shared by the game processes of this machine
+// (the file lobbies.json in the service's folder). Not the real library.
 using System;
 using System.Collections.Generic;
 
 namespace Steamworks
 {
-	/// <summary>Lobbies of this process; the local user is the only member there can be.</summary>
+	/// <summary>Lobbies of this machine; members hear of entries, leaves and data changes through LobbyChatUpdate_t and LobbyDataUpdate_t.</summary>
 	public static class SteamMatchmaking
 	{
 		private class Lobby
 		{
-			public CSteamID id;
 			public ELobbyType type;
 			public int maxMembers;
 			public CSteamID owner;
 			public List<CSteamID> members = new List<CSteamID>();
 			public List<string> keys = new List<string>();
 			public Dictionary<string, string> data = new Dictionary<string, string>();
+		}
+
+		private class Lobbies
+		{
+			public ulong next = _FIRST_LOBBY_ID;
+			public Dictionary<ulong, Lobby> all = new Dictionary<ulong, Lobby>();
 		}
 
 		private class Filter
@@ -29,18 +34,15 @@ namespace Steamworks
 		}
 
 		private const ulong _FIRST_LOBBY_ID = 109775240000000001UL;
+		private const string _FILE = "lobbies.json";
 
-		private static readonly Dictionary<ulong, Lobby> _lobbies = new Dictionary<ulong, Lobby>();
 		private static readonly List<Filter> _filters = new List<Filter>();
 		private static readonly List<CSteamID> _found = new List<CSteamID>();
-		private static ulong _nextLobbyId = _FIRST_LOBBY_ID;
 
 		internal static void Reset()
 		{
-			_lobbies.Clear();
 			_filters.Clear();
 			_found.Clear();
-			_nextLobbyId = _FIRST_LOBBY_ID;
 		}
 
 		/// <summary>Creates a lobby owned and entered by the local user; answers LobbyCreated_t.</summary>
@@ -52,80 +54,113 @@ namespace Steamworks
 				result.m_eResult = EResult.k_EResultNoConnection;
 				return CallResult<LobbyCreated_t>.Post(result);
 			}
-			Lobby lobby = new Lobby();
-			lobby.id = new CSteamID(_nextLobbyId++);
-			lobby.type = lobbyType;
-			lobby.maxMembers = maxMembers;
-			lobby.owner = SteamState.localUser;
-			lobby.members.Add(SteamState.localUser);
-			_lobbies[lobby.id.m_SteamID] = lobby;
+			SteamState.Shared<Lobbies>(_FILE, lobbies =>
+			{
+				Lobby lobby = new Lobby();
+				lobby.type = lobbyType;
+				lobby.maxMembers = maxMembers;
+				lobby.owner = SteamState.localUser;
+				lobby.members.Add(SteamState.localUser);
+				result.m_ulSteamIDLobby = lobbies.next++;
+				lobbies.all[result.m_ulSteamIDLobby] = lobby;
+			});
 			result.m_eResult = EResult.k_EResultOK;
-			result.m_ulSteamIDLobby = lobby.id.m_SteamID;
 			return CallResult<LobbyCreated_t>.Post(result);
 		}
 
-		/// <summary>Enters the lobby if it exists and has room; answers LobbyEnter_t.</summary>
+		/// <summary>Enters the lobby if it exists and has room; answers LobbyEnter_t, and the members (the local user too) get LobbyChatUpdate_t.</summary>
 		public static SteamAPICall_t JoinLobby(CSteamID steamIDLobby)
 		{
 			LobbyEnter_t result = new LobbyEnter_t();
 			result.m_ulSteamIDLobby = steamIDLobby.m_SteamID;
-			Lobby lobby = _Get(steamIDLobby);
-			if (lobby == null || !SteamState.loggedOn)
+			result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseDoesntExist;
+			Lobby entered = null;
+			SteamState.Shared<Lobbies>(_FILE, lobbies =>
 			{
-				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseDoesntExist;
-			}
-			else if (lobby.members.Contains(SteamState.localUser))
-			{
-				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
-			}
-			else if (lobby.members.Count >= lobby.maxMembers)
-			{
-				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseFull;
-			}
-			else
-			{
-				lobby.members.Add(SteamState.localUser);
-				result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
-				Callback<LobbyChatUpdate_t>.Post(new LobbyChatUpdate_t());
-			}
+				Lobby lobby;
+				if (!lobbies.all.TryGetValue(steamIDLobby.m_SteamID, out lobby) || !SteamState.loggedOn)
+				{
+					return;
+				}
+				if (lobby.members.Contains(SteamState.localUser))
+				{
+					result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
+				}
+				else if (lobby.members.Count >= lobby.maxMembers)
+				{
+					result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseFull;
+				}
+				else
+				{
+					lobby.members.Add(SteamState.localUser);
+					result.m_EChatRoomEnterResponse = (uint)EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess;
+					entered = lobby;
+				}
+			});
+			_Notify(entered, SteamState.LOBBY_CHAT, steamIDLobby);
 			return CallResult<LobbyEnter_t>.Post(result);
 		}
 
-		/// <summary>The local user leaves; an empty lobby is gone, a lobby whose owner left gets the next member as owner.</summary>
+		/// <summary>
+		/// The local user leaves: an empty lobby is gone, a lobby whose owner left gets the next member as
+		/// owner; the members left get LobbyChatUpdate_t.
+		/// </summary>
 		public static void LeaveLobby(CSteamID steamIDLobby)
 		{
-			Lobby lobby = _Get(steamIDLobby);
-			if (lobby == null || !lobby.members.Remove(SteamState.localUser))
+			Lobby left = null;
+			SteamState.Shared<Lobbies>(_FILE, lobbies =>
 			{
-				return;
-			}
-			if (lobby.members.Count == 0)
+				Lobby lobby;
+				if (!lobbies.all.TryGetValue(steamIDLobby.m_SteamID, out lobby) || !lobby.members.Remove(SteamState.localUser))
+				{
+					return;
+				}
+				if (lobby.members.Count == 0)
+				{
+					lobbies.all.Remove(steamIDLobby.m_SteamID);
+					return;
+				}
+				if (lobby.owner == SteamState.localUser)
+				{
+					lobby.owner = lobby.members[0];
+				}
+				left = lobby;
+			});
+			_Notify(left, SteamState.LOBBY_CHAT, steamIDLobby);
+		}
+
+		/// <summary>The local user leaves every lobby it is in (signing out).</summary>
+		internal static void LeaveAll()
+		{
+			foreach (KeyValuePair<ulong, Lobby> lobby in SteamState.Shared<Lobbies>(_FILE).all)
 			{
-				_lobbies.Remove(lobby.id.m_SteamID);
-				return;
+				if (lobby.Value.members.Contains(SteamState.localUser))
+				{
+					LeaveLobby(new CSteamID(lobby.Key));
+				}
 			}
-			if (lobby.owner == SteamState.localUser)
-			{
-				lobby.owner = lobby.members[0];
-			}
-			Callback<LobbyChatUpdate_t>.Post(new LobbyChatUpdate_t());
 		}
 
 		/// <summary>Only the owner may set data; the members hear of it through LobbyDataUpdate_t.</summary>
 		public static bool SetLobbyData(CSteamID steamIDLobby, string pchKey, string pchValue)
 		{
-			Lobby lobby = _Get(steamIDLobby);
-			if (lobby == null || lobby.owner != SteamState.localUser || pchKey == null || pchValue == null)
+			Lobby changed = null;
+			SteamState.Shared<Lobbies>(_FILE, lobbies =>
 			{
-				return false;
-			}
-			if (!lobby.data.ContainsKey(pchKey))
-			{
-				lobby.keys.Add(pchKey);
-			}
-			lobby.data[pchKey] = pchValue;
-			Callback<LobbyDataUpdate_t>.Post(new LobbyDataUpdate_t());
-			return true;
+				Lobby lobby;
+				if (!lobbies.all.TryGetValue(steamIDLobby.m_SteamID, out lobby) || lobby.owner != SteamState.localUser || pchKey == null || pchValue == null)
+				{
+					return;
+				}
+				if (!lobby.data.ContainsKey(pchKey))
+				{
+					lobby.keys.Add(pchKey);
+				}
+				lobby.data[pchKey] = pchValue;
+				changed = lobby;
+			});
+			_Notify(changed, SteamState.LOBBY_DATA, steamIDLobby);
+			return changed != null;
 		}
 
 		/// <summary>The value, or an empty string when the lobby or key is unknown.</summary>
@@ -186,11 +221,11 @@ namespace Steamworks
 		public static SteamAPICall_t RequestLobbyList()
 		{
 			_found.Clear();
-			foreach (Lobby lobby in _lobbies.Values)
+			foreach (KeyValuePair<ulong, Lobby> lobby in SteamState.Shared<Lobbies>(_FILE).all)
 			{
-				if (lobby.type == ELobbyType.k_ELobbyTypePublic && _filters.TrueForAll(filter => _Matches(lobby, filter)))
+				if (lobby.Value.type == ELobbyType.k_ELobbyTypePublic && _filters.TrueForAll(filter => _Matches(lobby.Value, filter)))
 				{
-					_found.Add(lobby.id);
+					_found.Add(new CSteamID(lobby.Key));
 				}
 			}
 			_filters.Clear();
@@ -220,14 +255,23 @@ namespace Steamworks
 
 		public static CSteamID GetLobbyMemberByIndex(CSteamID steamIDLobby, int iMember)
 		{
-			int count = GetNumLobbyMembers(steamIDLobby);
-			return iMember >= 0 && iMember < count ? _Get(steamIDLobby).members[iMember] : CSteamID.Nil;
+			Lobby lobby = _Get(steamIDLobby);
+			return lobby != null && lobby.members.Contains(SteamState.localUser) && iMember >= 0 && iMember < lobby.members.Count ? lobby.members[iMember] : CSteamID.Nil;
 		}
 
 		private static Lobby _Get(CSteamID id)
 		{
 			Lobby lobby;
-			return _lobbies.TryGetValue(id.m_SteamID, out lobby) ? lobby : null;
+			return SteamState.Shared<Lobbies>(_FILE).all.TryGetValue(id.m_SteamID, out lobby) ? lobby : null;
+		}
+
+		/// <summary>Tells each member of a changed lobby (none when it did not change).</summary>
+		private static void _Notify(Lobby lobby, byte kind, CSteamID id)
+		{
+			foreach (CSteamID member in lobby == null ? new List<CSteamID>() : lobby.members)
+			{
+				SteamState.Send(member, kind, id.m_SteamID, 0, new byte[0], 0);
+			}
 		}
 
 		private static string _Cut(string text, int size)

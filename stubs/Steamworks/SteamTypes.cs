@@ -119,6 +119,11 @@ namespace Steamworks
 		k_ELeaderboardDataRequestFriends = 2
 	}
 
+	public enum EOverlayToStoreFlag
+	{
+		k_EOverlayToStoreFlag_None = 0
+	}
+
 	public enum EP2PSend
 	{
 		k_EP2PSendReliable = 2
@@ -207,5 +212,12 @@ namespace Steamworks
 	public struct GameOverlayActivated_t
 	{
 		public byte m_bActive;
+	}
+
+	/// <summary>A friend invited the user to a lobby (picked in the overlay's invite dialog).</summary>
+	public struct GameLobbyJoinRequested_t
+	{
+		public CSteamID m_steamIDLobby;
+		public CSteamID m_steamIDFriend;
 	}
 }

@@ -1,4 +1,5 @@
-// Stand-in for Steamworks SteamUser, SteamFriends and SteamUtils: the one signed-in local user and its blank avatar.
+// Stand-in for Steamworks SteamUser, SteamFriends and SteamUtils: the signed-in local user, the other users of this
+// machine as friends, their blank avatar, and the overlay's invite dialog and store page.
 // Not the real library.
 
 namespace Steamworks
@@ -17,7 +18,7 @@ namespace Steamworks
 		}
 	}
 
-	/// <summary>Names and avatars; the local user is the only one known. The overlay does nothing.</summary>
+	/// <summary>Names and avatars of the users of this machine, and the overlay.</summary>
 	public static class SteamFriends
 	{
 		/// <summary>Image handle of the local user's avatar (a blank 64x64 picture).</summary>
@@ -29,10 +30,10 @@ namespace Steamworks
 			return SteamState.personaName;
 		}
 
-		/// <summary>The local user's name; others are unknown and get an empty name.</summary>
+		/// <summary>The name of a user of this machine; others are unknown and get an empty name.</summary>
 		public static string GetFriendPersonaName(CSteamID steamIDFriend)
 		{
-			return steamIDFriend == SteamState.localUser ? SteamState.personaName : string.Empty;
+			return SteamState.PersonaName(steamIDFriend);
 		}
 
 		/// <summary>False: what is known of a user is known at once, so no PersonaStateChange_t follows.</summary>
@@ -41,20 +42,44 @@ namespace Steamworks
 			return false;
 		}
 
+		/// <summary>Stands for every friend picked in the dialog: each other signed-in user of this machine gets GameLobbyJoinRequested_t.</summary>
 		public static void ActivateGameOverlayInviteDialog(CSteamID steamIDLobby)
 		{
+			foreach (CSteamID user in SteamState.SignedInUsers())
+			{
+				if (user != SteamState.localUser)
+				{
+					SteamState.Send(user, SteamState.INVITE, steamIDLobby.m_SteamID, 0, new byte[0], 0);
+				}
+			}
 		}
 
-		/// <summary>The avatar's image handle, 0 for a user without one.</summary>
+		/// <summary>The store page is shown and closed at once: GameOverlayActivated_t 1, then 0.</summary>
+		public static void ActivateGameOverlayToStore(AppId_t nAppID, EOverlayToStoreFlag eFlag)
+		{
+			GameOverlayActivated_t overlay = new GameOverlayActivated_t();
+			overlay.m_bActive = 1;
+			Callback<GameOverlayActivated_t>.Post(overlay);
+			overlay.m_bActive = 0;
+			Callback<GameOverlayActivated_t>.Post(overlay);
+		}
+
+		/// <summary>The avatar's image handle, 0 for a user without one (anyone not of this machine).</summary>
 		public static int GetMediumFriendAvatar(CSteamID steamIDFriend)
 		{
-			return steamIDFriend == SteamState.localUser ? AVATAR_IMAGE : 0;
+			return SteamState.PersonaName(steamIDFriend).Length > 0 ? AVATAR_IMAGE : 0;
 		}
 	}
 
 	/// <summary>Image data of the avatars.</summary>
 	public static class SteamUtils
 	{
+		/// <summary>The game's own app id; the stand-in has none and gives 0.</summary>
+		public static AppId_t GetAppID()
+		{
+			return new AppId_t(0);
+		}
+
 		public static bool GetImageSize(int iImage, out uint pnWidth, out uint pnHeight)
 		{
 			bool known = iImage == SteamFriends.AVATAR_IMAGE;
