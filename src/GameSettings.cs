@@ -12,5 +12,8 @@ public class GameSettings
 	/// Lobbies only match lobbies of the same environment.
 	/// </summary>
 	public string networkEnvironment = SettingsProfile.RELEASE;
-	public bool playWithFriends = false;
+	/// <summary>
+	/// Online player select shows the FRIENDS button (invite friends through the overlay).
+	/// </summary>
+	public bool playWithFriends = true;
 }

@@ -52,12 +52,12 @@ public class SteamDLCManager : IDLCManager
 	}
 
 	/// <summary>
-	/// The store page itself is shown by Steam's overlay; the Steam stand-in has no call that
-	/// opens it, so only the return is watched for.
+	/// Shows the game's store page in Steam's overlay; its closing is the return from the store.
 	/// </summary>
 	public void OpenStore()
 	{
 		_storeOpen = true;
+		SteamFriends.ActivateGameOverlayToStore(SteamUtils.GetAppID(), EOverlayToStoreFlag.k_EOverlayToStoreFlag_None);
 	}
 
 	private void _HandleOverlayActivated(GameOverlayActivated_t param)

@@ -74,6 +74,27 @@ public class OnlineTests
     }
 
     [Fact]
+    public void AnEndlessRunsBestIsStillOnItsLeaderboardAfterARestart()
+    {
+        Fresh.World();
+        Fresh.Start();
+        // An endless survival run ends with 54 on its boards.
+        foreach (Leaderboard leaderboard in Singleton<LeaderboardManager>.instance.GetLeaderboardsGroup("LB_S"))
+        {
+            leaderboard.RegisterScore(MonoBehaviourSingleton<UserManager>.instance.currentUser, 54);
+        }
+        Fresh.Frames(10);
+
+        // A restart: the start's prewarm finds the user's entry on each board and keeps its best.
+        Fresh.World();
+        Fresh.Start();
+        foreach (Leaderboard leaderboard in Singleton<LeaderboardManager>.instance.GetLeaderboardsGroup("LB_S"))
+        {
+            Assert.Equal(54f, leaderboard.score);
+        }
+    }
+
+    [Fact]
     public void LobbySearchThatFindsNoneCreatesAndHostsALobby()
     {
         _SignIn();

@@ -1,23 +1,24 @@
-// Stand-in for Steamworks SteamUserStats: achievements, stats and leaderboards kept in the process.
-// Not the real library.
+// Stand-in for Steamworks SteamUserStats: achievements and leaderboards kept in the service's shared folder
+// (stats.json, leaderboards.json), so they outlive a run and list every user of this machine. Not the real library.
 using System.Collections.Generic;
 
 namespace Steamworks
 {
-	/// <summary>Achievements and leaderboards of this process; leaderboards honour their sort method and the upload method.</summary>
+	/// <summary>Achievements and leaderboards of this machine's users; leaderboards honour their sort method and the upload method.</summary>
 	public static class SteamUserStats
 	{
 		private class Board
 		{
-			public string name;
 			public ELeaderboardSortMethod sortMethod;
 			public List<LeaderboardEntry_t> entries = new List<LeaderboardEntry_t>();
 		}
 
-		private static readonly List<Board> _boards = new List<Board>();
+		private const string _FILE = "leaderboards.json";
+
+		/// <summary>The boards found by this process; a handle is its index plus one.</summary>
+		private static readonly List<string> _boards = new List<string>();
 		private static readonly List<LeaderboardEntry_t[]> _downloads = new List<LeaderboardEntry_t[]>();
 		private static readonly HashSet<string> _achievements = new HashSet<string>();
-		private static readonly HashSet<string> _storedAchievements = new HashSet<string>();
 		private static bool _statsReceived;
 
 		internal static void Reset()
@@ -25,7 +26,6 @@ namespace Steamworks
 			_boards.Clear();
 			_downloads.Clear();
 			_achievements.Clear();
-			_storedAchievements.Clear();
 			_statsReceived = false;
 		}
 
@@ -46,14 +46,22 @@ namespace Steamworks
 			return true;
 		}
 
-		/// <summary>Keeps the achievements set so far.</summary>
+		/// <summary>Keeps the achievements set so far with the user's stored ones.</summary>
 		public static bool StoreStats()
 		{
 			if (!_statsReceived)
 			{
 				return false;
 			}
-			_storedAchievements.UnionWith(_achievements);
+			SteamState.Shared<Dictionary<ulong, HashSet<string>>>("stats.json", stats =>
+			{
+				HashSet<string> stored;
+				if (!stats.TryGetValue(SteamState.localUser.m_SteamID, out stored))
+				{
+					stored = stats[SteamState.localUser.m_SteamID] = new HashSet<string>();
+				}
+				stored.UnionWith(_achievements);
+			});
 			return true;
 		}
 
@@ -63,16 +71,19 @@ namespace Steamworks
 			LeaderboardFindResult_t result = new LeaderboardFindResult_t();
 			if (SteamState.loggedOn && !string.IsNullOrEmpty(pchLeaderboardName))
 			{
-				int index = _boards.FindIndex(board => board.name == pchLeaderboardName);
-				if (index < 0)
+				SteamState.Shared<Dictionary<string, Board>>(_FILE, boards =>
 				{
-					Board board = new Board();
-					board.name = pchLeaderboardName;
-					board.sortMethod = eLeaderboardSortMethod;
-					_boards.Add(board);
-					index = _boards.Count - 1;
+					if (!boards.ContainsKey(pchLeaderboardName))
+					{
+						boards[pchLeaderboardName] = new Board();
+						boards[pchLeaderboardName].sortMethod = eLeaderboardSortMethod;
+					}
+				});
+				if (!_boards.Contains(pchLeaderboardName))
+				{
+					_boards.Add(pchLeaderboardName);
 				}
-				result.m_hSteamLeaderboard = new SteamLeaderboard_t((ulong)index + 1);
+				result.m_hSteamLeaderboard = new SteamLeaderboard_t((ulong)_boards.IndexOf(pchLeaderboardName) + 1);
 				result.m_bLeaderboardFound = 1;
 			}
 			return CallResult<LeaderboardFindResult_t>.Post(result);
@@ -80,8 +91,8 @@ namespace Steamworks
 
 		public static string GetLeaderboardName(SteamLeaderboard_t hSteamLeaderboard)
 		{
-			Board board = _Get(hSteamLeaderboard);
-			return board == null ? string.Empty : board.name;
+			int index = (int)hSteamLeaderboard.m_SteamLeaderboard - 1;
+			return index >= 0 && index < _boards.Count ? _boards[index] : string.Empty;
 		}
 
 		/// <summary>
@@ -92,41 +103,46 @@ namespace Steamworks
 		{
 			LeaderboardScoreUploaded_t result = new LeaderboardScoreUploaded_t();
 			result.m_nScore = nScore;
-			Board board = _Get(hSteamLeaderboard);
-			if (board == null || !SteamState.loggedOn)
+			string name = GetLeaderboardName(hSteamLeaderboard);
+			if (name.Length == 0 || !SteamState.loggedOn)
 			{
 				return CallResult<LeaderboardScoreUploaded_t>.Post(result);
 			}
 			result.m_bSuccess = 1;
-			int previous = board.entries.FindIndex(entry => entry.m_steamIDUser == SteamState.localUser);
-			bool replace = previous < 0
-				|| eLeaderboardUploadScoreMethod == ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodForceUpdate
-				|| _Better(board, nScore, board.entries[previous].m_nScore);
-			if (replace && (previous < 0 || board.entries[previous].m_nScore != nScore))
+			SteamState.Shared<Dictionary<string, Board>>(_FILE, boards =>
 			{
-				if (previous >= 0)
+				Board board = boards[name];
+				int previous = board.entries.FindIndex(entry => entry.m_steamIDUser == SteamState.localUser);
+				bool replace = previous < 0
+					|| eLeaderboardUploadScoreMethod == ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodForceUpdate
+					|| _Better(board, nScore, board.entries[previous].m_nScore);
+				if (replace && (previous < 0 || board.entries[previous].m_nScore != nScore))
 				{
-					board.entries.RemoveAt(previous);
+					if (previous >= 0)
+					{
+						board.entries.RemoveAt(previous);
+					}
+					// Placed after every score that ranks at least as well, so earlier equal scores stay ahead.
+					int at = 0;
+					while (at < board.entries.Count && !_Better(board, nScore, board.entries[at].m_nScore))
+					{
+						at++;
+					}
+					LeaderboardEntry_t stored = new LeaderboardEntry_t();
+					stored.m_steamIDUser = SteamState.localUser;
+					stored.m_nScore = nScore;
+					board.entries.Insert(at, stored);
+					result.m_bScoreChanged = 1;
 				}
-				// Placed after every score that ranks at least as well, so earlier equal scores stay ahead.
-				int at = 0;
-				while (at < board.entries.Count && !_Better(board, nScore, board.entries[at].m_nScore))
-				{
-					at++;
-				}
-				LeaderboardEntry_t stored = new LeaderboardEntry_t();
-				stored.m_steamIDUser = SteamState.localUser;
-				stored.m_nScore = nScore;
-				board.entries.Insert(at, stored);
-				result.m_bScoreChanged = 1;
-			}
-			result.m_nGlobalRankNew = board.entries.FindIndex(entry => entry.m_steamIDUser == SteamState.localUser) + 1;
+				result.m_nGlobalRankNew = board.entries.FindIndex(entry => entry.m_steamIDUser == SteamState.localUser) + 1;
+			});
 			return CallResult<LeaderboardScoreUploaded_t>.Post(result);
 		}
 
 		/// <summary>
 		/// Global: the ranks nRangeStart to nRangeEnd (from 1); GlobalAroundUser: the ranks from the user's
-		/// rank plus nRangeStart to plus nRangeEnd (none without a user score); Friends: the local user's entry.
+		/// rank plus nRangeStart to plus nRangeEnd (none without a user score); Friends: every entry, as every
+		/// user of this machine is a friend.
 		/// Answers LeaderboardScoresDownloaded_t.
 		/// </summary>
 		public static SteamAPICall_t DownloadLeaderboardEntries(SteamLeaderboard_t hSteamLeaderboard, ELeaderboardDataRequest eLeaderboardDataRequest, int nRangeStart, int nRangeEnd)
@@ -148,8 +164,7 @@ namespace Steamworks
 				{
 					LeaderboardEntry_t entry = board.entries[rank - 1];
 					bool wanted = eLeaderboardDataRequest == ELeaderboardDataRequest.k_ELeaderboardDataRequestFriends
-						? entry.m_steamIDUser == SteamState.localUser
-						: rank >= first && rank <= last;
+						|| rank >= first && rank <= last;
 					if (wanted)
 					{
 						entry.m_nGlobalRank = rank;
@@ -177,8 +192,8 @@ namespace Steamworks
 
 		private static Board _Get(SteamLeaderboard_t handle)
 		{
-			int index = (int)handle.m_SteamLeaderboard - 1;
-			return index >= 0 && index < _boards.Count ? _boards[index] : null;
+			Board board;
+			return SteamState.Shared<Dictionary<string, Board>>(_FILE).TryGetValue(GetLeaderboardName(handle), out board) ? board : null;
 		}
 
 		/// <summary>Whether score ranks strictly above other under the board's sort method.</summary>
