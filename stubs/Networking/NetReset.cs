@@ -3,7 +3,7 @@
 
 namespace Stubs
 {
-	/// <summary>Puts the UNet and Steamworks stand-ins back to their state at start-up.</summary>
+	/// <summary>Puts the UNet and Steamworks stand-ins back to their state at start-up; the Steamworks user is signed out, the service's shared files stay.</summary>
 	public static class NetReset
 	{
 		public static void Reset()

@@ -1,5 +1,5 @@
 // Stand-in for the Steamworks ids, handles, enums and callback structs the game reads.
-// Not the real library: a small in-process replacement written from the game's calls.
+// Not the real library: a small replacement written from the game's calls.
 using System;
 
 namespace Steamworks
