@@ -1,5 +1,6 @@
 /// <summary>
-/// Builds the endless race of the leaderboard.
+/// Builds the endless race of the leaderboard. Its checkpoint lines are spell lines: each gives one
+/// of the race's light spells (IVY, PETRIFY, SLOW, those of the easy local race).
 /// </summary>
 public class EndlessRaceGameModeFactory : GameModeFactory<EndlessRaceGameMode>
 {
@@ -8,5 +9,6 @@ public class EndlessRaceGameModeFactory : GameModeFactory<EndlessRaceGameMode>
 		musicAudio = new MusicStruct[] { new MusicStruct("MUSIC_RACE", 1f) };
 		ambientAudio = new string[] { "AMBIENCE_WATER" };
 		spellContainerSpawnerFactory.checkpoints = true;
+		spellPickerFactory = new InstantSpellPickerFactory(new string[] { "IVY", "PETRIFY", "SLOW" });
 	}
 }

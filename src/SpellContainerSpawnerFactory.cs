@@ -1,7 +1,9 @@
 /// <summary>
 /// Makes each board's spell line spawner. Lines come every offset units up the tower, or every
-/// multiPlayerOffset units when several boards play; a board with a target height gets its line
-/// just above the target instead.
+/// multiPlayerOffset units when several boards play, in a race too; the endless race's come at its
+/// target height (checkpoints). TargetHeightSpellContainerSpawner (one line just above the target)
+/// serves no mode: the first commit gives the endless race, the one mode whose line follows its
+/// target, its own EndlessRaceSpellContainerSpawner.
 /// </summary>
 public class SpellContainerSpawnerFactory
 {
@@ -24,10 +26,6 @@ public class SpellContainerSpawnerFactory
 		if (targetHeight != null && checkpoints)
 		{
 			return new EndlessRaceSpellContainerSpawner(towerHeightModel, _GetOffset(gameCount), targetHeight);
-		}
-		if (targetHeight != null)
-		{
-			return new TargetHeightSpellContainerSpawner(towerHeightModel, _GetOffset(gameCount), targetHeight);
 		}
 		return new SpellContainerSpawner(towerHeightModel, _GetOffset(gameCount));
 	}

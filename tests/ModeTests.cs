@@ -108,6 +108,21 @@ public class ModeTests
     }
 
     [Fact]
+    public void ALocalRaceTowerCollectsASpellFromALineBelowTheTarget()
+    {
+        AbstractGameMode mode = _CreateMode(new MultiplayerRaceModeEasyFactory().Create(), new BackgroundsFactory(typeof(RaceBackground), typeof(RaceForeground)));
+        var game = new LocalGame(_Setup("P1", "P2"), mode);
+        game.Init();
+        game.StartGame();
+        // Two boards: a line every 9 units, the first well below the target of 25.
+        DataModelString spell = game.Model("P1").GetDataModel<DataModelString>("SPELL");
+        _Run(game, 80f, () => spell.value != null);
+
+        Assert.Contains(spell.value, new[] { "IVY", "PETRIFY", "SLOW" });
+        Assert.True(game.Model("P1").GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value < 25f);
+    }
+
+    [Fact]
     public void ASurvivalBoardThatLosesItsLastHealthIsOutAndTheLastBoardLeftWins()
     {
         AbstractGameMode mode = _CreateMode(new MultiplayerSurvivalModeEasyFactory().Create(), new BackgroundsFactory(typeof(SurvivalBackground), typeof(MistForeground)));
@@ -170,6 +185,18 @@ public class ModeTests
 
         Assert.Equal(32f, ((AbstractEndlessGameMode)mode).GetScore());
         Assert.All(group, leaderboard => Assert.Equal(32f, leaderboard.score));
+    }
+
+    [Fact]
+    public void AnEndlessRaceTowerReachingItsCheckpointLineRaisesTheTarget()
+    {
+        AbstractGameMode mode;
+        LeaderboardGame game = _PlayEndless(worlds => new InitEndlessRaceModeCommand(worlds), out mode);
+        DataModelFloat target = game.board.gameModel.GetDataModel<DataModelFloat>("TARGET_HEIGHT");
+        _Run(game, 40f, () => target.value > 10f);
+
+        Assert.Equal(20f, target.value);
+        Assert.Contains(game.board.gameModel.GetDataModel<DataModelString>("SPELL_PREVIEW").value, new[] { "IVY", "PETRIFY", "SLOW" });
     }
 
     [Fact]
