@@ -125,15 +125,12 @@ public class MenuTests
         Assert.False(world2.unlocked);
         Assert.Null(game.setup);
 
-        // The last medal: back out and in again, and world 2 opens with its levels.
-        // (Its unlock animation drops the prefab's chain links, which a placeholder has none of, so
-        // it counts as seen.)
+        // The last medal: back out and in again, and world 2 opens with its levels once its
+        // unlock has dropped its chain's links.
         ((AbstractSinglePlayerGameModeModel)world1.gameModes[world2.medalCost - 1]).CompleteLevel();
-        world2.progressModel.seenUnlocked = true;
         _Press("Escape");
         _Press("Return", 3);
-        _Frames(1800);          // the last medal
-        _Press("RightArrow", toWorld2);
+        _Frames(1800);          // the last medal, then the unlock brings world 2 into view
         _Press("Return");
 
         Assert.True(world2.unlocked);

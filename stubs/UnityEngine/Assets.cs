@@ -1,7 +1,8 @@
 // Stand-in for the engine's assets and their loading (Resources, TextAsset, Material, Shader, Texture, Sprite, Mesh, AudioClip).
 // Not the real engine: files under the output's Resources/ folder load as text; anything else is a blank placeholder
 // of the asked type (or, when none is asked, of the kind Resources/AssetTypes.txt gives the path); a placeholder
-// prefab gets the box colliders Resources/PrefabShapes.txt gives its path and the scripts Resources/PrefabComponents.txt gives it.
+// prefab gets the child objects Resources/PrefabChildren.txt gives its path, the box colliders Resources/PrefabShapes.txt
+// gives it and the scripts Resources/PrefabComponents.txt gives it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,7 +59,7 @@ namespace UnityEngine
 		static Object _Placeholder(Type type, string path)
 		{
 			if (type == typeof(Object)) type = _KindOf(path);
-			if (type == typeof(GameObject)) return _Composed(_Shaped(new GameObject("", true, true), path), path);
+			if (type == typeof(GameObject)) return _Composed(_Shaped(_Held(new GameObject("", true, true), path), path), path);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				var go = new GameObject("", true, true);
@@ -69,6 +70,24 @@ namespace UnityEngine
 			if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
 			if (type.IsAbstract) return null;
 			return (Object)Activator.CreateInstance(type, true);
+		}
+
+		static List<(Regex pattern, string rest)> _children;
+
+		/// <summary>Adds the children Resources/PrefabChildren.txt gives the path (lines "pattern: child/path x,y", each at that
+		/// local position, its parents made if missing); the lines of the first pattern that matches all count.</summary>
+		static GameObject _Held(GameObject prefab, string path)
+		{
+			if (_children == null) _children = _Table("PrefabChildren.txt");
+			var match = _children.FirstOrDefault(c => c.pattern.IsMatch(path)).pattern?.ToString();
+			foreach (var (pattern, rest) in _children)
+			{
+				if (pattern.ToString() != match) continue;
+				var f = rest.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+				Func<int, float> n = i => float.Parse(f[i], System.Globalization.CultureInfo.InvariantCulture);
+				prefab.transform._Find(f[0].Split('/'), 0, true).localPosition = new Vector3(n(1), n(2), 0f);
+			}
+			return prefab;
 		}
 
 		static List<(Regex pattern, string child, Vector2 offset, Vector2 size, bool trigger)> _shapes;
@@ -132,7 +151,7 @@ namespace UnityEngine
 			return table;
 		}
 
-		internal static void _Reset() { _loaded.Clear(); _kinds = null; _shapes = null; _scripts = null; }
+		internal static void _Reset() { _loaded.Clear(); _kinds = null; _children = null; _shapes = null; _scripts = null; }
 	}
 
 	/// <summary>A text file asset.</summary>
