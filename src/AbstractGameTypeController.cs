@@ -550,7 +550,14 @@ public abstract class AbstractGameTypeController {
 		_gameMode.GameEnd(id, towerValue, true);
 	}
 
+	/// <summary>
+	/// A local board sent to BASK writes the outcome into its player's stats first, as the online
+	/// controller does when a bask message arrives.
+	/// </summary>
 	protected virtual void _HandleStateRequested(AbstractGameController gameController, string state, object data = null) {
+		if (state == "BASK" && gameController is LocalGameController) {
+			((LocalGameController)gameController).UpdateStats(((BaskStateData)data).towerValues, ((BaskStateData)data).winningControllerIds);
+		}
 		gameController.stateMachine.ChangeState(state, data);
 	}
 

@@ -230,6 +230,20 @@ public class ModeTests
     }
 
     [Fact]
+    public void AnEndlessSurvivalRunsEndReachesThePlayersStats()
+    {
+        AbstractGameMode mode;
+        LeaderboardGame game = _PlayEndless(worlds => new InitEndlessSurvivalModeCommand(worlds), out mode);
+        GameStats stats = game.board.user.gameStats;
+        game.board.gameModel.GetDataModel<DataModelInt>("HEALTH").value = 0;
+        _Run(game, 20f, () => game.board.stateMachine.state == "BASK");
+
+        // The leaderboard's ended event waits on levelComplete.
+        Assert.Equal("BASK", game.board.stateMachine.state);
+        Assert.True(stats.levelComplete.value);
+    }
+
+    [Fact]
     public void APuzzleTrialIsWonWhenItsBricksStandStillBelowTheLaser()
     {
         // The first puzzle level of the trials, with a target a tower left to fall straight down
