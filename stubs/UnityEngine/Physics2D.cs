@@ -141,6 +141,7 @@ namespace UnityEngine
 		{
 			var colliders = World.AllComponents().OfType<Collider2D>().Where(_Live).ToList();
 			var bodyOf = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
+			var owned = Enumerable.Range(0, colliders.Count).ToLookup(i => bodyOf[colliders[i]]);
 			var bodies = World.AllComponents().OfType<Rigidbody2D>()
 				.Where(b => b.bodyType == RigidbodyType2D.Dynamic && b._gameObject.activeInHierarchy)
 				.OrderBy(b => b.transform.position.y).ToList();
@@ -152,12 +153,15 @@ namespace UnityEngine
 				if (k.velocity != Vector2.zero) k.transform.position += (Vector3)(k.velocity * dt);
 				if (k.angularVelocity != 0f) k.transform.Rotate(new Vector3(0f, 0f, k.angularVelocity * dt), Space.World);
 			}
+			// each collider's bounds, refreshed when its body moves
+			var bounds = colliders.Select(c => c.bounds).ToArray();
 			foreach (var b in bodies)
 			{
 				var v = b.velocity + (gravity * b.gravityScale + b._force / Mathf.Max(b.mass, 1e-4f)) * dt;
 								float av = (b.angularVelocity + b._torque * Mathf.Rad2Deg / Mathf.Max(b.mass, 1e-4f) * dt) / (1f + dt * b.angularDrag);
 				b._force = Vector2.zero; b._torque = 0f;
 				_impact[b] = v;
+				var own = owned[b];
 				var hinge = b._gameObject._Find<HingeJoint2D>();
 				if (hinge != null && hinge._enabled)
 				{
@@ -171,38 +175,47 @@ namespace UnityEngine
 					b.transform.position += (Vector3)(hinge.connectedAnchor - (Vector2)anchorWorld);
 					b.velocity = Vector2.zero;
 					b.angularVelocity = av;
+					_Refresh(colliders, bounds, own);
 					continue;
 				}
-				var own = colliders.Where(c => !c.isTrigger && bodyOf[c] == b).ToList();
-				var others = colliders.Where(c => !c.isTrigger && bodyOf[c] != b).ToList();
 				b.transform.Rotate(new Vector3(0f, 0f, av * dt), Space.World);
 				// x then y, each pushed back out of what it overlaps
 				b.transform.position += new Vector3(v.x * dt, 0f, 0f);
-				float push = _Overlap(own, others, 0);
+				_Refresh(colliders, bounds, own);
+				float push = _Overlap(colliders, bounds, bodyOf, own, 0);
 				if (push != 0f) { b.transform.position += new Vector3(push, 0f, 0f); v.x = 0f; }
 				b.transform.position += new Vector3(0f, v.y * dt, 0f);
-				push = _Overlap(own, others, 1);
-				if (push != 0f) { b.transform.position += new Vector3(0f, push, 0f); v.y = 0f; av *= 0.5f; v.x *= 0.9f; }
+				_Refresh(colliders, bounds, own);
+				push = _Overlap(colliders, bounds, bodyOf, own, 1);
+				if (push != 0f) { b.transform.position += new Vector3(0f, push, 0f); v.y = 0f; av *= 0.5f; v.x *= 0.9f; _Refresh(colliders, bounds, own); }
 				b.velocity = v;
 				b.angularVelocity = av;
 			}
-			_RaiseContacts(colliders, bodyOf);
+			_RaiseContacts(colliders, bodyOf, bounds);
 		}
 
-		/// <summary>How far to move along the axis so the own colliders overlap none of the others (0 if none): each
+		/// <summary>Recomputes the bounds of the colliders a body carries, after it moved.</summary>
+		static void _Refresh(List<Collider2D> colliders, Bounds[] bounds, IEnumerable<int> own)
+		{
+			foreach (var i in own) bounds[i] = colliders[i].bounds;
+		}
+
+		/// <summary>How far to move along the axis so the body's own solid colliders overlap no solid one of another body (0 if none): each
 		/// overlap pushes away from the other box's centre. The x pass leaves to the y pass the overlaps that are
 		/// shallower in y (a body resting on or sunk into another is pushed up, not aside).</summary>
-		static float _Overlap(List<Collider2D> own, List<Collider2D> others, int axis)
+		static float _Overlap(List<Collider2D> colliders, Bounds[] bounds, Dictionary<Collider2D, Rigidbody2D> bodyOf, IEnumerable<int> own, int axis)
 		{
 			float push = 0f;
-			foreach (var a in own)
+			foreach (var i in own)
 			{
-				var ab = a.bounds;
-				foreach (var o in others)
+				var a = colliders[i];
+				if (a.isTrigger) continue;
+				var ab = bounds[i];
+				for (int j = 0; j < colliders.Count; j++)
 				{
-					if (!_LayersCollide(a, o)) continue;
-					var ob = o.bounds;
-					if (!_Strict(ab, ob)) continue;
+					var o = colliders[j];
+					var ob = bounds[j];
+					if (_Far(ab, ob) || !_Strict(ab, ob) || o.isTrigger || bodyOf[o] == bodyOf[a] || !_LayersCollide(a, o)) continue;
 					if (axis == 0 && _Depth(ab, ob, 0) > _Depth(ab, ob, 1)) continue;
 					float p = ob.center[axis] < ab.center[axis] ? ob.max[axis] - ab.min[axis] : ob.min[axis] - ab.max[axis];
 					if (Mathf.Abs(p) > Mathf.Abs(push)) push = p;
@@ -220,6 +233,11 @@ namespace UnityEngine
 			const float e = 1e-4f;
 			return a.min.x < b.max.x - e && a.max.x > b.min.x + e && a.min.y < b.max.y - e && a.max.y > b.min.y + e;
 		}
+		/// <summary>More than a unit apart on an axis: boxes that can neither touch nor overlap (a quick test before the exact ones).</summary>
+		static bool _Far(Bounds a, Bounds b)
+		{
+			return Math.Abs(a.center.x - b.center.x) > a.extents.x + b.extents.x + 1f || Math.Abs(a.center.y - b.center.y) > a.extents.y + b.extents.y + 1f;
+		}
 		static bool _Touching(Bounds a, Bounds b)
 		{
 			return a.min.x <= b.max.x + _CONTACT && a.max.x >= b.min.x - _CONTACT && a.min.y <= b.max.y + _CONTACT && a.max.y >= b.min.y - _CONTACT
@@ -227,15 +245,15 @@ namespace UnityEngine
 				&& (Mathf.Min(a.max.y, b.max.y) - Mathf.Max(a.min.y, b.min.y) > -_CONTACT / 2f);
 		}
 
-		static void _RaiseContacts(List<Collider2D> colliders, Dictionary<Collider2D, Rigidbody2D> bodyOf)
+		static void _RaiseContacts(List<Collider2D> colliders, Dictionary<Collider2D, Rigidbody2D> bodyOf, Bounds[] bounds)
 		{
 			var contacts = new HashSet<(Collider2D, Collider2D)>();
 			var triggers = new HashSet<(Collider2D, Collider2D)>();
-			var bounds = colliders.ToDictionary(c => c, c => c.bounds);
 			for (int i = 0; i < colliders.Count; i++)
 			{
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
+					if (_Far(bounds[i], bounds[j])) continue;
 					Collider2D a = colliders[i], b = colliders[j];
 					Rigidbody2D ra = bodyOf[a], rb = bodyOf[b];
 					if (ra != null && ra == rb) continue;
@@ -243,11 +261,11 @@ namespace UnityEngine
 					if (!_LayersCollide(a, b)) continue;
 					if (a.isTrigger || b.isTrigger)
 					{
-						if (_Strict(bounds[a], bounds[b])) triggers.Add(_Key(a, b));
+						if (_Strict(bounds[i], bounds[j])) triggers.Add(_Key(a, b));
 					}
 					else if (_Dynamic(ra) || _Dynamic(rb))
 					{
-						if (_Touching(bounds[a], bounds[b])) contacts.Add(_Key(a, b));
+						if (_Touching(bounds[i], bounds[j])) contacts.Add(_Key(a, b));
 					}
 				}
 			}
