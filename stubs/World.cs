@@ -76,6 +76,7 @@ namespace Stubs
 			var go = c._gameObject;
 			if (go._isAsset) return;
 			_components.Add(c);
+			Transform._version++;
 			if (!go.activeInHierarchy) return;
 			if (c is MonoBehaviour mb) _Wake(mb);
 			else c._OnEnable();
@@ -195,6 +196,7 @@ namespace Stubs
 				c._gameObject?._components.Remove(c);
 			}
 			else obj._destroyed = true;
+			Transform._version++;
 		}
 
 		/// <summary>Destroys all scene roots but those kept by DontDestroyOnLoad.</summary>
@@ -248,6 +250,7 @@ namespace Stubs
 				if (d is Transform) continue;
 				_components.Add(d);
 			}
+			Transform._version++;
 			place?.Invoke(root._transform);
 			Animator._OnInstantiated(root);
 			if (root.activeInHierarchy) ActiveChanged(root, true);

@@ -109,6 +109,7 @@ namespace UnityEngine
 			if (_activeSelf == value) return;
 			bool was = activeInHierarchy;
 			_activeSelf = value;
+			Transform._version++;
 			bool now = activeInHierarchy;
 			if (was != now) World.ActiveChanged(this, now);
 		}
@@ -271,6 +272,7 @@ namespace UnityEngine
 			{
 				if (_enabled == value) return;
 				_enabled = value;
+				Transform._version++;
 				if (_gameObject != null && _gameObject.activeInHierarchy && this is MonoBehaviour mb && mb._awoken)
 					Messages.Send(this, value ? "OnEnable" : "OnDisable", null);
 			}

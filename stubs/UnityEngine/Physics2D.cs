@@ -60,7 +60,8 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger { get; set; }
-		public Vector2 offset { get; set; }
+		Vector2 _offset;
+		public Vector2 offset { get { return _offset; } set { _offset = value; Transform._version++; } }
 		public PhysicsMaterial2D sharedMaterial { get; set; }
 		internal virtual Vector2 _size { get { return Vector2.one; } }
 		internal Rigidbody2D attachedRigidbody { get { return _gameObject.GetComponentInParent<Rigidbody2D>(); } }
@@ -87,7 +88,8 @@ namespace UnityEngine
 	/// <summary>A box collider of the given size.</summary>
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size { get; set; } = Vector2.one;
+		Vector2 _boxSize = Vector2.one;
+		public Vector2 size { get { return _boxSize; } set { _boxSize = value; Transform._version++; } }
 		internal override Vector2 _size { get { return size; } }
 	}
 
@@ -124,11 +126,13 @@ namespace UnityEngine
 		static HashSet<(Collider2D, Collider2D)> _contacts = new HashSet<(Collider2D, Collider2D)>();
 		static HashSet<(Collider2D, Collider2D)> _triggers = new HashSet<(Collider2D, Collider2D)>();
 		static readonly Dictionary<Rigidbody2D, Vector2> _impact = new Dictionary<Rigidbody2D, Vector2>();
+		static readonly List<(Collider2D c, Bounds b)> _rayColliders = new List<(Collider2D, Bounds)>();
+		static int _rayVersion = -1;
 
 		internal static void _Reset()
 		{
 			gravity = new Vector2(0f, -9.81f);
-			_contacts.Clear(); _triggers.Clear(); _impact.Clear();
+			_contacts.Clear(); _triggers.Clear(); _impact.Clear(); _rayColliders.Clear(); _rayVersion = -1;
 		}
 
 		/// <summary>Layers collide with themselves and with Default.</summary>
@@ -314,6 +318,18 @@ namespace UnityEngine
 					if (comp is MonoBehaviour mb && !mb._destroyed && mb._awoken) Messages.Send(mb, message, arg);
 		}
 
+		/// <summary>The live colliders and their bounds, kept while Transform._version stays: raycasts in a row with no change between reuse them.</summary>
+		static List<(Collider2D c, Bounds b)> _RayColliders()
+		{
+			if (_rayVersion != Transform._version)
+			{
+				_rayVersion = Transform._version;
+				_rayColliders.Clear();
+				_rayColliders.AddRange(World.AllComponents().OfType<Collider2D>().Where(_Live).Select(c => (c, c.bounds)));
+			}
+			return _rayColliders;
+		}
+
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, _DEFAULT_RAYCAST_LAYERS); }
 		/// <summary>The nearest collider whose bounds the ray enters within distance.</summary>
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
@@ -326,10 +342,9 @@ namespace UnityEngine
 		{
 			var d = direction.normalized;
 			var hits = new List<RaycastHit2D>();
-			foreach (var c in World.AllComponents().OfType<Collider2D>().Where(_Live))
+			foreach (var (c, b) in _RayColliders())
 			{
 				if ((layerMask & (1 << c._gameObject.layer)) == 0) continue;
-				var b = c.bounds;
 				float tMin = 0f, tMax = distance;
 				bool miss = false;
 				for (int axis = 0; axis < 2 && !miss; axis++)

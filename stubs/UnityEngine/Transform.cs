@@ -14,20 +14,23 @@ namespace UnityEngine
 		internal Vector3 _localScale = Vector3.one;
 		internal Transform _parent;
 		internal readonly List<Transform> _children = new List<Transform>();
+		/// <summary>Bumped by every change of a transform's position, rotation, scale or parent, of a collider's box, of what is active,
+		/// enabled or destroyed, and by every component added: raycasts keep the live colliders and their bounds while it stays.</summary>
+		internal static int _version;
 
-		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
-		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; } }
-		public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
+		public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; _version++; } }
+		public Quaternion localRotation { get { return _localRotation; } set { _localRotation = value; _version++; } }
+		public Vector3 localScale { get { return _localScale; } set { _localScale = value; _version++; } }
 
 		public Vector3 position
 		{
 			get { return _parent == null ? _localPosition : _parent.TransformPoint(_localPosition); }
-			set { _localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); }
+			set { _localPosition = _parent == null ? value : _parent.InverseTransformPoint(value); _version++; }
 		}
 		public Quaternion rotation
 		{
 			get { return _parent == null ? _localRotation : _parent.rotation * _localRotation; }
-			set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+			set { _localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; _version++; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale
@@ -56,6 +59,7 @@ namespace UnityEngine
 			bool wasActive = _gameObject.activeInHierarchy;
 			if (_parent != null) _parent._children.Remove(this); else World.RemoveRoot(this);
 			_parent = p;
+			_version++;
 			if (p != null) p._children.Add(this); else World.AddRoot(this);
 			if (worldPositionStays)
 			{
@@ -86,7 +90,7 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulers, Space relativeTo)
 		{
 			var q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self) _localRotation = _localRotation * q;
+			if (relativeTo == Space.Self) { _localRotation = _localRotation * q; _version++; }
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
@@ -132,7 +136,7 @@ namespace UnityEngine
 		public Vector2 anchoredPosition
 		{
 			get { return new Vector2(_localPosition.x, _localPosition.y); }
-			set { _localPosition = new Vector3(value.x, value.y, _localPosition.z); }
+			set { _localPosition = new Vector3(value.x, value.y, _localPosition.z); _version++; }
 		}
 		/// <summary>Lower-left corner offset from the lower-left anchor.</summary>
 		public Vector2 offsetMin
