@@ -157,12 +157,14 @@ public class OnlineTests
         }
     }
 
-    [Fact]
-    public void AnOnlineQuickMatchEndsWithItsResultEloAndExperienceAndGoesBackToTheLobby()
+    /// <summary>The seed makes the quick match draw a survival or a puzzle game.</summary>
+    [Theory]
+    [InlineData(1, "SURVIVAL_EASY")]
+    [InlineData(7, "PUZZLE_NORMAL")]
+    public void AnOnlineQuickMatchEndsWithItsResultEloAndExperienceAndGoesBackToTheLobby(int seed, string mode)
     {
         Fresh.World();
-        // The quick match then draws a survival game.
-        Random.InitState(1);
+        Random.InitState(seed);
         var states = new List<string>();
         GameSetupData setup = null;
         Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
@@ -177,7 +179,7 @@ public class OnlineTests
             Stubs.Engine.PressKey(key);
             Fresh.Frames(90);
         }
-        Assert.Equal("SURVIVAL_EASY", setup.gameMode.id);
+        Assert.Equal(mode, setup.gameMode.id);
         NetManager net = MonoBehaviourSingleton<NetManager>.instance;
         NetPlayer host = NetPlayer.players[0];
         NetPlayer joined = _AddSecondPlayer(setup, net);
@@ -185,15 +187,16 @@ public class OnlineTests
         Assert.Equal("GAME", states[states.Count - 1]);
 
         // The keyboard player drops its bricks fast and pushes them off its base: it loses its lives,
-        // or (the bricks are random) uses them all and holds through the countdown. The host's states
-        // at that time end both boards, the winner's Elo goes up as the loser's goes down, and the
-        // result shows the user's experience for its place.
+        // or (the bricks are random) uses them all and holds through the countdown; in the puzzle the
+        // idle player's board ends later, the winner's BASK after its WIN_REQUESTED. The host's states
+        // then end both boards, the winner's Elo goes up as the loser's goes down, and the result
+        // shows the user's experience for its place.
         for (int i = 0; i < 60 * 8; i++)
         {
             Stubs.Engine.PressKey(i % 2 == 0 ? "LeftArrow" : "DownArrow");
             Fresh.Frames(1);
         }
-        Fresh.Frames(60 * 12);
+        Fresh.Frames(60 * 40);
         bool hostWon = host.eloScore > joined.eloScore;
         Assert.Equal(new[] { 1000000 - 12, 1000000 + 12 }, hostWon ? new[] { joined.eloScore, host.eloScore } : new[] { host.eloScore, joined.eloScore });
         Assert.Equal(hostWon ? 600 : 100, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").experience);

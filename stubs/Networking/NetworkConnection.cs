@@ -72,7 +72,15 @@ namespace UnityEngine.Networking
 				{
 					return false;
 				}
-				NetworkLoop.QueueLocal(localPeer, bytes);
+				// The host's own client hands its message to the server at once; the server's to it wait for the frame's pump.
+				if (!localPeer.isServerSide)
+				{
+					NetworkLoop.QueueLocal(localPeer, bytes);
+				}
+				else if (localPeer.isConnected)
+				{
+					localPeer.Receive(bytes);
+				}
 				return true;
 			}
 			byte error;

@@ -8,7 +8,8 @@ namespace UnityEngine.Networking
 	/// Once a frame (after LateUpdate): delivers what the server's and clients' transport hosts and
 	/// the local pairs received since the last frame, calls changed [SyncVar] hooks and passes
 	/// discovery broadcasts on. What a handler sends over the transport goes out on the next frame;
-	/// what it sends between the host's server and its local client arrives in this frame.
+	/// what the host's server sends its local client arrives in this frame (the local client's
+	/// messages reach the server at once, in the send).
 	/// </summary>
 	internal static class NetworkLoop
 	{
