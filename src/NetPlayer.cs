@@ -393,6 +393,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SpawnResource(string resourceName, uint playerNetId, Vector3 position, int layer, int colliderLayer, Vector3 scale) {
+		if (SendCommand(nameof(Cmd_SpawnResource), resourceName, playerNetId, position, layer, colliderLayer, scale)) return;
 		if(connectionToClient == null) {
 			Debug.LogWarning("Attempted to spawn " + resourceName + " for player " + id + " (netId " + playerNetId + "), but there is no connectionToClient to assign authority to.");
 			return;
@@ -433,6 +434,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SpawnTowerPiece (string resourceName, Vector3 position) {
+		if (SendCommand(nameof(Cmd_SpawnTowerPiece), resourceName, position)) return;
 		_OnTowerPieceSpawn(resourceName, position);
 	}
 
@@ -541,6 +543,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SetReady(bool value) {
+		if (SendCommand(nameof(Cmd_SetReady), value)) return;
 		_status = (value ? 2 : 1);
 	}
 
@@ -555,6 +558,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SetStatus(int value) {
+		if (SendCommand(nameof(Cmd_SetStatus), value)) return;
 		_status = value;
 	}
 
@@ -582,6 +586,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SetUserName(string value) {
+		if (SendCommand(nameof(Cmd_SetUserName), value)) return;
 		_username = value;
 	}
 
@@ -596,6 +601,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SetWizardId(int value) {
+		if (SendCommand(nameof(Cmd_SetWizardId), value)) return;
 		_wizardId = value;
 	}
 
@@ -610,6 +616,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SetBrickPackId(string value) {
+		if (SendCommand(nameof(Cmd_SetBrickPackId), value)) return;
 		_brickPackId = value;
 	}
 
@@ -623,6 +630,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SetEloScore(int value) {
+		if (SendCommand(nameof(Cmd_SetEloScore), value)) return;
 		_eloScore = value;
 	}
 
@@ -636,6 +644,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SetLevel(int value) {
+		if (SendCommand(nameof(Cmd_SetLevel), value)) return;
 		_level = value;
 	}
 
@@ -649,6 +658,7 @@ public class NetPlayer : NetworkBehaviour, ICleanup {
 
 	[Command]
 	private void Cmd_SetSteamId(ulong value) {
+		if (SendCommand(nameof(Cmd_SetSteamId), value)) return;
 		_steamId = value;
 	}
 }

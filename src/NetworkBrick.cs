@@ -252,10 +252,12 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely remove the brick
 	[Command]
 	private void Cmd_Remove(bool countAsBrickLost) {
+		if (SendCommand(nameof(Cmd_Remove), countAsBrickLost)) return;
 		Rpc_Remove(countAsBrickLost);
 	}
 	[ClientRpc]
 	private void Rpc_Remove(bool countAsBrickLost) {
+		SendRpc(nameof(Rpc_Remove), countAsBrickLost);
 		// remove from game controller (if not local client authoritative, means the gamecontroller is RemoteGameController)
 		if (!hasAuthority) {
 			if (_gamePlayController is RemoteGamePlayController) {
@@ -271,10 +273,12 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely set as a physical object
 	[Command]
 	private void Cmd_MakePhysical(float time, float xPos, float yPos) {
+		if (SendCommand(nameof(Cmd_MakePhysical), time, xPos, yPos)) return;
 		Rpc_MakePhysical(time, xPos, yPos);
 	}
 	[ClientRpc]
 	private void Rpc_MakePhysical(float time, float xPos, float yPos) {
+		SendRpc(nameof(Rpc_MakePhysical), time, xPos, yPos);
 		// set the time when physical, and set the vector to set as physical object on movement
 		if (!hasAuthority) {
 			_physicalTime = time;
@@ -286,10 +290,12 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely set the auto rotate
 	[Command]
 	private void Cmd_SetAutoRotate() {
+		if (SendCommand(nameof(Cmd_SetAutoRotate))) return;
 		Rpc_SetAutoRotate();
 	}
 	[ClientRpc]
 	private void Rpc_SetAutoRotate() {
+		SendRpc(nameof(Rpc_SetAutoRotate));
 		if (!hasAuthority) {
 			_networkTransformSyncer.interpolateRotation = true;
 		}
@@ -298,10 +304,12 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely update the graphic
 	[Command]
 	private void Cmd_UpdateGraphic(string value) {
+		if (SendCommand(nameof(Cmd_UpdateGraphic), value)) return;
 		Rpc_UpdateGraphic(value);
 	}
 	[ClientRpc]
 	private void Rpc_UpdateGraphic(string value) {
+		SendRpc(nameof(Rpc_UpdateGraphic), value);
 		// update the graphic, or cache it for later update
 		if (!hasAuthority) {
 			if (_brick != null) {
@@ -315,10 +323,12 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely enable a material keyword
 	[Command]
 	private void Cmd_EnableMaterialKeyword(string value) {
+		if (SendCommand(nameof(Cmd_EnableMaterialKeyword), value)) return;
 		Rpc_EnableMaterialKeyword(value);
 	}
 	[ClientRpc]
 	private void Rpc_EnableMaterialKeyword(string value) {
+		SendRpc(nameof(Rpc_EnableMaterialKeyword), value);
 		// enable if the brick is there, otherwise cache the result for later
 		if (!hasAuthority) {
 			if (_brick != null) {
@@ -332,10 +342,12 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely apply a modifier
 	[Command]
 	private void Cmd_ApplyModifier(string modifierName, float time) {
+		if (SendCommand(nameof(Cmd_ApplyModifier), modifierName, time)) return;
 		Rpc_ApplyModifier(modifierName, time);
 	}
 	[ClientRpc]
 	private void Rpc_ApplyModifier(string value, float time) {
+		SendRpc(nameof(Rpc_ApplyModifier), value, time);
 		// after an ACTUAL time has been reached, apply the modifier,
 		// or if brick doesn't exist, cache the modifier for later to apply in `Init`
 		if (!hasAuthority) {
@@ -352,10 +364,12 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely remove a modifier at index
 	[Command]
 	private void Cmd_RemoveModifierAt(int index, float time) {
+		if (SendCommand(nameof(Cmd_RemoveModifierAt), index, time)) return;
 		Rpc_RemoveModifierAt(index, time);
 	}
 	[ClientRpc]
 	private void Rpc_RemoveModifierAt(int index, float time) {
+		SendRpc(nameof(Rpc_RemoveModifierAt), index, time);
 		// after an ACTUAL time has been reached, remove the modifier at index,
 		// or if brick doesn't exist, remove the cached modifier
 		if (!hasAuthority) {
@@ -370,12 +384,14 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	// remotely add child
 	[Command]
 	private void Cmd_AddChild(BrickChildStruct brickChildStruct, int layer) {
+		if (SendCommand(nameof(Cmd_AddChild), brickChildStruct, layer)) return;
 		_children.Add(brickChildStruct);
 	}
 
 	// remotely remove child
 	[Command]
 	private void Cmd_RemoveChild(string resourceName) {
+		if (SendCommand(nameof(Cmd_RemoveChild), resourceName)) return;
 		// Only the first child with a matching resource name is removed. The break is required
 		// because the list must not change during the foreach.
 		foreach (BrickChildStruct child in _children) {

@@ -40,6 +40,7 @@ public class NetworkGhost : NetworkWorldObject
 	[Command]
 	private void Cmd_SetDirection(int value)
 	{
+		if (SendCommand(nameof(Cmd_SetDirection), value)) return;
 		// The server relays the change to every client. The authority ignores this echo in
 		// Rpc_SetDirection, so its own direction is not set back.
 		this.Rpc_SetDirection(value);
@@ -48,6 +49,7 @@ public class NetworkGhost : NetworkWorldObject
 	[ClientRpc]
 	private void Rpc_SetDirection(int value)
 	{
+		SendRpc(nameof(Rpc_SetDirection), value);
 		// If we're not the authority, set the direction on the ghost.
 		if (!this.hasAuthority && this._ghost != null)
 		{

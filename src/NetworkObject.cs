@@ -81,6 +81,7 @@ public class NetworkObject : NetworkBehaviour
 	[Command]
 	private void Cmd_Destroy()
 	{
+		if (SendCommand(nameof(Cmd_Destroy))) return;
 		NetworkServer.Destroy(gameObject);
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Networking.ClientScene: the client's view of spawned objects, players and prefabs.
-// Not the real library: in one process the client sees the very objects the server spawned.
+// Not the real library: in one process the client sees the very objects the server spawned; a remote client makes them from spawn messages.
 using System.Collections.Generic;
 using UnityEngine.Networking.NetworkSystem;
 
@@ -130,6 +130,75 @@ namespace UnityEngine.Networking
 		{
 			_spawnHandlers[assetId] = spawnHandler;
 			_unspawnHandlers[assetId] = unspawnHandler;
+		}
+
+		/// <summary>
+		/// A remote client makes a spawned object (NetworkRemote's spawn message) from its asset id's
+		/// spawn handler or registered prefab, with the server's [SyncVar] values; an object it owns gets
+		/// authority, and its player object is a local player.
+		/// </summary>
+		internal static void SpawnRemote(NetworkConnection conn, NetworkReader reader)
+		{
+			NetworkInstanceId netId = reader.ReadNetworkId();
+			NetworkHash128 assetId = NetworkHash128.Read(reader);
+			Vector3 position = (Vector3)NetworkRemote.ReadValue(reader, typeof(Vector3));
+			Quaternion rotation = (Quaternion)NetworkRemote.ReadValue(reader, typeof(Quaternion));
+			Vector3 scale = (Vector3)NetworkRemote.ReadValue(reader, typeof(Vector3));
+			bool owned = reader.ReadBoolean();
+			short playerControllerId = reader.ReadInt16();
+			SpawnDelegate handler;
+			GameObject prefab;
+			GameObject go = null;
+			if (_spawnHandlers.TryGetValue(assetId, out handler))
+			{
+				go = handler(position, assetId);
+			}
+			else if (_prefabs.TryGetValue(assetId, out prefab))
+			{
+				go = Object.Instantiate(prefab, position, rotation);
+			}
+			if (go == null)
+			{
+				Debug.LogError("ClientScene: no prefab or spawn handler for asset " + assetId + " (net id " + netId + ")");
+				return;
+			}
+			go.transform.rotation = rotation;
+			go.transform.localScale = scale;
+			NetworkIdentity identity = NetworkIdentity.Of(go);
+			identity.netId = netId;
+			identity.assetId = assetId;
+			identity.playerControllerId = playerControllerId;
+			NetworkRemote.ReadSyncVars(identity, reader, false);
+			_objects[netId] = identity;
+			identity.StartAsSpawned(false);
+			if (playerControllerId >= 0)
+			{
+				PlayerController controller = new PlayerController(go, playerControllerId, identity);
+				_localPlayers.Add(controller);
+				conn.playerControllers.Add(controller);
+				identity.SetLocalPlayer(true);
+			}
+			identity.SetAuthority(owned);
+		}
+
+		/// <summary>A remote client unspawns an object: its unspawn handler takes it, or it is destroyed.</summary>
+		internal static void DestroyRemote(NetworkInstanceId netId)
+		{
+			NetworkIdentity identity;
+			if (!_objects.TryGetValue(netId, out identity) || identity == null)
+			{
+				return;
+			}
+			_objects.Remove(netId);
+			UnSpawnDelegate unspawn;
+			if (_unspawnHandlers.TryGetValue(identity.assetId, out unspawn))
+			{
+				unspawn(identity.gameObject);
+			}
+			else
+			{
+				Object.Destroy(identity.gameObject);
+			}
 		}
 
 		/// <summary>Set after a host change: AddPlayer then asks for the player this peer had under newReconnectId.</summary>

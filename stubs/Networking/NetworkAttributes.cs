@@ -1,5 +1,6 @@
 // Stand-in for the UnityEngine.Networking attributes [SyncVar], [Command], [ClientRpc].
-// Not the real library: the game calls the marked methods itself, and NetworkBehaviour calls a SyncVar's hook when its value changes.
+// Not the real library: the game calls the marked methods itself (their first line hands a remote client's command or the server's
+// RPC to NetworkRemote), and NetworkBehaviour calls a SyncVar's hook when its value changes.
 using System;
 
 namespace UnityEngine.Networking

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Networking.NetworkConnection and PlayerController.
-// Not the real library: a connection is either a local pair (host and its own client) or an in-process NetworkTransport link.
+// Not the real library: a connection is either a local pair (host and its own client) or a NetworkTransport link (to another process
+// through the game's tunnel).
 using System.Collections.Generic;
 
 namespace UnityEngine.Networking
@@ -40,6 +41,8 @@ namespace UnityEngine.Networking
 		internal Dictionary<short, NetworkMessageDelegate> handlers;
 		/// <summary>The server side of a connection, as opposed to a client's.</summary>
 		internal bool isServerSide;
+		/// <summary>A remote client's server side once it asked for a player: it is told of the spawned objects.</summary>
+		internal bool isReady;
 
 		public List<PlayerController> playerControllers
 		{
@@ -129,6 +132,10 @@ namespace UnityEngine.Networking
 		/// <summary>Calls this side's handler of msgType; an unknown type is logged and dropped.</summary>
 		internal void InvokeHandler(short msgType, NetworkReader reader)
 		{
+			if (localPeer == null && NetworkRemote.Handle(this, msgType, reader))
+			{
+				return;
+			}
 			NetworkMessageDelegate handler;
 			if (handlers == null || !handlers.TryGetValue(msgType, out handler))
 			{

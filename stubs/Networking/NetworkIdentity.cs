@@ -43,13 +43,14 @@ namespace UnityEngine.Networking
 			clientAuthorityOwner = null;
 		}
 
-		/// <summary>A destroyed object is no longer spawned.</summary>
+		/// <summary>A destroyed object is no longer spawned (on the server's remote clients neither).</summary>
 		private void OnDestroy()
 		{
 			NetworkIdentity spawned;
 			if (ClientScene.objects.TryGetValue(netId, out spawned) && ReferenceEquals(spawned, this))
 			{
 				ClientScene.objects.Remove(netId);
+				NetworkRemote.Destroyed(netId);
 			}
 			if (clientAuthorityOwner != null)
 			{

@@ -6,8 +6,8 @@ namespace UnityEngine.Networking
 {
 	/// <summary>
 	/// Once a frame (after LateUpdate): delivers what the server's and clients' transport hosts and
-	/// the local pairs received since the last frame, calls changed [SyncVar] hooks and passes
-	/// discovery broadcasts on. What a handler sends over the transport goes out on the next frame;
+	/// the local pairs received since the last frame, calls changed [SyncVar] hooks (the server also
+	/// sends the new values to its remote clients) and passes discovery broadcasts on. What a handler sends over the transport goes out on the next frame;
 	/// what the host's server sends its local client arrives in this frame (the local client's
 	/// messages reach the server at once, in the send).
 	/// </summary>
@@ -81,9 +81,14 @@ namespace UnityEngine.Networking
 			{
 				if (identity != null)
 				{
+					bool changed = false;
 					foreach (NetworkBehaviour behaviour in identity.GetComponents<NetworkBehaviour>())
 					{
-						behaviour.CheckSyncVars();
+						changed |= behaviour.CheckSyncVars();
+					}
+					if (changed)
+					{
+						NetworkRemote.SyncVarsChanged(identity);
 					}
 				}
 			}

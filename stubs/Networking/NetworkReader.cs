@@ -65,6 +65,12 @@ namespace UnityEngine.Networking
 			return low | ((uint)ReadUInt16() << 16);
 		}
 
+		internal ulong ReadUInt64()
+		{
+			ulong low = ReadUInt32();
+			return low | ((ulong)ReadUInt32() << 32);
+		}
+
 		public int ReadInt32()
 		{
 			return (int)ReadUInt32();

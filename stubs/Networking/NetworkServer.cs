@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Networking.NetworkServer: the server of this process, listening on an in-process NetworkTransport port.
-// Not the real library: no sockets; spawned objects are the same objects its local client sees.
+// Not the real library: no sockets; spawned objects are the same objects its local client sees, and a remote client is sent them (NetworkRemote).
 using System.Collections.Generic;
 using UnityEngine.Networking.Match;
 using UnityEngine.Networking.NetworkSystem;
@@ -206,6 +206,7 @@ namespace UnityEngine.Networking
 			{
 				ClientScene.objects[identity.netId] = identity;
 				identity.StartAsSpawned(identity.clientAuthorityOwner == null);
+				NetworkRemote.Spawned(identity);
 			}
 		}
 
@@ -245,6 +246,7 @@ namespace UnityEngine.Networking
 			{
 				return false;
 			}
+			NetworkRemote.Ready(conn);
 			NetworkIdentity identity = NetworkIdentity.Of(player);
 			identity.playerControllerId = playerControllerId;
 			identity.clientAuthorityOwner = conn;
@@ -274,6 +276,7 @@ namespace UnityEngine.Networking
 			if (identity != null)
 			{
 				ClientScene.objects.Remove(identity.netId);
+				NetworkRemote.Destroyed(identity.netId);
 				if (identity.clientAuthorityOwner != null)
 				{
 					identity.clientAuthorityOwner.clientOwnedObjects.Remove(identity.netId);

@@ -51,6 +51,20 @@ namespace UnityEngine.Networking
 			return _high != 0 || _low != 0;
 		}
 
+		internal void Write(NetworkWriter writer)
+		{
+			writer.Write(_high);
+			writer.Write(_low);
+		}
+
+		internal static NetworkHash128 Read(NetworkReader reader)
+		{
+			NetworkHash128 hash = new NetworkHash128();
+			hash._high = reader.ReadUInt64();
+			hash._low = reader.ReadUInt64();
+			return hash;
+		}
+
 		public override bool Equals(object obj) { return obj is NetworkHash128 && ((NetworkHash128)obj)._high == _high && ((NetworkHash128)obj)._low == _low; }
 		public override int GetHashCode() { return (_high ^ _low).GetHashCode(); }
 		public override string ToString() { return _high.ToString("x16") + _low.ToString("x16"); }

@@ -72,6 +72,12 @@ namespace UnityEngine.Networking
 			Write((ushort)(value >> 16));
 		}
 
+		internal void Write(ulong value)
+		{
+			Write((uint)value);
+			Write((uint)(value >> 32));
+		}
+
 		public void Write(float value)
 		{
 			Write(BitConverter.SingleToUInt32Bits(value));
