@@ -28,12 +28,16 @@ namespace UnityEngine.Networking
 	/// <summary>One end of a connection: sends framed messages and hands received ones to its side's handlers.</summary>
 	public class NetworkConnection
 	{
+		/// <summary>Bytes a transport packet gathers at most (a longer message goes alone).</summary>
+		private const int _MAX_PACKET_SIZE = 1200;
+
 		public int connectionId = -1;
 		public int hostId = -1;
 		public bool isConnected;
 
 		private readonly List<PlayerController> _playerControllers = new List<PlayerController>();
 		private readonly HashSet<NetworkInstanceId> _clientOwnedObjects = new HashSet<NetworkInstanceId>();
+		private readonly List<byte> _pending = new List<byte>();
 
 		/// <summary>The other end when both ends live in this layer's local pair; null for a transport link.</summary>
 		internal NetworkConnection localPeer;
@@ -65,7 +69,7 @@ namespace UnityEngine.Networking
 			return SendWriter(writer, 0);
 		}
 
-		/// <summary>Sends what writer holds (framed messages) on channelId.</summary>
+		/// <summary>Sends what writer holds (framed messages) on channelId; over the transport it goes in this frame's packet (Flush).</summary>
 		public virtual bool SendWriter(NetworkWriter writer, int channelId)
 		{
 			byte[] bytes = writer.ToArray();
@@ -86,8 +90,32 @@ namespace UnityEngine.Networking
 				}
 				return true;
 			}
+			if (!isConnected)
+			{
+				return false;
+			}
+			if (_pending.Count > 0 && _pending.Count + bytes.Length > _MAX_PACKET_SIZE)
+			{
+				Flush();
+			}
+			_pending.AddRange(bytes);
+			return true;
+		}
+
+		/// <summary>Sends the messages gathered for the transport as one packet.</summary>
+		internal void Flush()
+		{
+			if (_pending.Count == 0)
+			{
+				return;
+			}
+			byte[] packet = _pending.ToArray();
+			_pending.Clear();
 			byte error;
-			return isConnected && NetworkTransport.Send(hostId, connectionId, channelId, bytes, bytes.Length, out error);
+			if (isConnected)
+			{
+				NetworkTransport.Send(hostId, connectionId, 0, packet, packet.Length, out error);
+			}
 		}
 
 		/// <summary>Ends the connection; the other end hears of it through its Disconnect handler.</summary>
@@ -97,6 +125,7 @@ namespace UnityEngine.Networking
 			{
 				return;
 			}
+			Flush();
 			isConnected = false;
 			if (localPeer != null)
 			{

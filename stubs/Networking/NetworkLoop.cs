@@ -7,8 +7,9 @@ namespace UnityEngine.Networking
 	/// <summary>
 	/// Once a frame (after LateUpdate): delivers what the server's and clients' transport hosts and
 	/// the local pairs received since the last frame, calls changed [SyncVar] hooks (the server also
-	/// sends the new values to its remote clients) and passes discovery broadcasts on. What a handler sends over the transport goes out on the next frame;
-	/// what the host's server sends its local client arrives in this frame (the local client's
+	/// sends the new values to its remote clients) and passes discovery broadcasts on; last, what the
+	/// frame sent over the transport goes out, one packet per link, to be delivered on the next frame.
+	/// What the host's server sends its local client arrives in this frame (the local client's
 	/// messages reach the server at once, in the send).
 	/// </summary>
 	internal static class NetworkLoop
@@ -93,6 +94,20 @@ namespace UnityEngine.Networking
 				}
 			}
 			NetworkDiscovery.Pump();
+			foreach (NetworkConnection conn in NetworkServer.connections.ToArray())
+			{
+				if (conn != null)
+				{
+					conn.Flush();
+				}
+			}
+			foreach (NetworkClient client in NetworkClient.allClients.ToArray())
+			{
+				if (client.connection != null)
+				{
+					client.connection.Flush();
+				}
+			}
 		}
 
 		private static void _PumpServer()
