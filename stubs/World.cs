@@ -256,7 +256,7 @@ namespace Stubs
 
 		static GameObject _CloneObject(GameObject src, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs)
 		{
-			var dst = new GameObject(src.name, false, src._placeholder);
+			var dst = new GameObject(src.name, false, src._placeholder) { _scriptsListed = src._scriptsListed };
 			dst._activeSelf = src._activeSelf;
 			dst.layer = src.layer;
 			dst.tag = src.tag;

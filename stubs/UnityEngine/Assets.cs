@@ -107,6 +107,7 @@ namespace UnityEngine
 		{
 			if (_scripts == null) _scripts = _Table("PrefabComponents.txt").Select(l => (l.pattern, l.rest.Split(' ', StringSplitOptions.RemoveEmptyEntries))).ToList();
 			var types = _scripts.FirstOrDefault(s => s.pattern.IsMatch(path)).types ?? new string[0];
+			prefab._scriptsListed = types.Length > 0;
 			foreach (var name in types)
 			{
 				var type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null);

@@ -73,6 +73,8 @@ namespace UnityEngine
 		internal bool _activeSelf = true;
 		/// <summary>Placeholder (prefab or scene) content: missing children and components are made on request.</summary>
 		internal bool _placeholder;
+		/// <summary>Made from a prefab Resources/PrefabComponents.txt lists: it holds those network scripts and no other.</summary>
+		internal bool _scriptsListed;
 		internal bool _isAsset;
 
 		public GameObject() : this("New Game Object") { }
@@ -147,12 +149,14 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-		/// <summary>On placeholder content a missing component is added (born as _OnLookupAdded leaves it).</summary>
+		/// <summary>On placeholder content a missing component is added (born as _OnLookupAdded leaves it); not a network
+		/// script on a listed prefab's copy, which every peer must see alike.</summary>
 		public Component GetComponent(Type type)
 		{
 			var found = _Find(type);
 			if (found != null) return found;
-			if (_placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface)
+			if (_placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface
+				&& !(_scriptsListed && typeof(Networking.NetworkBehaviour).IsAssignableFrom(type)))
 			{
 				var c = AddComponent(type);
 				c._OnLookupAdded();
