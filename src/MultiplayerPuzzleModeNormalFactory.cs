@@ -10,7 +10,7 @@ public class MultiplayerPuzzleModeNormalFactory
 		factory.time = 90f;
 		factory.lives = Settings.game.maxHealth;
 		factory.brickPickerFactory = new RandomNamedBrickPickerFactory();
-		factory.floorFactory = new FloorFactory(ResourceName.FLOOR_PUZZLE_LEVEL01, 12.5f);
+		factory.floorFactory = new FloorFactory(ResourceName.FLOOR_PUZZLE, 12.5f);
 		factory.dropSpeedControllerFactory = new DropSpeedControllerFactory(3f);
 		factory.windStrengthMax = 0f;
 		factory.windStrengthMin = 0f;

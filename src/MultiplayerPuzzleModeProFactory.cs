@@ -10,7 +10,7 @@ public class MultiplayerPuzzleModeProFactory
 		factory.time = 60f;
 		factory.lives = Settings.game.maxHealth;
 		factory.brickPickerFactory = new RandomNamedBrickPickerFactory();
-		factory.floorFactory = new FloorFactory(ResourceName.FLOOR_PUZZLE_PRO_CENTER, 12.5f);
+		factory.floorFactory = new FloorFactory(ResourceName.FLOOR_PUZZLE_PRO, 12.5f);
 		factory.dropSpeedControllerFactory = new DropSpeedControllerFactory(4f);
 		factory.windStrengthMax = 0f;
 		factory.windStrengthMin = 0f;
