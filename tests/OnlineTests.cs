@@ -74,6 +74,27 @@ public class OnlineTests
     }
 
     [Fact]
+    public void AnEndlessRunsBestIsStillOnItsLeaderboardAfterARestart()
+    {
+        Fresh.World();
+        Fresh.Start();
+        // An endless survival run ends with 54 on its boards.
+        foreach (Leaderboard leaderboard in Singleton<LeaderboardManager>.instance.GetLeaderboardsGroup("LB_S"))
+        {
+            leaderboard.RegisterScore(MonoBehaviourSingleton<UserManager>.instance.currentUser, 54);
+        }
+        Fresh.Frames(10);
+
+        // A restart: the start's prewarm finds the user's entry on each board and keeps its best.
+        Fresh.World();
+        Fresh.Start();
+        foreach (Leaderboard leaderboard in Singleton<LeaderboardManager>.instance.GetLeaderboardsGroup("LB_S"))
+        {
+            Assert.Equal(54f, leaderboard.score);
+        }
+    }
+
+    [Fact]
     public void LobbySearchThatFindsNoneCreatesAndHostsALobby()
     {
         _SignIn();
@@ -183,6 +204,8 @@ public class OnlineTests
         NetManager net = MonoBehaviourSingleton<NetManager>.instance;
         NetPlayer host = NetPlayer.players[0];
         NetPlayer joined = _AddSecondPlayer(setup, net);
+        // The user's Elo leaderboard outlives the test's restarts (the shared Steam folder).
+        int elo = host.eloScore;
         Fresh.Frames(60 * 61 + 60 * 8);
         Assert.Equal("GAME", states[states.Count - 1]);
 
@@ -198,7 +221,7 @@ public class OnlineTests
         }
         Fresh.Frames(60 * 40);
         bool hostWon = host.eloScore > joined.eloScore;
-        Assert.Equal(new[] { 1000000 - 12, 1000000 + 12 }, hostWon ? new[] { joined.eloScore, host.eloScore } : new[] { host.eloScore, joined.eloScore });
+        Assert.Equal(new[] { elo - 12, elo + 12 }, hostWon ? new[] { joined.eloScore, host.eloScore } : new[] { host.eloScore, joined.eloScore });
         Assert.Equal(hostWon ? 600 : 100, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").experience);
 
         // Closing the result goes back to the lobby, which sends idle players (the second one made
