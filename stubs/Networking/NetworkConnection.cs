@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Networking.NetworkConnection and PlayerController.
-// Not the real library: a connection is either a local pair (host and its own client) or an in-process NetworkTransport link.
+// Not the real library: a connection is either a local pair (host and its own client) or a NetworkTransport link (to another process
+// through the game's tunnel).
 using System.Collections.Generic;
 
 namespace UnityEngine.Networking
@@ -27,12 +28,16 @@ namespace UnityEngine.Networking
 	/// <summary>One end of a connection: sends framed messages and hands received ones to its side's handlers.</summary>
 	public class NetworkConnection
 	{
+		/// <summary>Bytes a transport packet gathers at most (a longer message goes alone).</summary>
+		private const int _MAX_PACKET_SIZE = 1200;
+
 		public int connectionId = -1;
 		public int hostId = -1;
 		public bool isConnected;
 
 		private readonly List<PlayerController> _playerControllers = new List<PlayerController>();
 		private readonly HashSet<NetworkInstanceId> _clientOwnedObjects = new HashSet<NetworkInstanceId>();
+		private readonly List<byte> _pending = new List<byte>();
 
 		/// <summary>The other end when both ends live in this layer's local pair; null for a transport link.</summary>
 		internal NetworkConnection localPeer;
@@ -40,6 +45,8 @@ namespace UnityEngine.Networking
 		internal Dictionary<short, NetworkMessageDelegate> handlers;
 		/// <summary>The server side of a connection, as opposed to a client's.</summary>
 		internal bool isServerSide;
+		/// <summary>A remote client's server side once it asked for a player: it is told of the spawned objects.</summary>
+		internal bool isReady;
 
 		public List<PlayerController> playerControllers
 		{
@@ -62,7 +69,7 @@ namespace UnityEngine.Networking
 			return SendWriter(writer, 0);
 		}
 
-		/// <summary>Sends what writer holds (framed messages) on channelId.</summary>
+		/// <summary>Sends what writer holds (framed messages) on channelId; over the transport it goes in this frame's packet (Flush).</summary>
 		public virtual bool SendWriter(NetworkWriter writer, int channelId)
 		{
 			byte[] bytes = writer.ToArray();
@@ -72,11 +79,43 @@ namespace UnityEngine.Networking
 				{
 					return false;
 				}
-				NetworkLoop.QueueLocal(localPeer, bytes);
+				// The host's own client hands its message to the server at once; the server's to it wait for the frame's pump.
+				if (!localPeer.isServerSide)
+				{
+					NetworkLoop.QueueLocal(localPeer, bytes);
+				}
+				else if (localPeer.isConnected)
+				{
+					localPeer.Receive(bytes);
+				}
 				return true;
 			}
+			if (!isConnected)
+			{
+				return false;
+			}
+			if (_pending.Count > 0 && _pending.Count + bytes.Length > _MAX_PACKET_SIZE)
+			{
+				Flush();
+			}
+			_pending.AddRange(bytes);
+			return true;
+		}
+
+		/// <summary>Sends the messages gathered for the transport as one packet.</summary>
+		internal void Flush()
+		{
+			if (_pending.Count == 0)
+			{
+				return;
+			}
+			byte[] packet = _pending.ToArray();
+			_pending.Clear();
 			byte error;
-			return isConnected && NetworkTransport.Send(hostId, connectionId, channelId, bytes, bytes.Length, out error);
+			if (isConnected)
+			{
+				NetworkTransport.Send(hostId, connectionId, 0, packet, packet.Length, out error);
+			}
 		}
 
 		/// <summary>Ends the connection; the other end hears of it through its Disconnect handler.</summary>
@@ -86,6 +125,7 @@ namespace UnityEngine.Networking
 			{
 				return;
 			}
+			Flush();
 			isConnected = false;
 			if (localPeer != null)
 			{
@@ -121,6 +161,10 @@ namespace UnityEngine.Networking
 		/// <summary>Calls this side's handler of msgType; an unknown type is logged and dropped.</summary>
 		internal void InvokeHandler(short msgType, NetworkReader reader)
 		{
+			if (localPeer == null && NetworkRemote.Handle(this, msgType, reader))
+			{
+				return;
+			}
 			NetworkMessageDelegate handler;
 			if (handlers == null || !handlers.TryGetValue(msgType, out handler))
 			{

@@ -6,9 +6,11 @@ namespace UnityEngine.Networking
 {
 	/// <summary>
 	/// Once a frame (after LateUpdate): delivers what the server's and clients' transport hosts and
-	/// the local pairs received since the last frame, calls changed [SyncVar] hooks and passes
-	/// discovery broadcasts on. What a handler sends over the transport goes out on the next frame;
-	/// what it sends between the host's server and its local client arrives in this frame.
+	/// the local pairs received since the last frame, calls changed [SyncVar] hooks (the server also
+	/// sends the new values to its remote clients) and passes discovery broadcasts on; last, what the
+	/// frame sent over the transport goes out, one packet per link, to be delivered on the next frame.
+	/// What the host's server sends its local client arrives in this frame (the local client's
+	/// messages reach the server at once, in the send).
 	/// </summary>
 	internal static class NetworkLoop
 	{
@@ -80,13 +82,32 @@ namespace UnityEngine.Networking
 			{
 				if (identity != null)
 				{
+					bool changed = false;
 					foreach (NetworkBehaviour behaviour in identity.GetComponents<NetworkBehaviour>())
 					{
-						behaviour.CheckSyncVars();
+						changed |= behaviour.CheckSyncVars();
+					}
+					if (changed)
+					{
+						NetworkRemote.SyncVarsChanged(identity);
 					}
 				}
 			}
 			NetworkDiscovery.Pump();
+			foreach (NetworkConnection conn in NetworkServer.connections.ToArray())
+			{
+				if (conn != null)
+				{
+					conn.Flush();
+				}
+			}
+			foreach (NetworkClient client in NetworkClient.allClients.ToArray())
+			{
+				if (client.connection != null)
+				{
+					client.connection.Flush();
+				}
+			}
 		}
 
 		private static void _PumpServer()
