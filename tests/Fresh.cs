@@ -48,10 +48,13 @@ public static class Fresh
 
 	/// <summary>
 	/// The game's own start as the host runs it: the first scene's preloader loads the Init scene,
-	/// whose object runs the start-up commands; five seconds of frames reach START.
+	/// whose object runs the start-up commands; five seconds of frames reach START. Returns the states
+	/// the game enters from then on.
 	/// </summary>
-	public static void Start()
+	public static System.Collections.Generic.List<string> Start()
 	{
+		var states = new System.Collections.Generic.List<string>();
+		Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
 		UnityEngine.SceneManagement.SceneManager.sceneLoaded += (scene, mode) =>
 		{
 			if (scene.name == "Init")
@@ -61,6 +64,7 @@ public static class Fresh
 		};
 		new UnityEngine.GameObject("Preloader").AddComponent<PreloaderBehaviour>();
 		Frames(300);
+		return states;
 	}
 
 	public static void Frames(int count)

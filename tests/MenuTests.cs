@@ -68,9 +68,7 @@ public class MenuTests
     public void APadUnpluggedInPlayerSelectFreesItsSeatAndInAGamePausesItUntilItsPopupIsClosed()
     {
         Fresh.World();
-        var states = new List<string>();
-        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
-        Fresh.Start();
+        List<string> states = Fresh.Start();
         _Press("Return");
         Singleton<ExplanationManager>.instance.explanationsEnabled = false;
         InControl.InputDevice pad = new InControl.InputDevice("XInput Controller");
@@ -166,9 +164,7 @@ public class MenuTests
     {
         // The whole start, as the host runs it, up to the main menu; no explanation popups.
         Fresh.World();
-        var states = new List<string>();
-        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
-        Fresh.Start();
+        List<string> states = Fresh.Start();
         _Press("Return");
         Singleton<ExplanationManager>.instance.explanationsEnabled = false;
 

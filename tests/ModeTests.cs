@@ -352,9 +352,7 @@ public class ModeTests
     {
         Fresh.World();
         PlayerPrefs.DeleteKey(Steamworks.SteamUser.GetSteamID().ToString());
-        var states = new List<string>();
-        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
-        Fresh.Start();
+        List<string> states = Fresh.Start();
         Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<GameModeModel>("SR_03").gameModeFactory.preInit += mode => mode.AddStateController("SPY", new BoardSpy());
 
         // start, main menu: single player, character, brick pack, trials, the first level

@@ -40,9 +40,7 @@ public class OnlineTests
     public void AnEndlessRunsScoreIsUploadedWithKeepBestAndTheLeaderboardScreenListsIt()
     {
         Fresh.World();
-        string state = null;
-        Singleton<StateManager>.instance.stateChanged += (next, previous, data) => state = next;
-        Fresh.Start();
+        List<string> states = Fresh.Start();
         IUser user = MonoBehaviourSingleton<UserManager>.instance.currentUser;
         string weekly = Singleton<LeaderboardId>.instance.ENDLESS_RACE_WEEKLY;
 
@@ -61,7 +59,7 @@ public class OnlineTests
             Stubs.Engine.PressKey(key);
             Fresh.Frames(90);
         }
-        Assert.Equal("LEADERBOARD", state);
+        Assert.Equal("LEADERBOARD", states[states.Count - 1]);
         GameObject rows = GameObject.Find("Container/Leaderboard/EntryContainer");
         Assert.Equal(1, rows.transform.childCount);
         GameObject row = rows.transform.GetChild(0).gameObject;
@@ -118,14 +116,9 @@ public class OnlineTests
     public void OnlineFromTheMainMenuHostsALobbyThatCountsDownOnceASecondPlayerJoinsAndStartsTheGame()
     {
         Fresh.World();
-        var states = new List<string>();
         GameSetupData setup = null;
-        Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
-        {
-            states.Add(state);
-            setup = data as GameSetupData ?? setup;
-        };
-        Fresh.Start();
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => setup = data as GameSetupData ?? setup;
+        List<string> states = Fresh.Start();
         // start, main menu: online, character, brick pack, cup
         foreach (string key in new[] { "Return", "RightArrow", "Return", "Return", "Return", "Return" })
         {
@@ -186,14 +179,9 @@ public class OnlineTests
     {
         Fresh.World();
         Random.InitState(seed);
-        var states = new List<string>();
         GameSetupData setup = null;
-        Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
-        {
-            states.Add(state);
-            setup = data as GameSetupData ?? setup;
-        };
-        Fresh.Start();
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => setup = data as GameSetupData ?? setup;
+        List<string> states = Fresh.Start();
         // start, main menu: online, character, brick pack, quick match
         foreach (string key in new[] { "Return", "RightArrow", "Return", "Return", "Return", "DownArrow", "Return" })
         {
@@ -235,14 +223,9 @@ public class OnlineTests
     public void AnAcceptedInviteGoesThroughTheInviteeLobbyToTheInvitedLobbyAndBackWhenItIsGone()
     {
         Fresh.World();
-        var states = new List<string>();
         GameSetupData setup = null;
-        Singleton<StateManager>.instance.stateChanged += (state, previous, data) =>
-        {
-            states.Add(state);
-            setup = data as GameSetupData ?? setup;
-        };
-        Fresh.Start();
+        Singleton<StateManager>.instance.stateChanged += (state, previous, data) => setup = data as GameSetupData ?? setup;
+        List<string> states = Fresh.Start();
         Stubs.Engine.PressKey("Return");
         Fresh.Frames(90);
 

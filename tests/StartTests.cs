@@ -12,9 +12,7 @@ public class StartTests
 	public void TheStartReachesTheMainMenuOnReturn()
 	{
 		Fresh.World();
-		var states = new List<string>();
-		Singleton<StateManager>.instance.stateChanged += (state, previous, data) => states.Add(state);
-		Fresh.Start();
+		List<string> states = Fresh.Start();
 		Assert.Equal(new[] { "START" }, states);
 
 		Stubs.Engine.PressKey("Return");
