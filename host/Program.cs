@@ -60,16 +60,18 @@ public static class Program
 				if (words.Length == 3 && words[0] == "pad")
 				{
 					InControl.InputDevice pad;
-					if (!pads.TryGetValue(words[1], out pad) || words[2].StartsWith("plug "))
+					bool plug = words[2].StartsWith("plug ");
+					if (plug || !pads.TryGetValue(words[1], out pad))
 					{
-						pads[words[1]] = pad = new InControl.InputDevice(words[2].StartsWith("plug ") ? words[2].Substring(5) : "XInput Controller");
+						pads[words[1]] = pad = new InControl.InputDevice(plug ? words[2].Substring(5) : "XInput Controller");
 					}
 					InControl.InputManager.AttachDevice(pad);
-					InControl.InputControlType control;
-					if (Enum.TryParse(words[2], out control))
+					InControl.InputControlType controlType;
+					if (Enum.TryParse(words[2], out controlType))
 					{
-						pressed.Add(pad.GetControl(control));
-						pressed[pressed.Count - 1].SetValue(1f);
+						InControl.InputControl control = pad.GetControl(controlType);
+						control.SetValue(1f);
+						pressed.Add(control);
 					}
 				}
 				else if (words.Length == 2 && words[0] == "unplug" && pads.ContainsKey(words[1]))

@@ -119,11 +119,7 @@ namespace UnityEngine.Networking
 			{
 				return;
 			}
-			NetworkWriter writer = _CallWriter(_RPC, behaviour, name, args);
-			foreach (NetworkConnection conn in _ReadyConnections())
-			{
-				conn.SendWriter(writer, 0);
-			}
+			_SendToReady(_CallWriter(_RPC, behaviour, name, args));
 		}
 
 		internal static void WriteSyncVars(NetworkIdentity identity, NetworkWriter writer)
@@ -260,6 +256,11 @@ namespace UnityEngine.Networking
 			writer.StartMessage(msgType);
 			write(writer);
 			writer.FinishMessage();
+			_SendToReady(writer);
+		}
+
+		private static void _SendToReady(NetworkWriter writer)
+		{
 			foreach (NetworkConnection conn in _ReadyConnections())
 			{
 				conn.SendWriter(writer, 0);
