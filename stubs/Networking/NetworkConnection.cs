@@ -2,6 +2,7 @@
 // Not the real library: a connection is either a local pair (host and its own client) or a NetworkTransport link (to another process
 // through the game's tunnel).
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Networking
 {
@@ -158,8 +159,21 @@ namespace UnityEngine.Networking
 			}
 		}
 
-		/// <summary>Calls this side's handler of msgType; an unknown type is logged and dropped.</summary>
+		/// <summary>Calls this side's handler of msgType; an unknown type is logged and dropped, an exception the game's code throws in it is logged, as the engine does.</summary>
 		internal void InvokeHandler(short msgType, NetworkReader reader)
+		{
+			try
+			{
+				_InvokeHandler(msgType, reader);
+			}
+			catch (System.Exception e)
+			{
+				// A command's or RPC's exception comes wrapped by its reflected call.
+				Debug.LogException(e is TargetInvocationException ? e.InnerException : e);
+			}
+		}
+
+		private void _InvokeHandler(short msgType, NetworkReader reader)
 		{
 			if (localPeer == null && NetworkRemote.Handle(this, msgType, reader))
 			{
