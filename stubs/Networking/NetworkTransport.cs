@@ -21,7 +21,6 @@ namespace UnityEngine.Networking
 		{
 			public int id;
 			public int port;
-			public int nextConnectionId = 1;
 			public Dictionary<int, Link> links = new Dictionary<int, Link>();
 			public Queue<TransportEvent> events = new Queue<TransportEvent>();
 		}
@@ -248,7 +247,12 @@ namespace UnityEngine.Networking
 		{
 			Link link = new Link();
 			link.host = host;
-			link.connectionId = host.nextConnectionId++;
+			// A closed connection's id is free again: the lowest free one is given out, as a slot.
+			link.connectionId = 1;
+			while (host.links.ContainsKey(link.connectionId))
+			{
+				link.connectionId++;
+			}
 			host.links[link.connectionId] = link;
 			return link;
 		}
