@@ -115,12 +115,13 @@ namespace Stubs
 			return true;
 		}
 
-		/// <summary>Runs Start on enabled behaviours that have not started yet.</summary>
-		internal static void StartPending()
+		/// <summary>Runs Start on enabled behaviours that have not started yet (with go, those of its hierarchy only).</summary>
+		internal static void StartPending(GameObject go = null)
 		{
+			var only = go == null ? null : new HashSet<GameObject>(Hierarchy(go));
 			for (int pass = 0; pass < 8; pass++)
 			{
-				var todo = _components.OfType<MonoBehaviour>().Where(b => !b._started && !b._destroyed && b.isActiveAndEnabled).ToArray();
+				var todo = _components.OfType<MonoBehaviour>().Where(b => !b._started && !b._destroyed && b.isActiveAndEnabled && (only == null || only.Contains(b._gameObject))).ToArray();
 				if (todo.Length == 0) return;
 				foreach (var b in todo)
 				{
