@@ -306,6 +306,9 @@ namespace Stubs
 					if (f.IsInitOnly && !native) continue;
 					bool serialized = native || (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || f.IsDefined(typeof(SerializeField), false);
 					if (!serialized) continue;
+					// The engine serializes no plain class (one not marked [Serializable]): the copy keeps the instance it made.
+					var ft = f.FieldType;
+					if (!native && ft.IsClass && ft != typeof(string) && !ft.IsArray && !typeof(Object).IsAssignableFrom(ft) && !ft.IsDefined(typeof(SerializableAttribute), false)) continue;
 					f.SetValue(d, _Remap(f.GetValue(s), map));
 				}
 			}

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Networking.NetworkIdentity: an object's net id, asset id, owner and authority.
 // Not the real library.
+using System.Collections.Generic;
 
 namespace UnityEngine.Networking
 {
@@ -71,6 +72,11 @@ namespace UnityEngine.Networking
 			foreach (NetworkBehaviour behaviour in GetComponents<NetworkBehaviour>())
 			{
 				behaviour.TakeSyncVarSnapshot();
+				List<ISyncList> lists = behaviour.SyncLists();
+				for (int i = 0; i < lists.Count; i++)
+				{
+					lists[i].Bind(behaviour, i);
+				}
 			}
 			if (serverAuthority)
 			{

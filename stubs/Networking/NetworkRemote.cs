@@ -17,6 +17,7 @@ namespace UnityEngine.Networking
 		private const short _SYNC_VARS = 10;
 		private const short _COMMAND = 11;
 		private const short _RPC = 12;
+		private const short _SYNC_LIST = 13;
 
 		/// <summary>Handles a layer message that came on a transport link; false for any other message.</summary>
 		internal static bool Handle(NetworkConnection conn, short msgType, NetworkReader reader)
@@ -44,6 +45,13 @@ namespace UnityEngine.Networking
 					return true;
 				case _RPC:
 					_Call(reader);
+					return true;
+				case _SYNC_LIST:
+					if (ClientScene.objects.TryGetValue(reader.ReadNetworkId(), out identity) && identity != null)
+					{
+						NetworkBehaviour behaviour = identity.GetComponents<NetworkBehaviour>()[reader.ReadPackedUInt32()];
+						behaviour.SyncLists()[(int)reader.ReadPackedUInt32()].ReadChange(reader);
+					}
 					return true;
 				case MsgType.ObjectDestroy:
 					ClientScene.DestroyRemote(reader.ReadNetworkId());
@@ -89,6 +97,18 @@ namespace UnityEngine.Networking
 			});
 		}
 
+		/// <summary>Sends a change of the listIndex-th SyncList of behaviour (write adds it) to every ready remote client.</summary>
+		internal static void SyncListChanged(NetworkBehaviour behaviour, int listIndex, Action<NetworkWriter> write)
+		{
+			_SendToReady(_SYNC_LIST, writer =>
+			{
+				writer.Write(behaviour.netId);
+				writer.WritePackedUInt32((uint)Array.IndexOf(behaviour.GetComponents<NetworkBehaviour>(), behaviour));
+				writer.WritePackedUInt32((uint)listIndex);
+				write(writer);
+			});
+		}
+
 		internal static void Destroyed(NetworkInstanceId netId)
 		{
 			_SendToReady(MsgType.ObjectDestroy, writer => writer.Write(netId));
@@ -130,6 +150,10 @@ namespace UnityEngine.Networking
 				{
 					WriteValue(writer, field.GetValue(behaviour), field.FieldType);
 				}
+				foreach (ISyncList list in behaviour.SyncLists())
+				{
+					list.WriteItems(writer);
+				}
 			}
 		}
 
@@ -149,6 +173,10 @@ namespace UnityEngine.Networking
 							behaviour.CallSyncVarHook(field, value);
 						}
 					}
+				}
+				foreach (ISyncList list in behaviour.SyncLists())
+				{
+					list.ReadItems(reader);
 				}
 				behaviour.TakeSyncVarSnapshot();
 			}
@@ -195,7 +223,7 @@ namespace UnityEngine.Networking
 			return value;
 		}
 
-		/// <summary>Spawn: net id, asset id, place, owned by the receiver, player controller id (-1: none), [SyncVar] values.</summary>
+		/// <summary>Spawn: net id, asset id, place, owned by the receiver, player controller id (-1: none), [SyncVar] values and SyncLists.</summary>
 		private static void _SendSpawn(NetworkConnection conn, NetworkIdentity identity)
 		{
 			NetworkWriter writer = new NetworkWriter();

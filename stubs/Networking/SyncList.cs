@@ -1,15 +1,30 @@
 // Stand-in for UnityEngine.Networking SyncList<T>/SyncListStruct<T>: a list that reports each change to its Callback.
-// Not the real library.
+// Not the real library: a remote client gets the list with its object's spawn and each change made on the server as bytes (NetworkRemote).
 using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine.Networking
 {
+	/// <summary>The layer's side of a SyncList, whatever its items.</summary>
+	internal interface ISyncList
+	{
+		/// <summary>The list is the index-th SyncList of behaviour, a spawned object's script: the server sends its changes on.</summary>
+		void Bind(NetworkBehaviour behaviour, int index);
+
+		void WriteItems(NetworkWriter writer);
+
+		/// <summary>Takes the items written, without reporting them.</summary>
+		void ReadItems(NetworkReader reader);
+
+		/// <summary>Makes a change the server sent, and reports it to Callback.</summary>
+		void ReadChange(NetworkReader reader);
+	}
+
 	/// <summary>
-	/// A list of items shared by the server and its clients. In this one-process layer every copy
-	/// is the same list, so a change reaches Callback at once.
+	/// A list of items shared by the server and its clients. The host's own client sees the
+	/// server's list, so a change reaches Callback at once; a remote client's copy follows it.
 	/// </summary>
-	public abstract class SyncList<T> : IEnumerable<T>
+	public abstract class SyncList<T> : IEnumerable<T>, ISyncList
 	{
 		public enum Operation
 		{
@@ -21,6 +36,8 @@ namespace UnityEngine.Networking
 		public delegate void SyncListChanged(Operation op, int itemIndex);
 
 		private readonly List<T> _items = new List<T>();
+		private NetworkBehaviour _behaviour;
+		private int _index;
 
 		public SyncListChanged Callback;
 
@@ -37,7 +54,7 @@ namespace UnityEngine.Networking
 		public void Add(T item)
 		{
 			_items.Add(item);
-			_Changed(Operation.OP_ADD, _items.Count - 1);
+			_Changed(Operation.OP_ADD, _items.Count - 1, item);
 		}
 
 		public bool Remove(T item)
@@ -48,14 +65,14 @@ namespace UnityEngine.Networking
 				return false;
 			}
 			_items.RemoveAt(index);
-			_Changed(Operation.OP_REMOVE, index);
+			_Changed(Operation.OP_REMOVE, index, item);
 			return true;
 		}
 
 		public void Clear()
 		{
 			_items.Clear();
-			_Changed(Operation.OP_CLEAR, 0);
+			_Changed(Operation.OP_CLEAR, 0, default(T));
 		}
 
 		public T GetItem(int i)
@@ -79,8 +96,67 @@ namespace UnityEngine.Networking
 			return _items.GetEnumerator();
 		}
 
-		private void _Changed(Operation op, int index)
+		void ISyncList.Bind(NetworkBehaviour behaviour, int index)
 		{
+			_behaviour = behaviour;
+			_index = index;
+		}
+
+		void ISyncList.WriteItems(NetworkWriter writer)
+		{
+			writer.Write(Count);
+			foreach (T item in _items)
+			{
+				SerializeItem(writer, item);
+			}
+		}
+
+		void ISyncList.ReadItems(NetworkReader reader)
+		{
+			_items.Clear();
+			for (int count = reader.ReadUInt16(); count > 0; count--)
+			{
+				AddInternal(DeserializeItem(reader));
+			}
+		}
+
+		void ISyncList.ReadChange(NetworkReader reader)
+		{
+			Operation op = (Operation)reader.ReadByte();
+			int index = (int)reader.ReadPackedUInt32();
+			if (op == Operation.OP_ADD)
+			{
+				_items.Add(DeserializeItem(reader));
+			}
+			else if (op == Operation.OP_REMOVE)
+			{
+				_items.RemoveAt(index);
+			}
+			else
+			{
+				_items.Clear();
+			}
+			if (Callback != null)
+			{
+				Callback(op, index);
+			}
+		}
+
+		/// <summary>On the server, the change goes to the remote clients (an added item with it); then Callback hears of it.</summary>
+		private void _Changed(Operation op, int index, T item)
+		{
+			if (_behaviour != null)
+			{
+				NetworkRemote.SyncListChanged(_behaviour, _index, writer =>
+				{
+					writer.Write((byte)op);
+					writer.WritePackedUInt32((uint)index);
+					if (op == Operation.OP_ADD)
+					{
+						SerializeItem(writer, item);
+					}
+				});
+			}
 			if (Callback != null)
 			{
 				Callback(op, index);
