@@ -115,12 +115,13 @@ namespace Stubs
 			return true;
 		}
 
-		/// <summary>Runs Start on enabled behaviours that have not started yet.</summary>
-		internal static void StartPending()
+		/// <summary>Runs Start on enabled behaviours that have not started yet (with go, those of its hierarchy only).</summary>
+		internal static void StartPending(GameObject go = null)
 		{
+			var only = go == null ? null : new HashSet<GameObject>(Hierarchy(go));
 			for (int pass = 0; pass < 8; pass++)
 			{
-				var todo = _components.OfType<MonoBehaviour>().Where(b => !b._started && !b._destroyed && b.isActiveAndEnabled).ToArray();
+				var todo = _components.OfType<MonoBehaviour>().Where(b => !b._started && !b._destroyed && b.isActiveAndEnabled && (only == null || only.Contains(b._gameObject))).ToArray();
 				if (todo.Length == 0) return;
 				foreach (var b in todo)
 				{
@@ -305,6 +306,9 @@ namespace Stubs
 					if (f.IsInitOnly && !native) continue;
 					bool serialized = native || (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || f.IsDefined(typeof(SerializeField), false);
 					if (!serialized) continue;
+					// The engine serializes no plain class (one not marked [Serializable]): the copy keeps the instance it made.
+					var ft = f.FieldType;
+					if (!native && ft.IsClass && ft != typeof(string) && !ft.IsArray && !typeof(Object).IsAssignableFrom(ft) && !ft.IsDefined(typeof(SerializableAttribute), false)) continue;
 					f.SetValue(d, _Remap(f.GetValue(s), map));
 				}
 			}
