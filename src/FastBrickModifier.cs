@@ -41,10 +41,11 @@ public class FastBrickModifier : AbstractBrickModifier, IDropSpeedModelInjectabl
 		_audioLoop.Start();
 		
 		// The minimum speed is only raised, never lowered, e.g. a model value of 5 gives 12.5,
-		// which is used only if it is above the current minimum.
+		// which is used only if it is above the current minimum. A remote player's board has no
+		// brick control: its brick falls as its owner's does.
 		float minBrickSpeed = _dropSpeedModel.value + _DROP_SPEED_INCREASE;
 		
-		if (minBrickSpeed > _brickControl.minBrickSpeed) {
+		if (_brickControl != null && minBrickSpeed > _brickControl.minBrickSpeed) {
 			_brickControl.minBrickSpeed = minBrickSpeed;
 		}
 		
