@@ -32,11 +32,14 @@ public class LocalGameController : AbstractGameController
 	}
 
 	/// <summary>
-	/// Writes the game's outcome into the player's stats.
+	/// Writes the game's outcome into the player's stats. The winning ids are the boards sent to the
+	/// roof as winners (in a race or survival every board whose countdown had ended when the host
+	/// looked); of those, only a board placed first (or not ranked) has won.
 	/// </summary>
 	public void UpdateStats(float[] towerValues, string[] winningControllerIds)
 	{
-		bool won = winningControllerIds != null && System.Array.IndexOf(winningControllerIds, id) >= 0;
+		bool won = winningControllerIds != null && System.Array.IndexOf(winningControllerIds, id) >= 0
+			&& _gameModel.GetDataModel<DataModelInt>(GameModel.MATCH_RANK).value <= 1;
 
 		if (user != null && user.gameStats != null)
 		{
