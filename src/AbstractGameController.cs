@@ -572,7 +572,8 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 	}
 
 	/// <summary>
-	/// The state the board was in at the given timestamp (null before the first state).
+	/// The state the board was in, or had asked for, at the given timestamp (null before the first
+	/// state).
 	/// </summary>
 	public string GetStateAtTime(float timestamp)
 	{
@@ -1104,6 +1105,7 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 
 	protected void _OnStateRequest(string state, object data = null)
 	{
+		_stateTimeline.Add(new KeyValuePair<float, string>(currentTimestamp, state));
 		if (stateRequest != null)
 		{
 			stateRequest(this, state, data);

@@ -200,14 +200,20 @@ public class OnlineTests
         // The keyboard player drops its bricks fast and pushes them off its base: it loses its lives,
         // or (the bricks are random) uses them all and holds through the countdown; in the puzzle the
         // idle player's board ends later, the winner's BASK after its WIN_REQUESTED. The host's states
-        // then end both boards, the winner's Elo goes up as the loser's goes down, and the result
-        // shows the user's experience for its place.
+        // at each board's end request then end both boards, the result popup opens, the winner's Elo
+        // goes up as the loser's goes down, and the result shows the user's experience for its place.
         for (int i = 0; i < 60 * 8; i++)
         {
             Stubs.Engine.PressKey(i % 2 == 0 ? "LeftArrow" : "DownArrow");
             Fresh.Frames(1);
         }
         Fresh.Frames(60 * 40);
+        var popups = new List<string>();
+        foreach (Transform popup in GameObject.Find("Popup UI").transform)
+        {
+            popups.Add(popup.name);
+        }
+        Assert.Contains("LevelUpdatePopup(Clone)", popups);
         bool hostWon = host.eloScore > joined.eloScore;
         Assert.Equal(new[] { elo - 12, elo + 12 }, hostWon ? new[] { joined.eloScore, host.eloScore } : new[] { host.eloScore, joined.eloScore });
         Assert.Equal(hostWon ? 600 : 100, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").experience);
