@@ -38,6 +38,8 @@ public class InitBehaviour : MonoBehaviour
 	/// </summary>
 	private void _HandleSettingsInitDone(object data)
 	{
+		// Each user's save data, cloned from the template as the user comes in, also keeps that user's own stats totals.
+		MonoBehaviourSingleton<UserManager>.instance.userAdded += user => Singleton<SaveDataManager>.instance.GetSaveData(user).RegisterSaveModel("GS", new UserGameStats(user.gameStats));
 		MonoBehaviourSingleton<UserManager>.instance.SetImplementation(new PCUserManager());
 		MonoBehaviourSingleton<UserManager>.instance.Init();
 

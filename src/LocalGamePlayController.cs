@@ -599,6 +599,10 @@ public class LocalGamePlayController : AbstractGamePlayController, IWizardInject
 
         _OnPlaceBrick(brick);
         _gameData.bricksPlaced.value++;
+        if (_user != null)
+        {
+            _user.gameStats.bricksPlaced.value++;
+        }
 
         // The brick loses its current-brick tag once it has landed.
         brick.SetTag(TagConstants.undefinedTag);

@@ -407,4 +407,21 @@ public class ModeTests
         Assert.Equal("PLAY", BoardSpy.last.modeState);
         Assert.Equal("UNLOCKED", Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<AbstractSinglePlayerGameModeModel>("SR_03").progressModel.state.value);
     }
+
+    [Fact]
+    public void ATrialsBricksPlacedAreStillOnTheUsersStatsAfterARestart()
+    {
+        _PlayFirstTrial();
+        Fresh.Frames(60 * 20);              // bricks land
+        _Keys("Escape", "DownArrow", "DownArrow", "Return");  // pause: quit; leaving the game saves the user
+        int placed = MonoBehaviourSingleton<UserManager>.instance.currentUser.gameStats.bricksPlaced.value;
+        Assert.True(placed > 0);
+
+        // A restart: the save file outlives it.
+        string save = System.IO.File.ReadAllText("game.playerprefs.json");
+        Fresh.World();
+        System.IO.File.WriteAllText("game.playerprefs.json", save);
+        Fresh.Start();
+        Assert.Equal(placed, MonoBehaviourSingleton<UserManager>.instance.currentUser.gameStats.bricksPlaced.value);
+    }
 }
