@@ -4,10 +4,10 @@
 /// </summary>
 public class GameStats
 {
-	// current match
-	public DataModelString levelType = new DataModelString();
+	// current match; levelType and levelWon raise on every set, so each level start and end reaches the analytics events
+	public DataModelString levelType = new DataModelString(false);
 	public DataModelString levelId = new DataModelString();
-	public DataModelBool levelWon = new DataModelBool();
+	public DataModelBool levelWon = new DataModelBool(false);
 	public DataModelBool levelComplete = new DataModelBool();
 	public DataModelBool gameQuit = new DataModelBool();
 	public DataModelInt numPlayers = new DataModelInt();

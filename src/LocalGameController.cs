@@ -138,8 +138,9 @@ public class LocalGameController : AbstractGameController
 		gameStats.levelId.value = _levelId;
 		gameStats.levelType.value = _gameType;
 		gameStats.numPlayers.value = numPlayers;
-		gameStats.levelWon.value = false;
+		// levelComplete first: clearing levelWon while a win's levelComplete is still set would meet the lost event.
 		gameStats.levelComplete.value = false;
+		gameStats.levelWon.value = false;
 		gameStats.gameQuit.value = false;
 		gameStats.brickCount.value = 0;
 	}

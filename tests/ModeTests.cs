@@ -424,4 +424,23 @@ public class ModeTests
         Fresh.Start();
         Assert.Equal(placed, MonoBehaviourSingleton<UserManager>.instance.currentUser.gameStats.bricksPlaced.value);
     }
+
+    [Fact]
+    public void ATrialLostRetriedAndWonThenTheNextKeepOneStartedLostOrWonEventEach()
+    {
+        _PlayFirstTrial();
+        BoardSpy.last.player.DisableBrickSpawning();
+        Fresh.Frames(60 * 110);             // the time runs out: lost
+        _Keys("Return");                    // retry
+        Fresh.Frames(300);
+        GameModel board = BoardSpy.last.player.gameModel;
+        board.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = board.GetDataModel<DataModelFloat>("TARGET_HEIGHT").value + 1;
+        Fresh.Frames(60 * 30);              // won
+        _Keys("Return");                    // next: the second level starts
+        Fresh.Frames(300);
+
+        var kept = (List<AnalyticsData>)typeof(AnalyticsManager).GetField("_unsentAnalytics", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AnalyticsManager.instance);
+        Assert.Equal(new[] { "LEVEL_1_1 STARTED", "LEVEL_1_1 LOST", "LEVEL_1_1 STARTED", "LEVEL_1_1 WON", "LEVEL_1_2 STARTED" },
+            kept.FindAll(data => data.category == "SINGLEPLAYER").ConvertAll(data => data.action + " " + data.label));
+    }
 }
