@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 /// that scene loads, then runs frames at 60 per second in real time. Each line of standard input
 /// is a key name pressed for one frame, or a pad's line: `pad N CONTROL` (attaches pad N on its first
 /// use, presses the InControl control for one frame), `pad N plug NAME` (attaches it with that product
-/// name), `unplug N`. Ends on Application.Quit or after --seconds N.
+/// name, unplugging an earlier pad N), `unplug N`. Ends on Application.Quit or after --seconds N.
 /// </summary>
 public static class Program
 {
@@ -63,6 +63,10 @@ public static class Program
 					bool plug = words[2].StartsWith("plug ");
 					if (plug || !pads.TryGetValue(words[1], out pad))
 					{
+						if (pads.TryGetValue(words[1], out pad))
+						{
+							InControl.InputManager.DetachDevice(pad);
+						}
 						pads[words[1]] = pad = new InControl.InputDevice(plug ? words[2].Substring(5) : "XInput Controller");
 					}
 					InControl.InputManager.AttachDevice(pad);
