@@ -407,4 +407,40 @@ public class ModeTests
         Assert.Equal("PLAY", BoardSpy.last.modeState);
         Assert.Equal("UNLOCKED", Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<AbstractSinglePlayerGameModeModel>("SR_03").progressModel.state.value);
     }
+
+    [Fact]
+    public void ATrialsBricksPlacedAreStillOnTheUsersStatsAfterARestart()
+    {
+        _PlayFirstTrial();
+        Fresh.Frames(60 * 20);              // bricks land
+        _Keys("Escape", "DownArrow", "DownArrow", "Return");  // pause: quit; leaving the game saves the user
+        int placed = MonoBehaviourSingleton<UserManager>.instance.currentUser.gameStats.bricksPlaced.value;
+        Assert.True(placed > 0);
+
+        // A restart: the save file outlives it.
+        string save = System.IO.File.ReadAllText("game.playerprefs.json");
+        Fresh.World();
+        System.IO.File.WriteAllText("game.playerprefs.json", save);
+        Fresh.Start();
+        Assert.Equal(placed, MonoBehaviourSingleton<UserManager>.instance.currentUser.gameStats.bricksPlaced.value);
+    }
+
+    [Fact]
+    public void ATrialLostRetriedAndWonThenTheNextKeepOneStartedLostOrWonEventEach()
+    {
+        _PlayFirstTrial();
+        BoardSpy.last.player.DisableBrickSpawning();
+        Fresh.Frames(60 * 110);             // the time runs out: lost
+        _Keys("Return");                    // retry
+        Fresh.Frames(300);
+        GameModel board = BoardSpy.last.player.gameModel;
+        board.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = board.GetDataModel<DataModelFloat>("TARGET_HEIGHT").value + 1;
+        Fresh.Frames(60 * 30);              // won
+        _Keys("Return");                    // next: the second level starts
+        Fresh.Frames(300);
+
+        var kept = (List<AnalyticsData>)typeof(AnalyticsManager).GetField("_unsentAnalytics", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AnalyticsManager.instance);
+        Assert.Equal(new[] { "LEVEL_1_1 STARTED", "LEVEL_1_1 LOST", "LEVEL_1_1 STARTED", "LEVEL_1_1 WON", "LEVEL_1_2 STARTED" },
+            kept.FindAll(data => data.category == "SINGLEPLAYER").ConvertAll(data => data.action + " " + data.label));
+    }
 }
