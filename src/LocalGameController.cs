@@ -32,14 +32,15 @@ public class LocalGameController : AbstractGameController
 	}
 
 	/// <summary>
-	/// Writes the game's outcome into the player's stats. The winning ids are the boards sent to the
-	/// roof as winners (in a race or survival every board whose countdown had ended when the host
-	/// looked); of those, only a board placed first (or not ranked) has won.
+	/// Writes the game's outcome into the player's stats. A ranked board has won when placed first,
+	/// as its Elo, experience and result popup read it: the winning ids are the boards sent to the
+	/// roof (in a race or survival every board whose countdown had ended when the host looked, in a
+	/// puzzle those with most bricks). A board not ranked (a trial won) goes by the winning ids.
 	/// </summary>
 	public void UpdateStats(float[] towerValues, string[] winningControllerIds)
 	{
-		bool won = winningControllerIds != null && System.Array.IndexOf(winningControllerIds, id) >= 0
-			&& _gameModel.GetDataModel<DataModelInt>(GameModel.MATCH_RANK).value <= 1;
+		int rank = _gameModel.GetDataModel<DataModelInt>(GameModel.MATCH_RANK).value;
+		bool won = rank > 0 ? rank == 1 : winningControllerIds != null && System.Array.IndexOf(winningControllerIds, id) >= 0;
 
 		if (user != null && user.gameStats != null)
 		{
