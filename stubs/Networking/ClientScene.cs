@@ -179,8 +179,6 @@ namespace UnityEngine.Networking
 				identity.SetLocalPlayer(true);
 			}
 			identity.SetAuthority(owned);
-			// The object starts with its spawn (what the game does on it), before the messages sent after it.
-			Stubs.World.StartPending(go);
 		}
 
 		/// <summary>A remote client unspawns an object: its unspawn handler takes it, or it is destroyed.</summary>

@@ -275,6 +275,12 @@ namespace UnityEngine.Networking
 			{
 				args[i] = ReadValue(reader, parameters[i].ParameterType);
 			}
+			// A spawned object starts before its first Update, after the messages that came with its spawn,
+			// but before its own first call: what the game does on the spawn comes before the object's RPCs.
+			if (!behaviour._started)
+			{
+				Stubs.World.StartPending(identity.gameObject);
+			}
 			method.Invoke(behaviour, args);
 		}
 
