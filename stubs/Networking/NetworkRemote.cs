@@ -47,9 +47,9 @@ namespace UnityEngine.Networking
 					_Call(reader);
 					return true;
 				case _SYNC_LIST:
-					if (ClientScene.objects.TryGetValue(reader.ReadNetworkId(), out identity) && identity != null)
+					NetworkBehaviour behaviour = _ReadBehaviour(reader);
+					if (behaviour != null)
 					{
-						NetworkBehaviour behaviour = identity.GetComponents<NetworkBehaviour>()[reader.ReadPackedUInt32()];
 						behaviour.SyncLists()[(int)reader.ReadPackedUInt32()].ReadChange(reader);
 					}
 					return true;
@@ -102,8 +102,7 @@ namespace UnityEngine.Networking
 		{
 			_SendToReady(_SYNC_LIST, writer =>
 			{
-				writer.Write(behaviour.netId);
-				writer.WritePackedUInt32((uint)Array.IndexOf(behaviour.GetComponents<NetworkBehaviour>(), behaviour));
+				_WriteBehaviour(writer, behaviour);
 				writer.WritePackedUInt32((uint)listIndex);
 				write(writer);
 			});
@@ -247,8 +246,7 @@ namespace UnityEngine.Networking
 		{
 			NetworkWriter writer = new NetworkWriter();
 			writer.StartMessage(msgType);
-			writer.Write(behaviour.netId);
-			writer.WritePackedUInt32((uint)Array.IndexOf(behaviour.GetComponents<NetworkBehaviour>(), behaviour));
+			_WriteBehaviour(writer, behaviour);
 			writer.Write(name);
 			ParameterInfo[] parameters = NetworkBehaviour.FindMethod(behaviour.GetType(), name).GetParameters();
 			for (int i = 0; i < parameters.Length; i++)
@@ -259,15 +257,32 @@ namespace UnityEngine.Networking
 			return writer;
 		}
 
-		/// <summary>Runs a command or RPC read from reader on the object it names.</summary>
-		private static void _Call(NetworkReader reader)
+		/// <summary>A behaviour on the wire: its object's net id, its index on that object.</summary>
+		private static void _WriteBehaviour(NetworkWriter writer, NetworkBehaviour behaviour)
+		{
+			writer.Write(behaviour.netId);
+			writer.WritePackedUInt32((uint)Array.IndexOf(behaviour.GetComponents<NetworkBehaviour>(), behaviour));
+		}
+
+		/// <summary>The behaviour _WriteBehaviour wrote, or null when its object is not (or no longer) here.</summary>
+		private static NetworkBehaviour _ReadBehaviour(NetworkReader reader)
 		{
 			NetworkIdentity identity;
 			if (!ClientScene.objects.TryGetValue(reader.ReadNetworkId(), out identity) || identity == null)
 			{
+				return null;
+			}
+			return identity.GetComponents<NetworkBehaviour>()[reader.ReadPackedUInt32()];
+		}
+
+		/// <summary>Runs a command or RPC read from reader on the object it names.</summary>
+		private static void _Call(NetworkReader reader)
+		{
+			NetworkBehaviour behaviour = _ReadBehaviour(reader);
+			if (behaviour == null)
+			{
 				return;
 			}
-			NetworkBehaviour behaviour = identity.GetComponents<NetworkBehaviour>()[reader.ReadPackedUInt32()];
 			MethodInfo method = NetworkBehaviour.FindMethod(behaviour.GetType(), reader.ReadString());
 			ParameterInfo[] parameters = method.GetParameters();
 			object[] args = new object[parameters.Length];
@@ -279,7 +294,7 @@ namespace UnityEngine.Networking
 			// but before its own first call: what the game does on the spawn comes before the object's RPCs.
 			if (!behaviour._started)
 			{
-				Stubs.World.StartPending(identity.gameObject);
+				Stubs.World.StartPending(behaviour.gameObject);
 			}
 			method.Invoke(behaviour, args);
 		}
