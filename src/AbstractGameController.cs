@@ -589,6 +589,14 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 		return state;
 	}
 
+	/// <summary>
+	/// The board's time when it first entered, or asked for, the given state (0 when it never did).
+	/// </summary>
+	protected float _GetFirstStateTimestamp(string state)
+	{
+		return _stateTimeline.Find(entry => entry.Value == state).Key;
+	}
+
 	protected override void _UpdateController()
 	{
 		currentTimestamp += Time.deltaTime;
@@ -1130,6 +1138,10 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 
 	private void _HandleCurseActivated(int waveNumber)
 	{
+		if (user != null && waveNumber > user.gameStats.highestWaveNumber.value)
+		{
+			user.gameStats.highestWaveNumber.value = waveNumber;
+		}
 		if (cursesActivated != null)
 		{
 			cursesActivated(waveNumber);

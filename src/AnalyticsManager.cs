@@ -65,6 +65,11 @@ public class AnalyticsManager : MonoBehaviourSingleton<AnalyticsManager>
 		}	
 	}
 
+	private void OnApplicationQuit()
+	{
+		Cleanup();
+	}
+
 	public void AddEvent(AnalyticsEvent analyticsEvent)
 	{
 		if(!_initialized)

@@ -44,9 +44,22 @@ public class LocalGameController : AbstractGameController
 
 		if (user != null && user.gameStats != null)
 		{
+			// The count first: levelComplete raises the events that carry it.
+			user.gameStats.brickCount.value = _tower.brickCount;
 			user.gameStats.levelWon.value = won;
 			user.gameStats.levelComplete.value = true;
-			user.gameStats.brickCount.value = _tower.brickCount;
+
+			// A normal race won at its own finish (not by the others leaving): its time from the start
+			// of play to the win, the lowest kept.
+			GameModeModel gameMode = Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<GameModeModel>(_levelId);
+			if (won && gameMode != null && gameMode.type == GameModeType.NORMAL && gameMode.parentWorld.type == "RACE")
+			{
+				float raceTime = _GetFirstStateTimestamp("WIN_REQUESTED") - _GetFirstStateTimestamp("GAME");
+				if (raceTime > 0f && (user.gameStats.fastestNormalRaceTime.value == 0f || raceTime < user.gameStats.fastestNormalRaceTime.value))
+				{
+					user.gameStats.fastestNormalRaceTime.value = raceTime;
+				}
+			}
 		}
 
 		if (gamePlayStats != null)

@@ -670,6 +670,10 @@ public class LocalGamePlayController : AbstractGamePlayController, IWizardInject
 
     private void _HandleSpellCast(string spellName)
     {
+        if (_user != null && !_user.gameStats.spellsUsed.Contains(spellName))
+        {
+            _user.gameStats.spellsUsed.Add(spellName);
+        }
         _OnSpellCast(spellName);
     }
 

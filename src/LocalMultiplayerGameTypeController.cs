@@ -74,7 +74,7 @@ public class LocalMultiplayerGameTypeController : AbstractGameTypeController {
 	}
 
 	protected override AbstractGameController _CreateGameController(string id){
-		LocalGameController gameController = new LocalGameController(id, null);
+		LocalGameController gameController = new LocalGameController(id, Data.MULTIPLAYER_LOCAL);
 		return gameController;
 	}
 

@@ -61,10 +61,13 @@ public class ModeTests
         new InitSpellsCommand().Execute();
         new InitEffectTriggersCommand().Execute();
         Singleton<SaveDataManager>.instance.Init();
+        new InitRemoteSettingsCommand().Execute();
         new InitPlayerStatsCommand().Execute();
         new InitLeaderboardsCommand().Execute();
+        new InitGameTypesAndModesCommand().Execute();
         MonoBehaviourSingleton<UserManager>.instance.SetImplementation(new PCUserManager());
         MonoBehaviourSingleton<UserManager>.instance.Init();
+        new InitAnalyticsCommand().Execute();
         MonoBehaviourSingleton<ControllerManager>.instance.usedControllers = new List<string> { "P1", "P2" };
         factory.preInit += created => {
             created.skipExplanation = true;
@@ -147,6 +150,39 @@ public class ModeTests
         Assert.Equal(new[] { "P2" }, winners);
     }
 
+    [Fact]
+    public void ASpellCastANormalRaceWonAndASurvivalsCurseWavesReachTheUsersTotals()
+    {
+        AbstractGameMode mode = _CreateMode(new MultiplayerRaceModeNormalFactory().Create(), new BackgroundsFactory(typeof(RaceBackground), typeof(RaceForeground)));
+        mode.levelId = "RACE_NORMAL";
+        var game = new LocalGame(_Setup("P1", "P2"), mode);
+        game.Init();
+        game.StartGame();
+        _Run(game, 20f, () => mode.stateMachine.state == "PLAY");
+        GameStats stats = MonoBehaviourSingleton<UserManager>.instance.GetUserByControllerId("P1").gameStats;
+        game.Model("P1").GetDataModel<DataModelString>("SPELL").value = "SLOW";
+        Singleton<InputActionManager>.instance.HandleAction("ACTIVATE_SPELL" + "P1", 1f);
+        _Run(game, 2f);
+        float target = game.Model("P1").GetDataModel<DataModelFloat>("TARGET_HEIGHT").value;
+        game.Model("P1").GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = target + 1;
+        _Run(game, 30f, () => stats.levelComplete.value);
+
+        // The local game's start: its mode and two players.
+        Assert.Contains("RACE_NORMAL 2", _KeptAnalytics("LOCAL_MULTIPLAYER"));
+        Assert.Equal(new[] { "SLOW" }, stats.spellsUsed);
+        // From the start of play, past the two seconds of the cast, to the end of the countdown.
+        Assert.InRange(stats.fastestNormalRaceTime.value, 2f, 10f);
+
+        mode = _CreateMode(new MultiplayerSurvivalModeNormalFactory().Create(), new BackgroundsFactory(typeof(SurvivalBackground), typeof(MistForeground)));
+        game = new LocalGame(_Setup("P1", "P2"), mode);
+        game.Init();
+        game.StartGame();
+        stats = MonoBehaviourSingleton<UserManager>.instance.GetUserByControllerId("P1").gameStats;
+        _Run(game, 60f, () => stats.highestWaveNumber.value > 0);
+
+        Assert.Equal(1, stats.highestWaveNumber.value);
+    }
+
     /// <summary>
     /// The leaderboard world the init command builds, its one endless mode played by one board
     /// until the mode is in PLAY.
@@ -157,6 +193,7 @@ public class ModeTests
         init(worlds).Execute();
         var model = (SinglePlayerLeaderboardGameModeModel)((WorldModel)worlds[0]).gameModes[0];
         AbstractGameMode created = _CreateMode(model.gameModeFactory, model.menuBackgroundFactory);
+        created.levelId = model.id;
         Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").chosenWizardId.value = 0;
         var game = new LeaderboardGame(_Setup("P1"), created, model);
         game.Init();
@@ -235,12 +272,14 @@ public class ModeTests
         AbstractGameMode mode;
         LeaderboardGame game = _PlayEndless(worlds => new InitEndlessSurvivalModeCommand(worlds), out mode);
         GameStats stats = game.board.user.gameStats;
+        _Run(game, 10f, () => game.board.gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value > 0);
         game.board.gameModel.GetDataModel<DataModelInt>("HEALTH").value = 0;
         _Run(game, 20f, () => game.board.stateMachine.state == "BASK");
 
-        // The leaderboard's ended event waits on levelComplete.
+        // The leaderboard's ended event waits on levelComplete and carries the run's brick count.
         Assert.Equal("BASK", game.board.stateMachine.state);
-        Assert.True(stats.levelComplete.value);
+        Assert.True(stats.brickCount.value > 0);
+        Assert.Contains("LB_S ENDED " + stats.brickCount.value, _KeptAnalytics("LEADERBOARD"));
     }
 
     [Fact]
@@ -439,8 +478,18 @@ public class ModeTests
         _Keys("Return");                    // next: the second level starts
         Fresh.Frames(300);
 
+        Assert.Equal(new[] { "LEVEL_1_1 STARTED", "LEVEL_1_1 LOST", "LEVEL_1_1 STARTED", "LEVEL_1_1 WON", "LEVEL_1_2 STARTED" }, _KeptAnalytics("SINGLEPLAYER"));
+
+        // Quitting sends the session's end with what was kept.
+        Application.Quit();
+        Assert.Empty(_KeptAnalytics("SINGLEPLAYER"));
+        Assert.True((bool)typeof(AnalyticsManager).GetField("_endSessionAnalyticsSent", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AnalyticsManager.instance));
+    }
+
+    /// <summary>The analytics events of a category kept for the next send: action, label and value where there is one.</summary>
+    private static List<string> _KeptAnalytics(string category)
+    {
         var kept = (List<AnalyticsData>)typeof(AnalyticsManager).GetField("_unsentAnalytics", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AnalyticsManager.instance);
-        Assert.Equal(new[] { "LEVEL_1_1 STARTED", "LEVEL_1_1 LOST", "LEVEL_1_1 STARTED", "LEVEL_1_1 WON", "LEVEL_1_2 STARTED" },
-            kept.FindAll(data => data.category == "SINGLEPLAYER").ConvertAll(data => data.action + " " + data.label));
+        return kept.FindAll(data => data.category == category).ConvertAll(data => data.action + " " + data.label + (data.hasValue ? " " + data.value : ""));
     }
 }
