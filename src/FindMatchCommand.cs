@@ -52,7 +52,7 @@ public class FindMatchCommand : AbstractCommand
 	 */
 	public override void Cleanup()
 	{
-		// The matchFound handler is not removed here, only noMatchFound.
+		MonoBehaviourSingleton<NetManager>.instance.matchFound -= _HandleMatchFound;
 		MonoBehaviourSingleton<NetManager>.instance.noMatchFound -= _HandleNoMatchFound;
 		
 		base.Cleanup();

@@ -113,6 +113,26 @@ public class OnlineTests
     }
 
     [Fact]
+    public void ASearchCleanedUpJoinsNoLaterMatchOnlyTheNewSearchDoes()
+    {
+        _SignIn();
+        new InitResourcesCommand().Execute();
+        var joins = new List<string>();
+        // A background search finds no lobby and waits; the player leaves the lobby, which cleans it up.
+        FindMatchCommand left = new FindMatchCommand(true, 1, "LWS", "EASY", "QUICK_MATCH", 1000, false, true, data => joins.Add("left"));
+        left.Execute();
+        Fresh.Frames(10);
+        left.Cleanup();
+
+        // Another player's lobby opens, and the player's next search finds it: one join.
+        new SteamMatchingCreateSessionCommand(12, Settings.game.networkEnvironment, "LWS", "EASY", "QUICK_MATCH", 1000).Execute();
+        Fresh.Frames(10);
+        new FindMatchCommand(true, 1, "LWS", "EASY", "QUICK_MATCH", 1000, false, true, data => joins.Add("search")).Execute();
+        Fresh.Frames(10);
+        Assert.Equal(new[] { "search" }, joins);
+    }
+
+    [Fact]
     public void OnlineFromTheMainMenuHostsALobbyThatCountsDownOnceASecondPlayerJoinsAndStartsTheGame()
     {
         Fresh.World();
