@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,7 +9,7 @@ using UnityEngine;
 public class RemoteGameController : AbstractGameController
 {
 	private NetPlayer _netPlayer;
-	private GameBaskController _baskController;
+	private AbstractGameBaskController _baskController;
 
 	public RemoteGameController(string id) : base(id)
 	{
@@ -52,8 +53,6 @@ public class RemoteGameController : AbstractGameController
 		_wizard = new Wizard(wizardId, _backgroundCamera.layer, _gameWorldContainer, _gameModel.GetDataModel<DataModelFloat>(_wizardHeightModelName), _gameModel.GetDataModel<DataModelFloat>(GameDataModelName.CAMERA_OFFSET), false, _allowWizardMoveDownInBask);
 
 		GameFinishRequestedController finishRequestedController = new GameFinishRequestedController();
-		_baskController = new GameBaskController();
-		_baskController.baskFinished += _HandleGameFinished;
 
 		AddStateController("INTRO", new GameIntroController());
 		AddStateController("GAME", new RemoteGamePlayController());
@@ -61,7 +60,20 @@ public class RemoteGameController : AbstractGameController
 		AddStateController("WIN_REQUESTED", finishRequestedController);
 		AddStateController("FINISH", new GameFinishController());
 		AddStateController("ROOF", new RemoteRoofController());
-		AddStateController("BASK", _baskController);
+		AddStateController("BASK", new GameBaskController());
+		// The mode's own states, but for play: the owner plays this board.
+		if (customStateControllers != null)
+		{
+			foreach (KeyValuePair<string, AbstractStateController> customStateController in customStateControllers)
+			{
+				if (customStateController.Key != "GAME")
+				{
+					AddStateController(customStateController.Key, customStateController.Value);
+				}
+			}
+		}
+		_baskController = (AbstractGameBaskController)_GetStateController("BASK");
+		_baskController.baskFinished += _HandleGameFinished;
 	}
 
 	protected override void _Cleanup()

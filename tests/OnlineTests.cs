@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Steamworks;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -237,6 +238,13 @@ public class OnlineTests
         bool hostWon = host.eloScore > joined.eloScore;
         Assert.Equal(new[] { elo - 12, elo + 12 }, hostWon ? new[] { joined.eloScore, host.eloScore } : new[] { host.eloScore, joined.eloScore });
         Assert.Equal(hostWon ? 600 : 100, Singleton<SaveDataManager>.instance.GetSaveModel<PlayerStats>("PS").experience);
+        if (mode.StartsWith("PUZZLE"))
+        {
+            // The board with most bricks, placed first, is named winner: its bask shows the win message.
+            System.Func<string, Transform> winMessage = id => GameObject.Find("GameWorld " + id).transform.Cast<Transform>().FirstOrDefault(child => child.name == "WinMessage(Clone)");
+            Assert.NotNull(winMessage(hostWon ? "KEYBOARD" : "CONTROLLER_1"));
+            Assert.Null(winMessage(hostWon ? "CONTROLLER_1" : "KEYBOARD"));
+        }
 
         // Closing the result goes back to the lobby, which sends idle players (the second one made
         // no move) on to the main menu.
