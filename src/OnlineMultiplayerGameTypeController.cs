@@ -994,7 +994,9 @@ public class OnlineMultiplayerGameTypeController : AbstractMultiplayerGameTypeCo
 		float nextStateTimestamp = playerStringFloatMessage.floatValue;
 		AbstractGameController gameController = _gameControllers[NetPlayer.GetPlayerIdByNetId(playerNetId)];
 		string currentGameState = gameController.stateMachine.state;
-		if ((state == "FINISH" || state == "FINISH_REQUESTED") && (currentGameState == "BASK" || currentGameState == "ROOF"))
+		// An end asked for after the win is dropped: a client's mode still plays then, and its
+		// time limit can end a puzzle again once the board is on the roof or basking.
+		if ((state == "FINISH" || state == "FINISH_REQUESTED" || state == "WIN_REQUESTED") && (currentGameState == "BASK" || currentGameState == "ROOF"))
 		{
 			Debug.Log("State change rules not met, ignoring...");
 		}
