@@ -61,12 +61,13 @@ public class RemoteGameController : AbstractGameController
 		AddStateController("FINISH", new GameFinishController());
 		AddStateController("ROOF", new RemoteRoofController());
 		AddStateController("BASK", new GameBaskController());
-		// The mode's own states, but for play: the owner plays this board.
+		// The mode's own states, but for play and the roof: the owner plays this board and finishes its
+		// roof (a puzzle's roof finishes at once, which here would end the game a second time).
 		if (customStateControllers != null)
 		{
 			foreach (KeyValuePair<string, AbstractStateController> customStateController in customStateControllers)
 			{
-				if (customStateController.Key != "GAME")
+				if (customStateController.Key != "GAME" && customStateController.Key != "ROOF")
 				{
 					AddStateController(customStateController.Key, customStateController.Value);
 				}

@@ -1,22 +1,11 @@
 /// <summary>
-/// Roof state of a remote player's board: the winner's wizard cheers while the owner's roof piece,
-/// reported by its NetworkBrick, falls and lands.
+/// Roof state of a remote player's board: the owner's roof piece, reported by its NetworkBrick,
+/// falls and lands. Its wizard is named winner by the game's win, as a puzzle's losers come here too.
 /// </summary>
-public class RemoteRoofController : AbstractRoofController, IWizardInjectable
+public class RemoteRoofController : AbstractRoofController
 {
-	private AbstractWizard _wizard;
-
 	public RemoteRoofController(bool hideHudOnFinish = true) : base(hideHudOnFinish)
 	{
-	}
-
-	public override void Enable(string prevStateName, object data = null)
-	{
-		if (_wizard != null)
-		{
-			_wizard.SetWinner();
-		}
-		base.Enable(prevStateName, data);
 	}
 
 	/// <summary>
@@ -27,11 +16,6 @@ public class RemoteRoofController : AbstractRoofController, IWizardInjectable
 		_currentBrick = null;
 		_OnRoofPlaced();
 		base.Disable(nextStateName);
-	}
-
-	public void SetWizard(AbstractWizard wizard)
-	{
-		_wizard = wizard;
 	}
 
 	public void SetSpawnedBrick(Brick brick)
