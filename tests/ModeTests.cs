@@ -278,6 +278,7 @@ public class ModeTests
 
         // The leaderboard's ended event waits on levelComplete and carries the run's brick count.
         Assert.Equal("BASK", game.board.stateMachine.state);
+        Assert.True(stats.levelComplete.value);
         Assert.True(stats.brickCount.value > 0);
         Assert.Contains("LB_S ENDED " + stats.brickCount.value, _KeptAnalytics("LEADERBOARD"));
     }
