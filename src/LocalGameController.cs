@@ -152,14 +152,15 @@ public class LocalGameController : AbstractGameController
 		}
 
 		GameStats gameStats = user.gameStats;
-		gameStats.levelId.value = _levelId;
-		gameStats.levelType.value = _gameType;
-		gameStats.numPlayers.value = numPlayers;
+		// The last game's end goes before the new type is set, which would meet its won, lost or ended event again.
 		// levelComplete first: clearing levelWon while a win's levelComplete is still set would meet the lost event.
 		gameStats.levelComplete.value = false;
 		gameStats.levelWon.value = false;
 		gameStats.gameQuit.value = false;
 		gameStats.brickCount.value = 0;
+		gameStats.levelId.value = _levelId;
+		gameStats.levelType.value = _gameType;
+		gameStats.numPlayers.value = numPlayers;
 	}
 
 	protected override void _UpdateController()

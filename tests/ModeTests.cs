@@ -269,18 +269,33 @@ public class ModeTests
     [Fact]
     public void AnEndlessSurvivalRunsEndReachesThePlayersStats()
     {
-        AbstractGameMode mode;
-        LeaderboardGame game = _PlayEndless(worlds => new InitEndlessSurvivalModeCommand(worlds), out mode);
-        GameStats stats = game.board.user.gameStats;
-        _Run(game, 10f, () => game.board.gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value > 0);
-        game.board.gameModel.GetDataModel<DataModelInt>("HEALTH").value = 0;
-        _Run(game, 20f, () => game.board.stateMachine.state == "BASK");
+        // Started after a won trial: the run's start keeps none of the trial's end.
+        _PlayFirstTrial();
+        Singleton<GameTypeAndModeManager>.instance.GetSelectModelById<GameModeModel>("LB_S").gameModeFactory.preInit += created => created.AddStateController("SPY", new BoardSpy());
+        GameModel trial = BoardSpy.last.player.gameModel;
+        trial.GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = trial.GetDataModel<DataModelFloat>("TARGET_HEIGHT").value + 1;
+        Fresh.Frames(60 * 30);
+        _Keys("DownArrow", "DownArrow", "Return");                            // next, retry: quit
+        Fresh.Frames(300);                                                    // the level select's medal animation
+        _Keys("Escape", "Return", "Return", "DownArrow", "Return");            // character, brick pack, endless
+        _Keys("DownArrow", "DownArrow", "Return", "Return");                  // the survival world, its explanation
+        Assert.Equal(new[] { "LB_S STARTED" }, _KeptAnalytics("LEADERBOARD"));
+
+        AbstractGameController board = BoardSpy.last.player;
+        GameStats stats = board.user.gameStats;
+        for (int i = 0; i < 1200 && board.gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value == 0; i++) {
+            Fresh.Frames(1);
+        }
+        board.gameModel.GetDataModel<DataModelInt>("HEALTH").value = 0;
+        for (int i = 0; i < 1200 && board.stateMachine.state != "BASK"; i++) {
+            Fresh.Frames(1);
+        }
 
         // The leaderboard's ended event waits on levelComplete and carries the run's brick count.
-        Assert.Equal("BASK", game.board.stateMachine.state);
+        Assert.Equal("BASK", board.stateMachine.state);
         Assert.True(stats.levelComplete.value);
         Assert.True(stats.brickCount.value > 0);
-        Assert.Contains("LB_S ENDED " + stats.brickCount.value, _KeptAnalytics("LEADERBOARD"));
+        Assert.Equal(new[] { "LB_S STARTED", "LB_S ENDED " + stats.brickCount.value }, _KeptAnalytics("LEADERBOARD"));
     }
 
     [Fact]
@@ -373,7 +388,7 @@ public class ModeTests
     }
 
     /// <summary>
-    /// Rides in a trial mode's states, as its state controllers do, to hand the test the player's
+    /// Rides in a mode's states, as its state controllers do, to hand the test the player's
     /// board and the mode's state. The newest game's spy is <c>last</c>.
     /// </summary>
     private class BoardSpy : AbstractGameModeController
