@@ -283,13 +283,9 @@ public class ModeTests
 
         AbstractGameController board = BoardSpy.last.player;
         GameStats stats = board.user.gameStats;
-        for (int i = 0; i < 1200 && board.gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value == 0; i++) {
-            Fresh.Frames(1);
-        }
+        _FramesUntil(() => board.gameModel.GetDataModel<DataModelInt>("BRICK_COUNT").value > 0);
         board.gameModel.GetDataModel<DataModelInt>("HEALTH").value = 0;
-        for (int i = 0; i < 1200 && board.stateMachine.state != "BASK"; i++) {
-            Fresh.Frames(1);
-        }
+        _FramesUntil(() => board.stateMachine.state == "BASK");
 
         // The leaderboard's ended event waits on levelComplete and carries the run's brick count.
         Assert.Equal("BASK", board.stateMachine.state);
@@ -413,11 +409,17 @@ public class ModeTests
         // start, main menu: single player, character, brick pack, trials, the first level
         _Keys("Return", "DownArrow", "Return", "Return", "Return", "Return", "Return");
         _Keys("Return", "Return");
-        for (int i = 0; i < 1200 && BoardSpy.last.modeState != "PLAY"; i++) {
-            Fresh.Frames(1);
-        }
+        _FramesUntil(() => BoardSpy.last.modeState == "PLAY");
         Assert.Equal("PLAY", BoardSpy.last.modeState);
         return states;
+    }
+
+    /// <summary>Runs frames until the condition holds, twenty seconds at most.</summary>
+    private static void _FramesUntil(System.Func<bool> until)
+    {
+        for (int i = 0; i < 1200 && !until(); i++) {
+            Fresh.Frames(1);
+        }
     }
 
     /// <summary>Presses each key for one frame, then lets two seconds of frames pass.</summary>
