@@ -164,7 +164,10 @@ public class ModeTests
         Singleton<InputActionManager>.instance.HandleAction("ACTIVATE_SPELL" + "P1", 1f);
         _Run(game, 2f);
         float target = game.Model("P1").GetDataModel<DataModelFloat>("TARGET_HEIGHT").value;
-        game.Model("P1").GetDataModel<TowerHeightModel>("TOWER_HEIGHT").value = target + 1;
+        // The board holds the target height through the countdown: a brick landing meanwhile doesn't bring it down.
+        TowerHeightModel height = game.Model("P1").GetDataModel<TowerHeightModel>("TOWER_HEIGHT");
+        height.valueChanged += (value, previous) => height.value = System.Math.Max(value, target + 1);
+        height.value = target + 1;
         _Run(game, 30f, () => stats.levelComplete.value);
 
         // The local game's start: its mode and two players.
