@@ -73,10 +73,12 @@ public abstract class AbstractHUD : ICleanup, IUpdatable, IInjectable, IBrickPac
 	{
 		foreach (AbstractDataView view in _views) 
 		{
-			view.Show(instant);
-			// The handler is added after Show. An instant show completes at once and never fires,
-			// so the handler stays attached.
+			// The handler is added before Show, so an instant show that completes at once is still seen.
 			view.showComplete += _HandleShowComplete;
+		}
+		foreach (AbstractDataView view in _views) 
+		{
+			view.Show(instant);
 		}
 	}
 	
