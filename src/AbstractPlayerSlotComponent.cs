@@ -278,9 +278,9 @@ public abstract class AbstractPlayerSlotComponent {
                                                          _horizontalSpacing);
         
         if(_availableBrickPacks != null) {
-            // Unlike the character panel this always reports item 0, so _selectedBrickPackIndex
-            // becomes 0 even when a saved pack was found.
-            _HandleBrickPackChanged(_availableBrickPacks[0], 0);
+            // Runs the change handler once by hand so the selected item is set before any scroll
+            // event happens.
+            _HandleBrickPackChanged(_availableBrickPacks[_selectedBrickPackIndex], _selectedBrickPackIndex);
         }
 
         _brickPackScrollPanel.change += _HandleBrickPackChanged;
