@@ -81,6 +81,7 @@ public class AbstractWizard : WorldObject, IInjector, IUserInjectable, IInjectab
         _CleanupAnimationController();
 
         if ( beamController != null ) { beamController.Cleanup(); }
+        if ( lightningController != null ) { lightningController.Cleanup(); }
 
         _CleanupMovementController();
 
