@@ -33,8 +33,8 @@ public class AnimationEffect : AbstractEffect {
 	}
 
 	public override AbstractEffect Clone() {
-		// The finish event name is not passed on, so a clone finishes on the complete event.
-		return new AnimationEffect(_animator, _stateName, _completeEventName);
+		// The finish event name is passed on, so a clone finishes on the same event.
+		return new AnimationEffect(_animator, _stateName, _completeEventName, _finishEventName);
 	}
 
 	protected override void _Start() {
