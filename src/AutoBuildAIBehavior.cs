@@ -71,6 +71,7 @@ public class AutoBuildAIBehavior : AbstractAIBehavior
 	{		
 		if (_nextMove)
 		{
+			_nextMove = false;
 			_ExecuteNextMove();
 		}
 	}
