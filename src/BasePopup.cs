@@ -141,6 +141,10 @@ public class BasePopup : ICleanup
 
 	protected virtual void _CreateInputLayer()
 	{
+		if(_inputLayer != null)
+		{
+			Singleton<InputActionManager>.instance.ClearInputLayer(_inputLayer);
+		}
 		_inputLayer = Singleton<InputActionManager>.instance.GetNewInputLayer(1);
 	}
 
