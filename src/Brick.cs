@@ -1009,6 +1009,7 @@ public class Brick : TowerPart
 			UnityEngine.Object.Destroy(childGameObject);
 
 			_children.Remove(resourceName);
+			_cachedBrickChildStructs.RemoveAll(cached => cached.resourceName == resourceName);
 		}
 
 		// Raised even when no child had that name, so listeners see every removal request.
