@@ -54,21 +54,25 @@ public class BrickEffectContainer : IUpdatable, ICleanup
 	//------------------------------------------------------------------------
 	public void Update()
 	{
-		// The count is read once. An effect removing itself during Update shrinks the list, so
-		// later indices can skip an effect or run out of range.
-		for(int i = 0, iLen = _brickEffects.Count ;i < iLen; i++)
+		// The count is read each pass. An effect removing itself during Update shrinks the list,
+		// so the index steps back to visit the effect that moved into its place.
+		for(int i = 0; i < _brickEffects.Count; i++)
 		{
 			AbstractBrickEffect brickEffect = _brickEffects[i];
 			brickEffect.Update(); 
+			if(i >= _brickEffects.Count || _brickEffects[i] != brickEffect)
+				i--;
 		}
 	}
 	//------------------------------------------------------------------------
 	public void FixedUpdate()
 	{
-		for(int i = 0, iLen = _brickEffects.Count ;i < iLen; i++)
+		for(int i = 0; i < _brickEffects.Count; i++)
 		{
 			AbstractBrickEffect brickEffect = _brickEffects[i];
 			brickEffect.FixedUpdate(); 
+			if(i >= _brickEffects.Count || _brickEffects[i] != brickEffect)
+				i--;
 		}
 	}
 	//------------------------------------------------------------------------
