@@ -285,6 +285,12 @@ public class ControlsExplanationPopup : BasePopup
 
         _disableExplanations = WBTools.FindChildByName(_container, "DisableExplanations");
         _disableExplanations.SetActive(false);
+
+        // With no panels there is no tween to complete, so input is enabled at once.
+        if(neededProfiles.Count == 0)
+        {
+            _HandleInComplete();
+        }
     }
 
     /// <summary>
@@ -293,6 +299,11 @@ public class ControlsExplanationPopup : BasePopup
     /// </summary>
     protected override void _Close()
     {
+        if(_explanations.Count == 0)
+        {
+            _OnClose();
+        }
+
         for(int i = 0; i < _explanations.Count; i++)
         {
             var explanation = _explanations[i];
