@@ -63,6 +63,8 @@ public class EdgeDecorationModifier : AbstractBrickModifier
 			_sequence.Kill();
 		}
 		
+		DOTween.Kill(this);
+		
 		_sequence = null;
 		
 		if (_decorations != null) {
@@ -202,9 +204,9 @@ public class EdgeDecorationModifier : AbstractBrickModifier
 
 		_decorationPartsAnimating++;
 
-		// _sequence holds only the latest decoration's sequence, so Cleanup kills only that one;
-		// earlier sequences run on.
-		_sequence = DOTween.Sequence().OnKill(() => { _sequence = null; }).OnComplete(_HandleDecorationTweenCompleted);
+		// _sequence holds only the latest decoration's sequence; every sequence carries this
+		// modifier as its id so Cleanup can kill them all.
+		_sequence = DOTween.Sequence().SetId(this).OnKill(() => { _sequence = null; }).OnComplete(_HandleDecorationTweenCompleted);
 		// Each decoration starts at scale zero, then after the base delay plus a random extra
 		// delay it grows to 0.7 in 0.1 s and springs to full size in 0.4 s.
 		_sequence.Append(instance.transform.DOScale(new Vector3(factor * 0.7f, 0.7f, 1f), _LINEAR_TWEEN_TIME).SetEase(Ease.Linear).SetDelay(_delay + UnityEngine.Random.Range(_minDelay, _maxDelay)).OnStart(_HandleDecorationTweenStart));

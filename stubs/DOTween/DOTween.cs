@@ -52,15 +52,15 @@ namespace DG.Tweening
 		}
 
 		/// <summary>
-		/// Kills the running tweens whose target is the given object (for a GameObject also those of its
-		/// components); with complete they first jump to their end. Returns how many were killed.
+		/// Kills the running tweens whose target or id is the given object (for a GameObject also those of
+		/// its components); with complete they first jump to their end. Returns how many were killed.
 		/// </summary>
 		public static int Kill(object targetOrId, bool complete = false)
 		{
 			int count = 0;
 			foreach (Tween tween in _tweens.ToArray())
 			{
-				bool match = ReferenceEquals(tween.target, targetOrId)
+				bool match = ReferenceEquals(tween.target, targetOrId) || (tween.id != null && Equals(tween.id, targetOrId))
 					|| (targetOrId is GameObject gameObject && tween.target is Component component && ReferenceEquals(component.gameObject, gameObject));
 				if (match && tween.IsActive())
 				{

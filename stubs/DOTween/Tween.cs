@@ -8,6 +8,8 @@ namespace DG.Tweening
 	{
 		/// <summary>What the tween animates (the component of a shortcut), null for getter/setter tweens.</summary>
 		public object target;
+		/// <summary>The id set with SetId, null when none.</summary>
+		public object id;
 		/// <summary>Speed factor of this tween; negative runs it back towards its start.</summary>
 		public float timeScale = 1f;
 

@@ -53,5 +53,12 @@ namespace DG.Tweening
 			tween._independentUpdate = isIndependentUpdate;
 			return tween;
 		}
+
+		/// <summary>An id that DOTween.Kill finds the tween by, as it finds it by its target.</summary>
+		public static T SetId<T>(this T tween, object id) where T : Tween
+		{
+			tween.id = id;
+			return tween;
+		}
 	}
 }
