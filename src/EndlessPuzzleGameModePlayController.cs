@@ -211,8 +211,8 @@ public class EndlessPuzzleGameModePlayController : SinglePlayerGameModePlayContr
     // Move target up, allowing more bricks to spawn.
     private void _MoveTargetUp()
     {
-        // If a brick was zapped during the delay, the level-up stops here: the target does not
-        // move and nothing more spawns. _levelUpStarted stays true in that case.
+        // If a brick was zapped during the delay, the target does not move yet; this step is
+        // retried after a delay until no brick is zapped.
         if (_bricksZappedModel.value == 0)
         {
             GameModel model = _gameModels[_gameControllers[0].id];
@@ -236,6 +236,11 @@ public class EndlessPuzzleGameModePlayController : SinglePlayerGameModePlayContr
             // The target is cumulative, so it keeps growing against the running total in
             // BRICKS_USED.
             targetBricksModel.value += Mathf.Min(_MAX_BRICK_COUNT_PER_LEVEL, _BASE_TARGET_BRICKS_INCREASE + (_ADDITIONAL_TARGET_BRICKS_INCREASE * _level));
+        }
+        else
+        {
+            _effectRunner.AddEffect(new DelayEffect(_MOVE_UP_DELAY, true));
+            _effectRunner.AddEffect(new DelegateEffect(_MoveTargetUp));
         }
     }
 
@@ -272,12 +277,18 @@ public class EndlessPuzzleGameModePlayController : SinglePlayerGameModePlayContr
             // End flow.
             _effectRunner.AddEffect(_endFlowEffect);
         }
+        else
+        {
+            _effectRunner.AddEffect(new DelayEffect(_MOVE_UP_DELAY, true));
+            _effectRunner.AddEffect(new DelegateEffect(_SpawnBlocks));
+        }
     }
 
     // End level up.
     private void _EndLevelUp()
     {
-        // Spawning and the spell picker resume only if nothing was zapped while the flow ran.
+        // Spawning and the spell picker resume only once nothing is zapped; otherwise this step
+        // is retried after a delay.
         if (_bricksZappedModel.value == 0)
         {
 			// Play SFX.
@@ -291,6 +302,11 @@ public class EndlessPuzzleGameModePlayController : SinglePlayerGameModePlayContr
             // The picker is started and ended immediately, so no visible picking step takes place.
             _invisibleSpellPicker.StartPicking();
             _invisibleSpellPicker.ForceEnd();
+        }
+        else
+        {
+            _effectRunner.AddEffect(new DelayEffect(_RESUME_DELAY, true));
+            _effectRunner.AddEffect(new DelegateEffect(_EndLevelUp));
         }
     }
 	
