@@ -31,9 +31,9 @@ public class FloatBitConverter : AbstractBitConverter
 		{
 			value = 0;
 		}
-		else if(value > _maxValue - _minValue - 1)
+		else if(value > _maxValue - 1)
 		{
-			value = _maxValue - _minValue - 1;
+			value = _maxValue - 1;
 		}
 		
 		BinaryUtil.FloatToBin(value, _len, _precision, _precisionBitLength, bitValueIn, out bitValueOut, bitCountIn, out bitCountOut);
