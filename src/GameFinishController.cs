@@ -170,7 +170,7 @@ public class GameFinishController : AbstractStateController, ITowerInjectable, I
 
 	protected void _HideWizard()
 	{
-		if (_hideWizardOnFinish)
+		if (_hideWizardOnFinish && _wizard != null)
 		{
 			_wizard.Disappear(false);
 		}
