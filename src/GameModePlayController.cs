@@ -67,6 +67,7 @@ public class GameModePlayController : AbstractGameModeController, IGamePlayContr
             countDownEffect.finish -= _HandleCountDownFinish;
             countDownEffect.Cleanup();
         }
+        _countDownEffects.Clear();
 	}
 
 	public override void Cleanup() {
