@@ -58,12 +58,11 @@ public class GameModeSelectStateController : AbstractMenuStateController
 
 		int selectedModeIndex = _selectedModeIndex < _gameSetup.gameType.worlds.Count ? _selectedModeIndex : 0;
 		WorldModel selectedWorld = _gameSetup.gameType.worlds[selectedModeIndex] as WorldModel;
-		// The same clamped index also picks a game mode inside the world, so that world needs at
-		// least that many modes.
-		GameModeModel selectedGameMode = selectedWorld.gameModes[selectedModeIndex] as GameModeModel;
+		// The first game mode of that world supplies the initial background.
+		GameModeModel selectedGameMode = selectedWorld.gameModes[0] as GameModeModel;
 		_backgroundController.SetBackgroundsFactory(selectedGameMode.menuBackgroundFactory);
 
-		List<SelectModel> difficulties = _GetDifficultiesForWorld(selectedWorld);
+		List<SelectModel> difficulties = _GetDifficultiesForWorld(_selectedModeIndex == _gameSetup.gameType.worlds.Count ? modes[_selectedModeIndex] as WorldModel : selectedWorld);
 
 		_panels = new List<ScrollPanelComponent>();
 

@@ -43,17 +43,8 @@ public class MenuTests
     public void LocalPlayGoesFromTheMainMenuThroughPlayerAndModeSelectIntoTheGame()
     {
         GameArrival game = _StartMenus();
-        // A pad plugged in: the controller manager seats it, the pad input method reports its buttons.
-        InputManager inputManager = MonoBehaviourSingleton<InputManager>.instance;
-        new MapControllerInputCommand(inputManager, inputManager.gameObject.AddComponent<InControlInputMethod>()).Execute();
-        InControl.InputDevice pad = new InControl.InputDevice("XInput Controller");
-        InControl.InputManager.AttachDevice(pad);
-        _Frames(90);
-
-        _Press("Return");       // main menu: local battle
-        _PressPad(pad, 3);      // pad: join, character, brick pack
-        _Press("Return", 3);    // keyboard: join, character, brick pack
-        _Press("Return");       // start
+        InControl.InputDevice pad = _PlugInAPad();
+        _LocalPlayToTheModeSelect(pad);
         _PressPad(pad, 3);      // world, difficulty, cup
 
         Assert.NotNull(game.setup);
@@ -62,6 +53,29 @@ public class MenuTests
         Assert.Equal(2, game.setup.wizardIds.Length);
         Assert.NotNull(game.setup.gameMode);
         Assert.NotNull(game.setup.gameTypeFlow);
+    }
+
+    [Fact]
+    public void TheModeSelectOpensAgainOnTheWorldAndDifficultyLastChosen()
+    {
+        GameArrival game = _StartMenus();
+        InControl.InputDevice pad = _PlugInAPad();
+        _LocalPlayToTheModeSelect(pad);
+        _Press("DownArrow", 3); // any world
+        _PressPad(pad);
+        _Press("DownArrow");    // pro, found in the puzzle world only
+        _PressPad(pad, 2);      // and a cup
+        Assert.Equal("ANY", game.setup.selectedWorld);
+        Assert.Equal("PRO", game.setup.selectedType);
+
+        // Back from the game, the same choice stands.
+        game.setup = null;
+        Singleton<StateManager>.instance.ChangeState("MAIN_MENU");
+        _Frames(120);
+        _LocalPlayToTheModeSelect(pad);
+        _PressPad(pad, 3);      // world, difficulty, cup
+        Assert.Equal("ANY", game.setup.selectedWorld);
+        Assert.Equal("PRO", game.setup.selectedType);
     }
 
     [Fact]
@@ -218,6 +232,30 @@ public class MenuTests
         Singleton<StateManager>.instance.ChangeState("MAIN_MENU");
         _Frames(120);
         return game;
+    }
+
+    /// <summary>
+    /// A pad plugged in: the controller manager seats it, the pad input method reports its buttons.
+    /// </summary>
+    private static InControl.InputDevice _PlugInAPad()
+    {
+        InputManager inputManager = MonoBehaviourSingleton<InputManager>.instance;
+        new MapControllerInputCommand(inputManager, inputManager.gameObject.AddComponent<InControlInputMethod>()).Execute();
+        InControl.InputDevice pad = new InControl.InputDevice("XInput Controller");
+        InControl.InputManager.AttachDevice(pad);
+        _Frames(90);
+        return pad;
+    }
+
+    /// <summary>
+    /// From the main menu into local play: the pad and the keyboard take a seat each and start.
+    /// </summary>
+    private static void _LocalPlayToTheModeSelect(InControl.InputDevice pad)
+    {
+        _Press("Return");       // main menu: local battle
+        _PressPad(pad, 3);      // pad: join, character, brick pack
+        _Press("Return", 3);    // keyboard: join, character, brick pack
+        _Press("Return");       // start
     }
 
     /// <summary>
