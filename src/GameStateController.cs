@@ -366,8 +366,10 @@ public class GameStateController : AbstractBricksStateController {
 	}
 
 	protected override void _HandleUserSignedInOrOut(IUser user) {
-		// Assumes a controller exists by the time a user signs in or out.
-		_gameTypeController.PrepareExitToMainMenu();
+		// The controller is absent before the delayed load or after a network error.
+		if(_gameTypeController != null) {
+			_gameTypeController.PrepareExitToMainMenu();
+		}
 		new MessagePopup(LanguageManager.Gets("POPUP_OTHER_USER_SIGNED_IN_TITLE"), LanguageManager.Gets("POPUP_OTHER_USER_SIGNED_IN_MESSAGE"), true, true).Open();
 	}
 
