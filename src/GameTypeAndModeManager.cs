@@ -120,7 +120,7 @@ public class GameTypeAndModeManager : Singleton<GameTypeAndModeManager>
 							AbstractSinglePlayerGameModeModel gameMode = gameTypeWorldModel.gameModes[i] as AbstractSinglePlayerGameModeModel;
 							// Only LOCKED modes are unlocked, so calling this again leaves started
 							// or completed progress untouched.
-							if (gameMode.progressModel.state.value == SinglePlayerGameModeProgressState.LOCKED.ToString()) {
+							if (gameMode.progressModel != null && gameMode.progressModel.state.value == SinglePlayerGameModeProgressState.LOCKED.ToString()) {
 								gameMode.UnlockLevel();
 							}
 						}
@@ -139,8 +139,8 @@ public class GameTypeAndModeManager : Singleton<GameTypeAndModeManager>
 				foreach (WorldModel gameTypeWorldModel in (model as GameTypeModel).worlds) {
 					for (int i = 0; i < gameTypeWorldModel.gameModes.Count; i++) {
 						AbstractSinglePlayerGameModeModel gameMode = gameTypeWorldModel.gameModes[i] as AbstractSinglePlayerGameModeModel;
-						// Modes without a progress model are skipped here, but
-						// UnlockLevelsCurrentUser does not check for it.
+						// Modes without a progress model are skipped here, as in
+						// UnlockLevelsCurrentUser.
 						if (gameMode.progressModel != null && gameMode.progressModel.state.value == SinglePlayerGameModeProgressState.COMPLETED.ToString()) {
 							numCount++;
 						}
