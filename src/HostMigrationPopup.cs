@@ -96,6 +96,8 @@ public class HostMigrationPopup : BasePopup, IUpdatable
 		// shown.
 		_openedTime = Time.realtimeSinceStartup;
 		minTimeVisiblePassed = false;
+		_closing = false;
+		_closeCalled = false;
 	}
 
 	protected override void _Close()
