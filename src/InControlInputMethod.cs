@@ -73,6 +73,12 @@ public class InControlInputMethod : AbstractInputMethod
 
     void Update()
     {
+        _CheckInit();
+        if (!_initialized)
+        {
+            return;
+        }
+
         InputDevice currentController = null;
         string controllerName = string.Empty;
         InputControl control = null;
