@@ -24,9 +24,9 @@ public class IntBitConverter : AbstractBitConverter
 		{
 			value = 0;
 		}
-		else if(value > _maxValue - _minValue - 1)
+		else if(value > _maxValue - 1)
 		{
-			value = _maxValue - _minValue - 1;
+			value = _maxValue - 1;
 		}
 		
 		BinaryUtil.IntToBin(value, _len, bitValueIn, out bitValueOut, bitCountIn, out bitCountOut);
