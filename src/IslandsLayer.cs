@@ -83,7 +83,7 @@ public class IslandsLayer : BackgroundLayer
         _bobbingIslands.Add(new BobbingIsland(islandFrontBottomRight));
 
         // Front
-        GameObject islandFrontBottomCenter = _CreateIsland("ISLAND_FRONT_BOTTOM_CENTER", bottomLeft);
+        GameObject islandFrontBottomCenter = _CreateIsland("ISLAND_FRONT_BOTTOM_CENTER", bottomMid);
         AddGameObject(islandFrontBottomCenter, -1);
         _islands.Add(islandFrontBottomCenter);
         _bobbingIslands.Add(new BobbingIsland(islandFrontBottomCenter));
