@@ -9,6 +9,12 @@ public class FirstCompoundCondition : AbstractCompoundCondition
     {
     }
 
+    public override void Reset()
+    {
+        base.Reset();
+        _succeeded = false;
+    }
+
     protected override void _CheckStatus(AbstractCondition condition)
     {
         // The flag stops repeated success calls when more children succeed later.

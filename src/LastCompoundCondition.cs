@@ -13,8 +13,9 @@ public class LastCompoundCondition : AbstractCompoundCondition
 
     public override void Reset()
     {
-        // Only the succeeded list is rebuilt here; the succeeded flag stays as it is.
+        // The succeeded list is rebuilt here and the succeeded flag is cleared.
         _succeededConditions = new List<AbstractCondition>();
+        _succeeded = false;
     }
 
     protected override void _CheckStatus(AbstractCondition condition)
