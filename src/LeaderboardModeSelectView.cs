@@ -152,7 +152,7 @@ public class LeaderboardView : ICleanup, IUpdatable {
 	private bool _failed;
 	private bool _enabled;
 	/// <summary>
-	/// Scores are requested and load handlers attached only on the first Enable, and the loaded
+	/// Scores are requested and the load handlers attached on the first Enable, and the loaded
 	/// entries are kept for later Enables.
 	/// </summary>
 	private bool _firstEnable = true;
@@ -232,7 +232,7 @@ public class LeaderboardView : ICleanup, IUpdatable {
 		RectTransform rect = _spinner.GetComponent<RectTransform>();
 		rect.offsetMin = Vector3.zero;
 		rect.offsetMax = Vector3.one;
-		// Disable removes only the two error handlers, so the later Enable does not add them
+		// Disable removes only the two error handlers, so a later Enable adds only those two
 		// again.
 		if(_firstEnable) {
 			_firstEnable = false;
@@ -247,6 +247,9 @@ public class LeaderboardView : ICleanup, IUpdatable {
 				_leaderboard.GetScores(user, _ENTRY_COUNT, _type);
 			}
 			_leaderboard.GetOwnScore(user);
+		} else {
+			_leaderboard.scoresLoadError += _HandleScoresLoadError;
+			_leaderboard.ownScoreLoadError += _HandleOwnScoreLoadError;
 		}
 		_UpdateView();
 	}
@@ -377,9 +380,8 @@ public class LeaderboardView : ICleanup, IUpdatable {
 		if(!_enabled) {
 			return;
 		}
-		// Finds "Best" through a scene-wide search by name, while _ChangeUserDetails searches only
-		// under this panel.
-		GameObject go = GameObject.Find("Best");
+		// Finds "Best" only under this panel, as _ChangeUserDetails does.
+		GameObject go = WBTools.FindChildByName(_leaderboardObject, "Best");
 		string id = null;
 		string username = null;
 		
