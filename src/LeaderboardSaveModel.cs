@@ -72,9 +72,10 @@ public class LeaderboardSaveModel : AbstractSaveModel
     /// <inheritdoc />
     public override AbstractSaveModel Clone()
     {
-        // scoreSentAt is not copied into the clone.
+        // scoreSentAt is copied into the clone along with the other fields.
         var clone = new LeaderboardSaveModel();
         clone.score = score;
+        clone.scoreSentAt = scoreSentAt;
         clone.scoreSent = scoreSent;
         clone.rank = rank;
 
