@@ -89,8 +89,8 @@ public class LineSpellContainer : WorldObject, IWizardInjectable, IForegroundLay
         _collisionHandler.triggerExit += _HandleTriggerExit;
 
         // The collider begins at the origin and spans width units, matching pieces centered at i +
-        // 0.5; for width 5, offset x 2, size 5.
-        _collider.offset = new Vector2(width / 2, 0);
+        // 0.5; for width 5, offset x 2.5, size 5.
+        _collider.offset = new Vector2(width / 2f, 0);
         _collider.size = new Vector2(width, 1);
 
         for (int i = 0; i < width; i++)
