@@ -65,6 +65,11 @@ public class LocalDiscoveryMatchMaker : AbstractMatchMaker, IUpdatable
         if (_searching && Time.time > _startSearchTime + _SEARCH_TIMEOUT)
         {
             _searching = false;
+            _networkDiscovery.receiveBroadcast -= _HandleBroadcastReceived;
+            if (_networkDiscovery.running)
+            {
+                _networkDiscovery.StopBroadcast();
+            }
             _OnNoMatchFound();
         }
 
@@ -91,8 +96,9 @@ public class LocalDiscoveryMatchMaker : AbstractMatchMaker, IUpdatable
 
         _searching = true;
         _startSearchTime = Time.time;
-        // The handler is removed again in the broadcast handler and in Cleanup; a second FindMatch
-        // before any broadcast arrives subscribes it twice.
+        // The handler is removed again in the broadcast handler and in Cleanup; it is removed
+        // before subscribing so a second FindMatch does not subscribe it twice.
+        _networkDiscovery.receiveBroadcast -= _HandleBroadcastReceived;
         _networkDiscovery.receiveBroadcast += _HandleBroadcastReceived;
         _networkDiscovery.StartAsClient();
     }
