@@ -36,6 +36,7 @@ public class LocalGamePlayController : AbstractGamePlayController, IWizardInject
     private float _brickRemoveOffset = 0f;
     private Brick _requestedBrick;
     private bool _replaceCurrentBrick = false;
+    private List<AbstractBrickModifier> _pendingModifiers = new List<AbstractBrickModifier>();
 
     private string _nextBrick
     {
@@ -310,17 +311,23 @@ public class LocalGamePlayController : AbstractGamePlayController, IWizardInject
         foreach (AbstractBrickModifier modifier in modifiers)
         {
             // Each modifier is cloned so the replacement does not share modifier state with the
-            // source brick. Modifiers go onto _currentBrick, which is only set once the spawned
-            // brick has finished init.
+            // source brick. A brick still loading gets them once it has finished init.
             AbstractBrickModifier clonedModifier = modifier.Clone();
             if (clonedModifier != null)
             {
                 ((LocalGameController)_stateFlowController).Inject(clonedModifier);
             }
-            _currentBrick.ApplyModifier(clonedModifier);
+            if (_currentBrick != null)
+            {
+                _currentBrick.ApplyModifier(clonedModifier);
+            }
+            else
+            {
+                _pendingModifiers.Add(clonedModifier);
+            }
         }
 
-        return _currentBrick;
+        return _currentBrick ?? _requestedBrick;
     }
 
     public void RemoveCurrentBrick()
@@ -377,6 +384,13 @@ public class LocalGamePlayController : AbstractGamePlayController, IWizardInject
         {
             _CleanupCurrentBrick();
             _currentBrick = null;
+        }
+
+        if (_requestedBrick != null)
+        {
+            _requestedBrick.init -= _HandleBrickInitialized;
+            _requestedBrick.Remove(false);
+            _requestedBrick = null;
         }
     }
 
@@ -502,6 +516,7 @@ public class LocalGamePlayController : AbstractGamePlayController, IWizardInject
 
         if (!String.IsNullOrEmpty(brickName))
         {
+            _pendingModifiers.Clear();
             _requestedBrick = new Brick(brickName, _brickPack, _brickContainer);
             _requestedBrick.init += _HandleBrickInitialized;
             Vector3 spawnPosition = _gameWorldContainer.transform.TransformPoint(position);
@@ -578,6 +593,12 @@ public class LocalGamePlayController : AbstractGamePlayController, IWizardInject
 
             _brickControl.SetBrick(_currentBrick);
             _brickGuide.SetBrick(_currentBrick);
+
+            foreach (AbstractBrickModifier pendingModifier in _pendingModifiers)
+            {
+                _currentBrick.ApplyModifier(pendingModifier);
+            }
+            _pendingModifiers.Clear();
 
             // A swapped-in replacement is not counted as a new spawn.
             if (!_replaceCurrentBrick)
