@@ -222,6 +222,7 @@ public class NetConnectionManager : ICleanup
 		_RegisterClientHandlers( _networkClient );
 		_OnNetworkClientChange( _networkClient );
 		
+		migrating = false;
 		migrated = true;
 		
 		_OnMigrateAsHost();
@@ -284,13 +285,18 @@ public class NetConnectionManager : ICleanup
 	{
 		List<NetPlayer> playerList = new List<NetPlayer>();
 		
+		if ( this.peers == null )
+		{
+			return playerList.ToArray();
+		}
+		
 		foreach ( NetworkSystem.PeerInfoMessage peer in this.peers )
 		{
 			if ( peer.isHost )
 			{
 				foreach ( NetPlayer player in NetPlayer.players )
 				{
-					foreach ( NetworkSystem.PeerInfoPlayer peerPlayer in peer.playerIds )
+					foreach ( NetworkSystem.PeerInfoPlayer peerPlayer in peer.playerIds ?? new NetworkSystem.PeerInfoPlayer[0] )
 					{
 						if ( peerPlayer.netId.Value == player.netId.Value )
 						{
