@@ -129,8 +129,8 @@ public class NetworkBrick : NetworkTowerPart, ITowerInjectable, IGamePlayControl
 	}
 
 	public void Remove(bool countAsBrickLost, bool forced = false) {
-		// destroy if has authority or forced
-		if ((hasAuthority || forced) && NetManager.instance.connected) {
+		// destroy if has authority
+		if (hasAuthority && NetManager.instance.connected) {
 			// force send sync vars to make sure all sync vars are final
 			if (_networkTransformSyncer != null)
 				_networkTransformSyncer.ForceSend();
