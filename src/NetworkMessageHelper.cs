@@ -105,11 +105,11 @@ public class NetworkMessageHelper<T> : ICleanup
         // all connections.
         if( ( originatingConnection != null ) && !_sendToOriginatingConection )
         {
-            foreach( var client in NetworkClient.allClients )
+            foreach( var connection in NetworkServer.connections )
             {
-                if( ( originatingConnection.connectionId != client.connection.connectionId ) )
+                if( ( connection != null ) && ( originatingConnection.connectionId != connection.connectionId ) )
                 {
-                    NetworkServer.SendToClient( client.connection.connectionId, _msgType, msg );
+                    NetworkServer.SendToClient( connection.connectionId, _msgType, msg );
                 }
             }
         }
