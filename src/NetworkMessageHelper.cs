@@ -158,7 +158,7 @@ public class NetworkMessageHelper<T> : ICleanup
         _CleanupNetworkClientHandler();
 
         _networkClient = networkClient;
-        _networkClient.RegisterHandler( _msgType, _HandleNetworkClientMessage );
+        if( _networkClient != null ) _networkClient.RegisterHandler( _msgType, _HandleNetworkClientMessage );
     }
 
     private void _HandleNetworkClientMessage( NetworkMessage netMsg )

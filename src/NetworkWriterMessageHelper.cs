@@ -92,7 +92,7 @@ public class NetworkWriterMessageHelper : ICleanup
         _CleanupNetworkClientHandler();
 
         _networkClient = networkClient;
-        _networkClient.RegisterHandler( _msgType, _HandleNetworkClientMessage );
+        if( _networkClient != null ) _networkClient.RegisterHandler( _msgType, _HandleNetworkClientMessage );
     }
 
     /// <summary>
