@@ -82,7 +82,7 @@ public class NextBrickView : AbstractDataModelView<string>
 		_RemoveExistingPreview();
 
 		// Names without a preview, such as bricks outside NORMAL_BRICKS, leave nothing shown.
-		if (!string.IsNullOrEmpty(resourceName) && _previews.ContainsKey(resourceName)) {
+		if (!string.IsNullOrEmpty(resourceName) && _previews != null && _previews.ContainsKey(resourceName)) {
 			_currentBrickPreview = _previews[resourceName];
 			_currentBrickPreview.SetActive(true);
 		}
