@@ -1155,7 +1155,7 @@ public class OnlineMultiplayerGameTypeController : AbstractMultiplayerGameTypeCo
 		float timestamp = playerStringFloatMessage.floatValue;
 		string state = playerStringFloatMessage.stringValue;
 		AbstractGameController gameController = _gameControllers[NetPlayer.GetPlayerIdByNetId(playerNetId)];
-		if (!_gameStatesAtTime[timestamp].ContainsKey(gameController))
+		if (_gameStatesAtTime.ContainsKey(timestamp) && !_gameStatesAtTime[timestamp].ContainsKey(gameController))
 		{
 			_gameStatesAtTime[timestamp].Add(gameController, state);
 			_CheckGameStatesAtTime();
