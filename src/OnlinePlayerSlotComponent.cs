@@ -188,9 +188,10 @@ public class OnlinePlayerSlotComponent : ICleanup, IUpdatable {
         if (_brickPackSelectedObject != null) {
           _brickPackSelectedObject.SetActive(true);
         }
-        // Assumes a character object was created earlier; with no wizard chosen yet,
-        // _wizardAnimator is null here.
-        _wizardAnimator.Play("MoveIn");
+        // With no wizard chosen yet, no character object exists and _wizardAnimator is null.
+        if (_wizardAnimator != null) {
+          _wizardAnimator.Play("MoveIn");
+        }
       } else {
         _readyLabel.text = string.Empty;
         if (_playerObject != null) {
