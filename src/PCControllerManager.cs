@@ -202,6 +202,9 @@ public class PCControllerManager : IControllerManager, ICleanup, IUpdatable
         // clear detached unlocked ones, then fill free slots best-first.
         _lastUpdateTime = Time.realtimeSinceStartup;
 
+        // get all devices
+        var devices = _GetAllDevicesSorted();
+
         // remove disconnected
         for (int i = 0; i < inputDevices.Length; i++)
         {
@@ -210,9 +213,6 @@ public class PCControllerManager : IControllerManager, ICleanup, IUpdatable
                 inputDevices[i] = null;
             }
         }
-
-        // get all devices
-        var devices = _GetAllDevicesSorted();
 
         // keep current and detached (in same slot)
         for (int i = 0; i < inputDevices.Length; i++)
@@ -304,8 +304,6 @@ public class PCControllerManager : IControllerManager, ICleanup, IUpdatable
     private System.Collections.Generic.List<InControl.InputDevice> _GetAllDevicesSorted()
     {
         var devices = new System.Collections.Generic.List<InControl.InputDevice>(InControl.InputManager.Devices);
-        // Holds the highest id handed out so far for each device name.
-        var latestSameDeviceIds = new System.Collections.Generic.Dictionary<string, int>();
         var updatedButKnownDevices = new System.Collections.Generic.List<InControl.InputDevice>();
         for (int j = 0; j < devices.Count; j++)
         {
@@ -315,14 +313,9 @@ public class PCControllerManager : IControllerManager, ICleanup, IUpdatable
             for (int i = 0; i < inputDevices.Length; i++)
             {
                 InControl.InputDevice knownDevice = inputDevices[i];
-                // First pass: devices already in a slot keep their id, and the counter for that
-                // name starts at the largest such id.
+                // First pass: devices already in a slot keep their id.
                 if (knownDevice == rawDevice)
                 {
-                    if (!latestSameDeviceIds.ContainsKey(knownDevice.Name))
-                        latestSameDeviceIds.Add(knownDevice.Name, 0);
-                    latestSameDeviceIds[knownDevice.Name] = Mathf.Max(latestSameDeviceIds[knownDevice.Name],
-                        knownDevice.id);
                     updatedButKnownDevices.Add(rawDevice);
                 }
             }
@@ -335,15 +328,15 @@ public class PCControllerManager : IControllerManager, ICleanup, IUpdatable
             // Others get new id
             if (!updatedButKnownDevices.Contains(rawDevice))
             {
-                // Second pass: other devices take the next free id for their name. Example: one
-                // known "Pad" with id 1 leaves the counter at 1, so a new "Pad" gets 2; the first
-                // new device of an unseen name gets 0.
-                if (!latestSameDeviceIds.ContainsKey(rawDevice.Name))
-                    latestSameDeviceIds.Add(rawDevice.Name, 0);
-                else
-                    latestSameDeviceIds[rawDevice.Name]++;
+                // Second pass: other devices take the lowest id not yet held by a device of the
+                // same name. Example: one known "Pad" with id 1 leaves id 0 free, so a new "Pad"
+                // gets 0 and the next one gets 2.
+                int newId = 0;
+                while (updatedButKnownDevices.Exists(d => d.Name == rawDevice.Name && d.id == newId))
+                    newId++;
 
-                rawDevice.id = latestSameDeviceIds[rawDevice.Name];
+                rawDevice.id = newId;
+                updatedButKnownDevices.Add(rawDevice);
             }
         }
 

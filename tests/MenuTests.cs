@@ -106,7 +106,10 @@ public class MenuTests
         Assert.Equal("GAME", states[states.Count - 1]);
         _Frames(600);           // the countdown
 
-        // Unplugged in the race: the game waits, paused, behind a popup; closing it resumes.
+        // Unplugged in the race: the game waits, paused, behind a popup; closing it resumes. An idle
+        // second pad of the same kind doesn't take the unplugged pad's seat.
+        InControl.InputManager.AttachDevice(new InControl.InputDevice("XInput Controller"));
+        _Frames(90);
         InControl.InputManager.DetachDevice(pad);
         _Frames(120);
         Assert.Equal(0f, Time.timeScale);
