@@ -50,7 +50,7 @@ public class PCSteamDummyUser : BaseUser
 
     protected override string _GetUniqueSaveID()
     {
-        return _steamId.ToString();
+        return _steamId.ToString() + "_local";
     }
 
     protected override string _GetId()

@@ -73,8 +73,7 @@ public class PCUserManager : IUserManager
 
         for (int i = 1; i < _users.Length; i++)
         {
-            // The dummies copy the main user's id and Steam id, so all four slots use the same
-            // save key.
+            // The dummies copy the main user's id and Steam id, and save under a key of their own.
             _users[i] = new PCSteamDummyUser(_currentUser as PCSteamUser);
             _OnUserAdded(_users[i]);
         }
