@@ -175,9 +175,14 @@ public class PlayerSelectStateController : AbstractMenuStateController {
       _gameSetup.brickPacks = brickPackIds.ToArray();
       _gameSetup.selectedWizardIds = wizardIdBySlots;
       _gameSetup.selectedBrickPacks = brickPackIdBySlots;
-      // Inputs follow the dictionary's enumeration order, which is not guaranteed to match seat
-      // order.
-      _gameSetup.inputs = new List<string>(controllerIds.Values).ToArray();
+      // Inputs follow seat order, matching the order of the wizard ids.
+      List<int> controllerSlots = new List<int>(controllerIds.Keys);
+      controllerSlots.Sort();
+      List<string> inputs = new List<string>();
+      foreach (int slot in controllerSlots) {
+        inputs.Add(controllerIds[slot]);
+      }
+      _gameSetup.inputs = inputs.ToArray();
 
       _lastControllerSetup = controllerIds;
 
