@@ -256,7 +256,7 @@ public class PlayerSlotComponent : AbstractPlayerSlotComponent, ICleanup {
         } else if (hasCharacterSelected) {
           hasCharacterSelected = false;
           _UpdateView();
-          _currentPlayerWaitingAnimator.Play(MOVE_OUT);
+          _currentPlayerReadyAnimator.Play(MOVE_OUT);
 
           _OnPlayerDeselected();
 
