@@ -61,14 +61,15 @@ public class PuzzleGameBaskController : AbstractGameBaskController, IGameModelIn
         _baskStateData = (BaskStateData)data;
         _winningControllerIds = _baskStateData.winningControllerIds;
 
-        // _highestScore is only raised here and never reset, so a lower value left from an earlier
-        // Enable survives.
+        // _highestScore is recomputed here from this round's tower values.
+        _highestScore = 0;
         foreach (float value in _baskStateData.towerValues) {
             _highestScore = Mathf.Max(_highestScore, value);
         }
 
         _counting = false;
         _brickIndex = 0;
+        _score = 0;
 
         base.Enable(prevStateName, data);
     }
