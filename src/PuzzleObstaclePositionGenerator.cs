@@ -77,6 +77,10 @@ public class PuzzleObstaclePositionGenerator
                     break;
                 }
             }
+            if (selected == null)
+            {
+                break;
+            }
             // Removing the pick keeps the four positions distinct.
             masterList.Remove(selected);
             results.Add(new Vector3(selected.x, selected.y));
