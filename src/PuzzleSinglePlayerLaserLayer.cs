@@ -48,7 +48,7 @@ class PuzzleSinglePlayerLaserLayer : PuzzleLaserLayer, IGamePlayControllerInject
 	{
 		if (_onGraphic != null)
 		{
-			DOTween.Kill(_onGraphic, false);
+			DOTween.Kill(_onGraphic.transform, false);
 		}
 		
 		if(_gamePlayController != null)
@@ -131,7 +131,7 @@ class PuzzleSinglePlayerLaserLayer : PuzzleLaserLayer, IGamePlayControllerInject
 	private void _HandleBrickPlaced(Brick brick)
 	{
 		// Cancels the running collapse so repeated placements restart the pulse from height 2.
-		DOTween.Kill(_onGraphic);
+		DOTween.Kill(_onGraphic.transform);
 
         Vector3 scale = _onGraphic.transform.localScale;
         scale.y = 2;
