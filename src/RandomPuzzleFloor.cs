@@ -168,7 +168,7 @@ public class RandomPuzzleFloor : Floor
             int upHeight = rnd.Next(minY, _MAX_Y);
             int upPieceIndex = rnd.Next(0, puzzlePieces.Count);
             Vector3 pos = puzzlePieces[upPieceIndex].transform.localPosition;
-            pos.y += upHeight;
+            pos.y -= upHeight;
             puzzlePieces[upPieceIndex].transform.localPosition = pos;
             puzzlePieces.RemoveAt(upPieceIndex);
         }
