@@ -73,10 +73,10 @@ public class RuinsLayer : BackgroundLayer
 
 		if (time == 0)
 		{
-			// Zero time jumps to the target colours; the current colours are not replaced by the
-			// targets in this case.
+			// Zero time jumps to the target colours, which then become the current colours.
 			_progress = 1;
 			_UpdateLayerColors();
+			_HandleTweenColorsComplete();
 		}
 		else
 		{
