@@ -193,11 +193,14 @@ public class StartStateController : AbstractBricksStateController
     }
 
     /// <summary>
-    /// Unhooked first so a further press during the state change cannot call this twice.
+    /// Unhooked first so a further press, click or animation event during the state change cannot
+    /// call this twice.
     /// </summary>
     private void _MoveToMainMenu()
     {
         _inputLayer.action -= _HandleInput;
+        _startMouseEventHandler.click -= _HandleStartClicked;
+        _animationEventHandler.animationEvent -= _HandleAnimationEvent;
 
         GameSetupData setupData = new GameSetupData();
         if (_defaultGameType != null)
