@@ -63,8 +63,7 @@ public class WizardHUD : AbstractWizardHUD, ICleanup, IUpdatable {
 	public void SetControllerId (string controllerId) {
 		_controllerId = controllerId;
 
-		// Without a gamepad the button hint objects are destroyed, so a later controller cannot
-		// bring them back.
+		// Without a gamepad the button hint objects are hidden until a later controller shows them again.
 		if (_controllerId == "NONE" || _controllerId == "KEYBOARD") {
 			_RemoveButtonViews();
 			return;
@@ -108,18 +107,20 @@ public class WizardHUD : AbstractWizardHUD, ICleanup, IUpdatable {
 
 			// Both light and dark indicators are set even when the dark container was deactivated.
 			GameObject buttonContainer = _wizard.FindChildByName("SpellCloudContainer/SpellCloud/SpellButtonIndicator");
+			buttonContainer.SetActive(true);
 			buttonContainer.GetComponent<Animator>().runtimeAnimatorController = (RuntimeAnimatorController)Singleton<ResourceManager>.instance.GetRawByName(inputViewProfile.wizardHUDLightAnimator);
 
 			GameObject darkButtonContainer = _wizard.FindChildByName("SpellCloudContainerDark/SpellCloud/SpellButtonIndicator");
+			darkButtonContainer.SetActive(true);
 			darkButtonContainer.GetComponent<Animator>().runtimeAnimatorController = (RuntimeAnimatorController)Singleton<ResourceManager>.instance.GetRawByName(inputViewProfile.wizardHUDDarkAnimator);
 		}
 	}
 
 	private void _RemoveButtonViews() {
 		GameObject buttonContainer = _wizard.FindChildByName("SpellCloudContainer/SpellCloud/SpellButtonIndicator");
-		GameObject.Destroy(buttonContainer);
+		buttonContainer.SetActive(false);
 
 		GameObject darkButtonContainer = _wizard.FindChildByName("SpellCloudContainerDark/SpellCloud/SpellButtonIndicator");
-		GameObject.Destroy(darkButtonContainer);
+		darkButtonContainer.SetActive(false);
 	}
 }
