@@ -194,9 +194,10 @@ public class WizardHealthView : AbstractDataModelView<int>, IUserInjectable {
 
     private void _HandleValueChanged(int newValue, int prevValue) {
         // Records which heart the change affected; for a drop from 3, that is the heart at index
-        // 3.
-        if (prevValue < _hearts.Count) {
-            lastUpdatedHeart = _hearts[prevValue];
+        // 2.
+        int heartIndex = newValue < prevValue ? prevValue - 1 : prevValue;
+        if (heartIndex >= 0 && heartIndex < _hearts.Count) {
+            lastUpdatedHeart = _hearts[heartIndex];
         }
         if (newValue > 1) {
             if (_blinkTimer != null) {
