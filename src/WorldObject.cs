@@ -202,10 +202,13 @@ public class WorldObject : ICleanup, IUpdatable, IFixedUpdatable
                 UnityEngine.Object.Destroy(_gameObject);
             }
 
-            gameObject.transform.position = globalPosition;
-            gameObject.transform.localScale = localScale;
-            gameObject.transform.localRotation = localRotation;
-            WBTools.SetTagRecursively(gameObject, tag);
+            if (gameObject != null)
+            {
+                gameObject.transform.position = globalPosition;
+                gameObject.transform.localScale = localScale;
+                gameObject.transform.localRotation = localRotation;
+                WBTools.SetTagRecursively(gameObject, tag);
+            }
         }
 
         _gameObject = gameObject;
