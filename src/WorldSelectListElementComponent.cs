@@ -125,7 +125,7 @@ public class WorldSelectListElementComponent : ICleanup
 	/// </summary>
 	public void Move(Vector2 direction)
 	{
-		if(world.unlocked)
+		if(world.unlocked && _levelListComponent != null)
 		{
 			bool success = _levelListComponent.Move(direction);
 			if(!success)_OnNoMove(direction);
