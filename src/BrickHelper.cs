@@ -197,8 +197,8 @@ public class BrickHelper
 				_rotatedTriggerPool[resourceName].Add(triggers);
 			}
 		}
-		BrickMovementController abc = prefab.AddComponent<BrickMovementController>();
-		abc.Init();
+		BrickMovementController movementController = prefab.AddComponent<BrickMovementController>();
+		movementController.Init();
 
 		prefab.transform.parent = container.transform;
 		prefab.transform.localPosition = new Vector3(0, _prefabIndex++ * _PREFAB_MARGIN, 0);
