@@ -101,19 +101,19 @@ public class AbstractSteamGetScoresCommand : AbstractCommand
 				amount = Mathf.Min(_numScores, amount);
 			}
 			
-			LeaderboardEntry_t[] par = new LeaderboardEntry_t[amount];
-			SteamLeaderboardEntry[] realpathar = new SteamLeaderboardEntry[amount];
+			LeaderboardEntry_t[] rawEntries = new LeaderboardEntry_t[amount];
+			SteamLeaderboardEntry[] entries = new SteamLeaderboardEntry[amount];
 			
 			for(int i = 0; i < amount; i++)
 			{
 				// Details are skipped by passing null with a count of 0.
-				SteamUserStats.GetDownloadedLeaderboardEntry(param.m_hSteamLeaderboardEntries, i, out par[i], null, 0);
-		        realpathar[i] = new SteamLeaderboardEntry(par[i].m_steamIDUser, par[i].m_nScore, par[i].m_nGlobalRank);
+				SteamUserStats.GetDownloadedLeaderboardEntry(param.m_hSteamLeaderboardEntries, i, out rawEntries[i], null, 0);
+		        entries[i] = new SteamLeaderboardEntry(rawEntries[i].m_steamIDUser, rawEntries[i].m_nScore, rawEntries[i].m_nGlobalRank);
 			}
 			
 			// The override decides success; the base method throws, so every subclass must
 			// override it.
-			if(_OnRankLoaded(realpathar))
+			if(_OnRankLoaded(entries))
 			{
 	        	_CommandDone(SUCCESS, null);
 			}
