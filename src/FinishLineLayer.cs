@@ -76,10 +76,10 @@ public class FinishLineLayer : BackgroundLayer, IGameModelInjectable {
         float distanceWeightage = Mathf.Abs(_FINISH_LINE_LIMIT - _winningPlayerPos.value);
         GameObject[] graphics = WBTools.GetChildGameObjects(_finishLineObject);
         foreach (GameObject graphic in graphics) {
-            float distanceToGirl = Mathf.Abs(graphic.transform.position.x - _winningPlayerPos.value) / (distanceWeightage);
+            float distanceToWinner = Mathf.Abs(graphic.transform.position.x - _winningPlayerPos.value) / (distanceWeightage);
             // Parts further from the winner fade later; a part 35 units away with a weight of 35
             // takes 1 second.
-            float time = distanceToGirl * _FADE_TIME;
+            float time = distanceToWinner * _FADE_TIME;
             DoTweenUtil.AddTween(this, graphic.GetComponent<SpriteRenderer>().DOFade(0f, time).SetEase(Ease.InExpo));
         }
     }
