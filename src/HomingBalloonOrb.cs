@@ -80,9 +80,9 @@ public class HomingBalloonOrb : AbstractFlyingObject, IGamePlayControllerInjecta
             {
                 // Two sine waves at different rates make x and y wobble out of step; each adds
                 // between 0 and 0.1 to scale 1.
-                float sinValue = Mathf.Sin(Time.time * 10) + 1;
-                float tinValue = Mathf.Sin(Time.time * 5) + 1;
-                localScale = new Vector3(1+sinValue*_WOBBLE_SCALE_MULTIPLIER, 1+tinValue*_WOBBLE_SCALE_MULTIPLIER, 1);
+                float xSinValue = Mathf.Sin(Time.time * 10) + 1;
+                float ySinValue = Mathf.Sin(Time.time * 5) + 1;
+                localScale = new Vector3(1+xSinValue*_WOBBLE_SCALE_MULTIPLIER, 1+ySinValue*_WOBBLE_SCALE_MULTIPLIER, 1);
 
                 // Removal starts 8 units below the spawn height, for example at y 32 when bricks
                 // spawn at 40.
