@@ -25,7 +25,7 @@ public class OnlineWorldObjectSpawner : AbstractWorldObjectSpawner
 
     public OnlineWorldObjectSpawner()
     {
-        _instantLocalResources = new List<string>{ ResourceName.BRICK_I,           // 0        Bricks referenced in Tetris2DBehaviour.CheckInputMatchBlock()       // see OE-22844
+        _instantLocalResources = new List<string>{ ResourceName.BRICK_I,           // 0        Bricks referenced in Tetris2DBehaviour.CheckInputMatchBlock()
                                                     ResourceName.BRICK_O,           // 1
                                                     ResourceName.BRICK_T,           // 2
                                                     ResourceName.BRICK_J,           // 3
@@ -35,9 +35,9 @@ public class OnlineWorldObjectSpawner : AbstractWorldObjectSpawner
                                                     ResourceName.BRICK_MYSTERY_1,   // 7
                                                     ResourceName.BRICK_MYSTERY_2,   // 8
                                                     ResourceName.BRICK_MYSTERY_3,   // 9
-                                                    ResourceName.ROOF_01,           // 10       Bricks referenced in PuzzleBehaviour.SendNextPuzzleBricks()         // see OE-22844
+                                                    ResourceName.ROOF_01,           // 10       Bricks referenced in PuzzleBehaviour.SendNextPuzzleBricks()
                                                     ResourceName.ROOF_02,           // 11
-                                                    ResourceName.GHOST_1,           // 12       Bricks referenced in SurvivalChallengeBehaviour._SendNextBrick()    // see OE-22844
+                                                    ResourceName.GHOST_1,           // 12       Bricks referenced in SurvivalChallengeBehaviour._SendNextBrick()
                                                     ResourceName.GHOST_2,           // 13
                                                     ResourceName.BALLOON,           // 14
                                                     ResourceName.BALLOON_ORB,       // 15
