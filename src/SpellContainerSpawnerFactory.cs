@@ -2,8 +2,8 @@
 /// Makes each board's spell line spawner. Lines come every offset units up the tower, or every
 /// multiPlayerOffset units when several boards play, in a race too; the endless race's come at its
 /// target height (checkpoints). TargetHeightSpellContainerSpawner (one line just above the target)
-/// serves no mode: the first commit gives the endless race, the one mode whose line follows its
-/// target, its own EndlessRaceSpellContainerSpawner.
+/// serves no mode: the endless race, the one mode whose line follows its target, has its own
+/// EndlessRaceSpellContainerSpawner.
 /// </summary>
 public class SpellContainerSpawnerFactory
 {
