@@ -222,8 +222,7 @@ public abstract class AbstractGameController : StateMachineFlowController, IInje
 
 		_Init();
 
-		List<AbstractStateController> stateControllers = _GetDistinctStateControllers();
-		foreach (AbstractStateController stateController in stateControllers)
+		foreach (AbstractStateController stateController in _GetDistinctStateControllers())
 		{
 			InjectionUtil.Inject(this, stateController);
 		}
