@@ -105,11 +105,11 @@ public class NetworkMessageHelper<T> : ICleanup
         // all connections.
         if( ( originatingConnection != null ) && !_sendToOriginatingConection )
         {
-            foreach( var client in NetworkClient.allClients )
+            foreach( var connection in NetworkServer.connections )
             {
-                if( ( originatingConnection.connectionId != client.connection.connectionId ) )
+                if( ( connection != null ) && ( originatingConnection.connectionId != connection.connectionId ) )
                 {
-                    NetworkServer.SendToClient( client.connection.connectionId, _msgType, msg );
+                    NetworkServer.SendToClient( connection.connectionId, _msgType, msg );
                 }
             }
         }
@@ -158,7 +158,7 @@ public class NetworkMessageHelper<T> : ICleanup
         _CleanupNetworkClientHandler();
 
         _networkClient = networkClient;
-        _networkClient.RegisterHandler( _msgType, _HandleNetworkClientMessage );
+        if( _networkClient != null ) _networkClient.RegisterHandler( _msgType, _HandleNetworkClientMessage );
     }
 
     private void _HandleNetworkClientMessage( NetworkMessage netMsg )
