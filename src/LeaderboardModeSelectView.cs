@@ -232,12 +232,12 @@ public class LeaderboardView : ICleanup, IUpdatable {
 		RectTransform rect = _spinner.GetComponent<RectTransform>();
 		rect.offsetMin = Vector3.zero;
 		rect.offsetMax = Vector3.one;
-		// Disable removes only the two error handlers, so a later Enable adds only those two
-		// again.
+		// Disable removes only the two error handlers, so every Enable adds them again; the load
+		// handlers and requests come with the first Enable only.
+		_leaderboard.scoresLoadError += _HandleScoresLoadError;
+		_leaderboard.ownScoreLoadError += _HandleOwnScoreLoadError;
 		if(_firstEnable) {
 			_firstEnable = false;
-			_leaderboard.scoresLoadError += _HandleScoresLoadError;
-			_leaderboard.ownScoreLoadError += _HandleOwnScoreLoadError;
 			_leaderboard.ownScoreLoaded += _HandleOwnScoreLoaded;
 			if(_type == LeaderboardType.FRIENDS) {
 				_leaderboard.friendScoresLoaded += _HandleScoresLoaded;
@@ -247,9 +247,6 @@ public class LeaderboardView : ICleanup, IUpdatable {
 				_leaderboard.GetScores(user, _ENTRY_COUNT, _type);
 			}
 			_leaderboard.GetOwnScore(user);
-		} else {
-			_leaderboard.scoresLoadError += _HandleScoresLoadError;
-			_leaderboard.ownScoreLoadError += _HandleOwnScoreLoadError;
 		}
 		_UpdateView();
 	}
