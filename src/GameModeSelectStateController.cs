@@ -62,7 +62,7 @@ public class GameModeSelectStateController : AbstractMenuStateController
 		GameModeModel selectedGameMode = selectedWorld.gameModes[0] as GameModeModel;
 		_backgroundController.SetBackgroundsFactory(selectedGameMode.menuBackgroundFactory);
 
-		List<SelectModel> difficulties = _GetDifficultiesForWorld(_selectedModeIndex == _gameSetup.gameType.worlds.Count ? modes[_selectedModeIndex] as WorldModel : selectedWorld);
+		List<SelectModel> difficulties = _GetDifficultiesForWorld(_selectedModeIndex == _gameSetup.gameType.worlds.Count ? WorldModel.ANY : selectedWorld);
 
 		_panels = new List<ScrollPanelComponent>();
 
