@@ -59,10 +59,7 @@ public class EdgeDecorationModifier : AbstractBrickModifier
 
 	public override void Cleanup()
 	{
-		if (_sequence != null && _sequence.IsActive()) {
-			_sequence.Kill();
-		}
-		
+		// Every decoration's sequence carries this modifier as its id, the latest one too.
 		DOTween.Kill(this);
 		
 		_sequence = null;
