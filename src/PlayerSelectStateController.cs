@@ -175,12 +175,12 @@ public class PlayerSelectStateController : AbstractMenuStateController {
       _gameSetup.brickPacks = brickPackIds.ToArray();
       _gameSetup.selectedWizardIds = wizardIdBySlots;
       _gameSetup.selectedBrickPacks = brickPackIdBySlots;
-      // Inputs follow seat order, matching the order of the wizard ids.
-      List<int> controllerSlots = new List<int>(controllerIds.Keys);
-      controllerSlots.Sort();
+      // Inputs follow seat order, walked as for the wizard ids.
       List<string> inputs = new List<string>();
-      foreach (int slot in controllerSlots) {
-        inputs.Add(controllerIds[slot]);
+      for (int i = 0; i < 4; i++) {
+        if (controllerIds.ContainsKey(i)) {
+          inputs.Add(controllerIds[i]);
+        }
       }
       _gameSetup.inputs = inputs.ToArray();
 
